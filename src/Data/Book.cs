@@ -41,7 +41,7 @@ namespace TordaRa.Data
             // Index 1 is the part after the first backslash or dot, so "Books\EnDe.mbk" gives
             // "EnDe.xsl". A FileName with neither a backslash nor a dot throws
             // IndexOutOfRangeException.
-            string styleSheetFileName = fileName.Split('\\','.')[1];
+            string styleSheetFileName = fileName.Split(System.IO.Path.DirectorySeparatorChar, '.')[1];
                 styleSheetFileName += ".xsl";
             return styleSheetFileName;
         }
@@ -51,7 +51,7 @@ namespace TordaRa.Data
         /// </summary>
         internal string GetMiniStyleSheetFileName()
         {
-            string styleSheetFileName = fileName.Split('\\', '.')[1];
+            string styleSheetFileName = fileName.Split(System.IO.Path.DirectorySeparatorChar, '.')[1];
             // Same split rule as above, so "Books\EnDe.mbk" gives "EnDeMini.xsl".
             styleSheetFileName += "Mini.xsl";
             return styleSheetFileName;

@@ -24,21 +24,24 @@ namespace TordaRa.Data
         internal const string CustomTemplateFile = "CustomTemplate.xsl";
         internal const string CustomMiniTemplateFile = "CustomMiniTemplate.xsl";
         internal const string SettingsFile = "Settings.xml";
+        internal static readonly string DictionariesDir = "Dictionaries" + Path.DirectorySeparatorChar;
+        internal static readonly string SettingsDefaultDir = "Settings" + Path.DirectorySeparatorChar;
+        internal static readonly string DefaultThemesDir = "Themes" + Path.DirectorySeparatorChar;
         /// <summary>
-        /// All folder constants end with a backslash, so file names are appended by plain
+        /// All folder names end with the platform's separator, so file names are appended by plain
         /// concatenation. For example, SettingsDir + SettingsFile gives
-        /// "...\Settings\Settings.xml".
+        /// "...\Settings\Settings.xml" on Windows.
         /// </summary>
-        internal static readonly string ApplicationDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Fraus\alsaLin Explorer\";
+        internal static readonly string ApplicationDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Path.Combine("Fraus", "alsaLin Explorer")) + Path.DirectorySeparatorChar;
         /// <summary>
-        /// Static fields initialise in text order, so these depend on ApplicationDataFolder being
-        /// declared above them. The const names used here are compile-time values and are safe in
-        /// any order.
+        /// Static fields initialise in text order, so these depend on ApplicationDataFolder and the
+        /// folder names being declared above them. The const names used here are compile-time
+        /// values and are safe in any order.
         /// </summary>
         internal static readonly string SettingsDir = ApplicationDataFolder + SettingsDefaultDir;
         internal static readonly string ThemesDir = ApplicationDataFolder + DefaultThemesDir;
-        internal static readonly string TemporaryDir = ApplicationDataFolder + @"Temporary Multimedia\";
-        internal static readonly string UserDictionariesDir = ApplicationDataFolder + UserDictionariesDirName + @"\";
+        internal static readonly string TemporaryDir = ApplicationDataFolder + "Temporary Multimedia" + Path.DirectorySeparatorChar;
+        internal static readonly string UserDictionariesDir = ApplicationDataFolder + UserDictionariesDirName + Path.DirectorySeparatorChar;
 
         internal const string MbaFileExtension = ".mba";
         internal const string MbbFileExtension = ".mbb";
@@ -53,9 +56,6 @@ namespace TordaRa.Data
         //DefaultFont Setting
         internal static readonly FontFamily DefaultFont = new FontFamily(FontFamily.GenericSansSerif.Name);
 
-        internal const string DictionariesDir = @"Dictionaries\";
-        internal const string SettingsDefaultDir = @"Settings\";
-        internal const string DefaultThemesDir = @"Themes\";
 
         // Xml Titles
         internal const string BookcaseXmlTitle = "Bookcase";
@@ -566,8 +566,8 @@ namespace TordaRa.Data
             // "abc" is checked as "<cwd>\Dictionaries\abc.mbi".
             if (string.IsNullOrEmpty(imagesDir))
             {
-                imagesDir = System.Environment.CurrentDirectory + @"\Dictionaries";
-                FileInfo metadataFile = new FileInfo(imagesDir + @"\" + sourceFile + MbiFileExtension);
+                imagesDir = Path.Combine(System.Environment.CurrentDirectory, "Dictionaries");
+                FileInfo metadataFile = new FileInfo(Path.Combine(imagesDir, sourceFile + MbiFileExtension));
                 if (!metadataFile.Exists)
                 {
                     imagesDir = null;
@@ -580,8 +580,8 @@ namespace TordaRa.Data
                     {
                         if (drive != "A:\\" && drive != "B:\\")
                         {
-                            imagesDir = drive + @"alsaLin Explorer\Dictionaries";
-                            metadataFile = new FileInfo(imagesDir + @"\" + sourceFile + MbiFileExtension);
+                            imagesDir = Path.Combine(drive, Path.Combine("alsaLin Explorer", "Dictionaries"));
+                            metadataFile = new FileInfo(Path.Combine(imagesDir, sourceFile + MbiFileExtension));
                             if (metadataFile.Exists)
                             {
                                 // Returning here keeps imagesDir pointing at the matching drive.
@@ -661,8 +661,8 @@ namespace TordaRa.Data
             {
                 // The fallback is accepted only when "<cwd>\Dictionaries\<sourceFile>.mba" exists.
                 // The folder alone is not enough.
-                audiosDir = System.Environment.CurrentDirectory + @"\Dictionaries";
-                FileInfo metadataFile = new FileInfo(audiosDir + @"\" + sourceFile + MbaFileExtension);
+                audiosDir = Path.Combine(System.Environment.CurrentDirectory, "Dictionaries");
+                FileInfo metadataFile = new FileInfo(Path.Combine(audiosDir, sourceFile + MbaFileExtension));
                 if (!metadataFile.Exists)
                 {
                     audiosDir = null;
@@ -673,8 +673,8 @@ namespace TordaRa.Data
                     {
                         if (drive != "A:\\" && drive != "B:\\")
                         {
-                            audiosDir = drive + @"AlsaLin Explorer\Dictionaries";
-                            metadataFile = new FileInfo(audiosDir + @"\" + sourceFile + MbaFileExtension);
+                            audiosDir = Path.Combine(drive, Path.Combine("AlsaLin Explorer", "Dictionaries"));
+                            metadataFile = new FileInfo(Path.Combine(audiosDir, sourceFile + MbaFileExtension));
                             if (metadataFile.Exists)
                             {
                                 return;
@@ -748,8 +748,8 @@ namespace TordaRa.Data
             {
                 // The working-directory fallback needs "<sourceFile>.mbv" to be present before it
                 // is accepted.
-                videosDir = System.Environment.CurrentDirectory + @"\Dictionaries";
-                FileInfo metadataFile = new FileInfo(videosDir + @"\" + sourceFile + MbvFileExtension);
+                videosDir = Path.Combine(System.Environment.CurrentDirectory, "Dictionaries");
+                FileInfo metadataFile = new FileInfo(Path.Combine(videosDir, sourceFile + MbvFileExtension));
                 if (!metadataFile.Exists)
                 {
                     videosDir = null;
@@ -760,8 +760,8 @@ namespace TordaRa.Data
                     {
                         if (drive != "A:\\" && drive != "B:\\")
                         {
-                            videosDir = drive + @"AlsaLin Explorer\Dictionaries";
-                            metadataFile = new FileInfo(videosDir + @"\" + sourceFile + MbvFileExtension);
+                            videosDir = Path.Combine(drive, Path.Combine("AlsaLin Explorer", "Dictionaries"));
+                            metadataFile = new FileInfo(Path.Combine(videosDir, sourceFile + MbvFileExtension));
                             if (metadataFile.Exists)
                             {
                                 return;
@@ -835,8 +835,8 @@ namespace TordaRa.Data
             {
                 // The working-directory fallback needs "<sourceFile>.mbp" to be present before it
                 // is accepted.
-                pronounciationDir = System.Environment.CurrentDirectory + @"\Dictionaries";
-                FileInfo metadataFile = new FileInfo(pronounciationDir + @"\" + sourceFile + MbpFileExtension);
+                pronounciationDir = Path.Combine(System.Environment.CurrentDirectory, "Dictionaries");
+                FileInfo metadataFile = new FileInfo(Path.Combine(pronounciationDir, sourceFile + MbpFileExtension));
                 if (!metadataFile.Exists)
                 {
                     pronounciationDir = null;
@@ -847,8 +847,8 @@ namespace TordaRa.Data
                     {
                         if (drive != "A:\\" && drive != "B:\\")
                         {
-                            pronounciationDir = drive + @"AlsaLin Explorer\Dictionaries";
-                            metadataFile = new FileInfo(pronounciationDir + @"\" + sourceFile + MbpFileExtension);
+                            pronounciationDir = Path.Combine(drive, Path.Combine("AlsaLin Explorer", "Dictionaries"));
+                            metadataFile = new FileInfo(Path.Combine(pronounciationDir, sourceFile + MbpFileExtension));
                             if (metadataFile.Exists)
                             {
                                 return;

@@ -7,9 +7,7 @@ using System.Text.RegularExpressions;
 
 
 
-using TordaRa.Logic.DataStructures;
 using TordaRa.Presentation;
-using Torvitro.BcdTools;
 
 
 namespace TordaRa.Logic

@@ -105,11 +105,11 @@ namespace TordaRa.Logic {
       if (fi.Exists)
         htmlData = ConvertToHtml(xmlData, MbeSettings.SettingsDir + fileName);
       if (!fi.Exists || string.IsNullOrEmpty(htmlData)) {
-        fi = new FileInfo("Settings\\" + fileName);
+        fi = new FileInfo("Settings" + Path.DirectorySeparatorChar + fileName);
         if (fi.Exists)
-          htmlData = ConvertToHtml(xmlData, "Settings\\" + fileName);
+          htmlData = ConvertToHtml(xmlData, "Settings" + Path.DirectorySeparatorChar + fileName);
         else
-          htmlData = ConvertToHtml(xmlData, "Settings\\BookLikeMiniTemplate.xsl");
+          htmlData = ConvertToHtml(xmlData, "Settings" + Path.DirectorySeparatorChar + "BookLikeMiniTemplate.xsl");
       }
 
       return htmlData;

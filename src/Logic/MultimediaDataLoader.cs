@@ -178,7 +178,7 @@ namespace TordaRa.Logic
             if (type == "VID")
             {
                 MbeApp.settings.LoadPronounciationPath(sourceFile);
-                sourceFile = MbeApp.settings.PronounciationDir + "\\" + sourceFile + ".mbp";
+                sourceFile = MbeApp.settings.PronounciationDir + Path.DirectorySeparatorChar + sourceFile + ".mbp";
 
                 fileInfo = new FileInfo(sourceFile);
                 if (fileInfo.Exists)
@@ -207,7 +207,7 @@ namespace TordaRa.Logic
                 {
                     // Index 1 is the part after the first backslash or dot, so "Books\EnDe.mbk"
                     // gives "EnDe".
-                    if (availableBook.FileName.Split('\\', '.')[1] == sourceFile)
+                    if (availableBook.FileName.Split(Path.DirectorySeparatorChar, '.')[1] == sourceFile)
                     {
                         multimediaBook = availableBook;
                         break;
@@ -232,16 +232,16 @@ namespace TordaRa.Logic
                     // For a book whose file name part starts with "Cs", images come from the bank
                     // of the book opposite the current keyword's book; if there is no opposite
                     // book the original name is kept.
-                    if (string.Compare(multimediaBook.FileName.Split('\\', '.')[1], 0, "Cs", 0, 2) == 0)
+                    if (string.Compare(multimediaBook.FileName.Split(Path.DirectorySeparatorChar, '.')[1], 0, "Cs", 0, 2) == 0)
                     {
                         oppositeBook = MbeApp.bookcase.FindOppositeBook(MbeApp.appSearcher.CurrentKeyword.KeywordBook);
                         if (oppositeBook != null)
                         {
-                            sourceFile = oppositeBook.FileName.Split('\\', '.')[1];
+                            sourceFile = oppositeBook.FileName.Split(Path.DirectorySeparatorChar, '.')[1];
                         }
                     }
                     MbeApp.settings.LoadImagesPath(sourceFile);
-                    sourceFile = MbeApp.settings.ImagesDir + "\\" + sourceFile + ".mbi";
+                    sourceFile = MbeApp.settings.ImagesDir + Path.DirectorySeparatorChar + sourceFile + ".mbi";
 
                     fileInfo = new FileInfo(sourceFile);
                     if (fileInfo.Exists)
@@ -268,7 +268,7 @@ namespace TordaRa.Logic
                 // Audios follow the pronunciation pattern, reading the .mba bank and writing a
                 // temporary file.
                 MbeApp.settings.LoadAudiosPath(sourceFile);
-                sourceFile = MbeApp.settings.AudiosDir + "\\" + sourceFile + ".mba";
+                sourceFile = MbeApp.settings.AudiosDir + Path.DirectorySeparatorChar + sourceFile + ".mba";
 
                 fileInfo = new FileInfo(sourceFile);
                 if (fileInfo.Exists)
@@ -291,7 +291,7 @@ namespace TordaRa.Logic
             {
                 // Videos read the .mbv bank and are also written to a temporary file.
                 MbeApp.settings.LoadVideosPath(sourceFile);
-                sourceFile = MbeApp.settings.VideosDir + "\\" + sourceFile + ".mbv";
+                sourceFile = MbeApp.settings.VideosDir + Path.DirectorySeparatorChar + sourceFile + ".mbv";
 
                 fileInfo = new FileInfo(sourceFile);
                 if (fileInfo.Exists)

@@ -186,7 +186,7 @@ namespace TordaRa.Logic
         private void LoadThemes()
         {
             //copy themes from the old Themes folder to the themes directory
-            DirectoryInfo dirInfoOld = new DirectoryInfo("Themes\\");
+            DirectoryInfo dirInfoOld = new DirectoryInfo("Themes" + Path.DirectorySeparatorChar);
             if (dirInfoOld.Exists)
             {
                 FileInfo[] fileInfoOld = dirInfoOld.GetFiles();

@@ -66,12 +66,16 @@ namespace TordaRa.Presentation
             MbeApp.miniSearcher.MiniDataToVisualize += DataToVisualize;
             MbeApp.miniSearcher.UserMiniDataToVisualize += UserDataToVisualize;
             // Loading about:blank and opening a new document gives a Document object to hook mouse
-            // events on before any entry is shown.
+            // events on before any entry is shown. Without an HTML engine there is no Document,
+            // and the pages are still handed to the control.
             dataDisplayWebBrowser.Navigate (new Uri ("about:blank"), false);
             htmlDoc = dataDisplayWebBrowser.Document;
-            htmlDoc.OpenNew (true);
-            htmlDoc.MouseDown += htmlDoc_MouseDown;
-            htmlDoc.MouseMove += htmlDoc_MouseMove;
+            if (htmlDoc != null)
+            {
+                htmlDoc.OpenNew (true);
+                htmlDoc.MouseDown += htmlDoc_MouseDown;
+                htmlDoc.MouseMove += htmlDoc_MouseMove;
+            }
         }
 
         private void alsalinReturnToolStripBtn_Click(object sender, EventArgs e)

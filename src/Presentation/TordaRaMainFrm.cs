@@ -18,7 +18,7 @@ using TordaRa.Data;
 using TordaRa.Logic;
 using TordaRa.Presentation;
 using TordaRa.Properties;
-using AudioDec;
+
 
 namespace TordaRa.Presentation
 {
@@ -118,12 +118,16 @@ namespace TordaRa.Presentation
 			SettingsToolWindow.TreeToRefresh += new EventHandler(TreeToReferesh);
 
 			// Opens an empty page so the Document object exists and the click and mouse-move
-			// handlers can be attached to it.
+			// handlers can be attached to it. Without an HTML engine there is no Document, and
+			// the pages are still handed to the control.
 			this.dataDisplayWebBrowser.Navigate(new Uri("about:blank"), false);
 			htmlDoc = dataDisplayWebBrowser.Document;
-			htmlDoc.OpenNew(true);
-			htmlDoc.Click += new HtmlElementEventHandler(htmlDoc_Click);
-			htmlDoc.MouseMove += new HtmlElementEventHandler(htmlDoc_MouseOver);
+			if (htmlDoc != null)
+			{
+				htmlDoc.OpenNew(true);
+				htmlDoc.Click += new HtmlElementEventHandler(htmlDoc_Click);
+				htmlDoc.MouseMove += new HtmlElementEventHandler(htmlDoc_MouseOver);
+			}
 
 			// Selection events can fire before Load, so the first dictionary info page is shown
 			// here.
@@ -496,7 +500,7 @@ namespace TordaRa.Presentation
 				if (tn.Name.Length == 23)
 				{
 					string strId = tn.Name.Substring(13, 6);
-					string fileName = "ViewerData\\" + strId + MbeApp.settings.SelectedLanguage + ".xml";
+					string fileName = "ViewerData" + Path.DirectorySeparatorChar + strId + MbeApp.settings.SelectedLanguage + ".xml";
 					FileInfo fileInfo = new FileInfo(fileName);
 					if (fileInfo.Exists)
 					{
@@ -948,7 +952,7 @@ namespace TordaRa.Presentation
 						// Uses the info file for the selected language. If it is missing, the "cs"
 						// file is used. If both are missing, nothing is loaded and the page stays
 						// as it was.
-						file = "ViewerData\\" + strId + MbeApp.settings.SelectedLanguage + ".xml";
+						file = "ViewerData" + Path.DirectorySeparatorChar + strId + MbeApp.settings.SelectedLanguage + ".xml";
 						fileInfo = new FileInfo(file);
 						if (fileInfo.Exists)
 						{
@@ -975,21 +979,21 @@ namespace TordaRa.Presentation
 							// the user copy also moves on to the next one.
 							if ((!fileInfo.Exists) || String.IsNullOrEmpty(html))
 							{
-								fileInfo = new FileInfo("Settings\\" + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+								fileInfo = new FileInfo("Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
 								if (fileInfo.Exists)
 								{
-									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), "Settings\\" + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), "Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
 								}
 								else
 								{
-									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), "Settings\\BookLikeTemplate.xsl");
+									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), "Settings" + Path.DirectorySeparatorChar + "BookLikeTemplate.xsl");
 								}
 							}
 							PageLoad(html);
 						}
 						else
 						{
-							file = "ViewerData\\" + strId + "cs.xml";
+							file = "ViewerData" + Path.DirectorySeparatorChar + strId + "cs.xml";
 							fileInfo = new FileInfo(file);
 							if (fileInfo.Exists)
 							{
@@ -1011,14 +1015,14 @@ namespace TordaRa.Presentation
 								}
 								if ((!fileInfo.Exists) || String.IsNullOrEmpty(html2))
 								{
-									fileInfo = new FileInfo("Settings\\" + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+									fileInfo = new FileInfo("Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
 									if (fileInfo.Exists)
 									{
-										html2 = DataFormater.ConvertToHtml(stringBuilderNo.ToString(), "Settings\\" + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+										html2 = DataFormater.ConvertToHtml(stringBuilderNo.ToString(), "Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
 									}
 									else
 									{
-										html2 = DataFormater.ConvertToHtml(stringBuilderNo.ToString(), "Settings\\BookLikeTemplate.xsl");
+										html2 = DataFormater.ConvertToHtml(stringBuilderNo.ToString(), "Settings" + Path.DirectorySeparatorChar + "BookLikeTemplate.xsl");
 									}
 								}
 								PageLoad(html2);
@@ -1535,7 +1539,7 @@ namespace TordaRa.Presentation
 				di.Create();
 			}
 			// take values from program memory
-			di = new DirectoryInfo("Settings\\");
+			di = new DirectoryInfo("Settings" + Path.DirectorySeparatorChar);
 			FileInfo[] fia = di.GetFiles();
 			foreach (FileInfo fi in fia)
 			{
@@ -1612,7 +1616,7 @@ namespace TordaRa.Presentation
 			// for example when the file is missing, is ignored.
 			try
 			{
-				Process.Start("Help\\help_" + lang + ".chm");
+				Process.Start("Help" + Path.DirectorySeparatorChar + "help_" + lang + ".chm");
 			}
 			catch (Win32Exception)
 			{

@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using TordaRa.Data;
+using TordaRa.Stubs;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TordaRa.Tests
+{
+    /// <summary>
+    /// The folder the program runs in (Settings/, ViewerData/ and Dictionaries/ with the sample
+    /// books from stubs/BookMaker) and a user settings folder of its own, set up once before the
+    /// program's singletons are first touched. Books.xml lists both books as active.
+    /// </summary>
+    internal static class World
+    {
+        internal static readonly string Root = Path.Combine(Path.GetTempPath(), "tordara-tests-" + Guid.NewGuid().ToString("N"));
+        internal static readonly string Work = Path.Combine(Root, "work");
+
+        static World()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string folder in new string[] { "Settings", "ViewerData" })
+            {
+                Directory.CreateDirectory(Path.Combine(Work, folder));
+                foreach (string file in Directory.GetFiles(Path.Combine(baseDir, folder)))
+                {
+                    File.Copy(file, Path.Combine(Work, folder, Path.GetFileName(file)));
+                }
+            }
+            string books = baseDir;
+            while (!Directory.Exists(Path.Combine(books, "stubs", "books")))
+            {
+                books = Path.GetDirectoryName(books);
+            }
+            books = Path.Combine(books, "stubs", "books");
+            BookMaker.Make(Path.Combine(books, "EnCs01.txt"), Path.Combine(Work, "Dictionaries"));
+            BookMaker.Make(Path.Combine(books, "CsEn01.txt"), Path.Combine(Work, "Dictionaries"));
+            Environment.CurrentDirectory = Work;
+            Directory.CreateDirectory(MbeSettings.SettingsDir);
+            WriteBooksXml(EnCs01, CsEn01);
+        }
+
+        /// <summary>
+        /// Touching World sets it up; each test class calls this first.
+        /// </summary>
+        internal static void Ensure()
+        {
+        }
+
+        internal static string EnCs01
+        {
+            get { return Path.Combine("Dictionaries", "EnCs01.mbk"); }
+        }
+
+        internal static string CsEn01
+        {
+            get { return Path.Combine("Dictionaries", "CsEn01.mbk"); }
+        }
+
+        internal static void WriteBooksXml(params string[] activeBooks)
+        {
+            string books = "";
+            foreach (string book in activeBooks)
+            {
+                books += "<Book><FilePath>" + book + "</FilePath></Book>";
+            }
+            File.WriteAllText(MbeSettings.SettingsDir + MbeSettings.BooksFile,
+                "<Bookcase><ActiveBooks>" + books + "</ActiveBooks><AvailableBooks/></Bookcase>");
+        }
+
+        /// <summary>
+        /// The active book of the given file.
+        /// </summary>
+        internal static Book Book(string fileName)
+        {
+            foreach (Book book in MbeApp.bookcase.ActiveBooks)
+            {
+                if (book.FileName == fileName)
+                {
+                    return book;
+                }
+            }
+            throw new InvalidOperationException(fileName + " is not active");
+        }
+
+        /// <summary>
+        /// Runs the action and closes the message box it shows, giving that box's caption (null
+        /// when none was shown).
+        /// </summary>
+        internal static string CloseMessageBox(Action action)
+        {
+            string caption = null;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name.Contains("MessageBox"))
+                    {
+                        caption = form.Text;
+                        form.Close();
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return caption;
+        }
+    }
+}
