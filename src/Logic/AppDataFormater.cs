@@ -188,14 +188,14 @@ namespace TordaRa.Logic {
                 "\" file=\"" + matches[i + 1].Trim() + "\" book=\"" + keyword.KeywordBook.FileName +
                 "\" style=\"vertical-align:middle;border:1px solid #060f67;\" src=\"file:///" +
                 FullPath + "/ViewerData/sound.bmp\" width=\"13\" height=\"13\" alt=\"" +
-                DynamicTexts.htmlPronunciationImage + "\"/> ");
+                System.Security.SecurityElement.Escape(DynamicTexts.htmlPronunciationImage) + "\"/> ");
 
               xmlStrinBuilder.Append("<" + matches[i] + ">");
               xmlStrinBuilder.Append("<img id=\"" + matches[i] +
                 "\" file=\"" + matches[i + 1].Trim() + "\" book=\"" + keyword.KeywordBook.FileName +
                 "\" style=\"vertical-align:middle;border:1px solid #060f67;\" src=\"file:///" +
                 FullPath + "/ViewerData/sound.bmp\" width=\"13\" height=\"13\" alt=\"" +
-                DynamicTexts.htmlPronunciationImage + "\"/> ");
+                System.Security.SecurityElement.Escape(DynamicTexts.htmlPronunciationImage) + "\"/> ");
               xmlStrinBuilder.Append("</" + matches[i] + ">");
             }
 
@@ -211,7 +211,7 @@ namespace TordaRa.Logic {
                 tag.Append("<" + matches[i] + ">");
                 tag.Append("<img id=\"images\" style=\"vertical-align:middle;\" src=\"file:///" +
                   FullPath + "/ViewerData/image.png\" height=\"24\" alt=\"" +
-                  DynamicTexts.htmlImagesImage + "\"/>");
+                  System.Security.SecurityElement.Escape(DynamicTexts.htmlImagesImage) + "\"/>");
                 tag.Append("</" + matches[i] + ">");
                 multimediaData.Add(tag.ToString());
                 isFirstImage = false;
@@ -226,7 +226,7 @@ namespace TordaRa.Logic {
                 tag.Append("<" + matches[i] + ">");
                 tag.Append("<img id=\"audios\" style=\"vertical-align:middle;\" src=\"file:///" +
                   FullPath + "/ViewerData/audio.png\" height=\"24\" alt=\"" +
-                  DynamicTexts.htmlVideosImage + "\"/>");
+                  System.Security.SecurityElement.Escape(DynamicTexts.htmlVideosImage) + "\"/>");
                 tag.Append("</" + matches[i] + ">");
                 multimediaData.Add(tag.ToString());
                 isFirstAudio = false;
@@ -241,7 +241,7 @@ namespace TordaRa.Logic {
                 tag.Append("<" + matches[i] + ">");
                 tag.Append("<img id=\"videos\" style=\"vertical-align:middle;\" src=\"file:///" +
                   FullPath + "/ViewerData/video.png\" height=\"24\" alt=\"" +
-                  DynamicTexts.htmlVideosImage + "\"/>");
+                  System.Security.SecurityElement.Escape(DynamicTexts.htmlVideosImage) + "\"/>");
                 tag.Append("</" + matches[i] + ">");
                 multimediaData.Add(tag.ToString());
                 isFirstVideo = false;

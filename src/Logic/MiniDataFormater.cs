@@ -70,7 +70,7 @@ namespace TordaRa.Logic {
               "\" file=\"" + matches[i + 1].Trim() + "\" book=\"" + keyword.KeywordBook.FileName +
               "\" style=\"vertical-align:middle;border:1px solid #060f67;\" src=\"file:///" +
               FullPath + "/ViewerData/sound.bmp\" width=\"13\" height=\"13\" alt=\"" +
-              DynamicTexts.htmlPronunciationImage + "\"/> ");
+              System.Security.SecurityElement.Escape(DynamicTexts.htmlPronunciationImage) + "\"/> ");
             xmlStrinBuilder.Append("</" + matches[i] + ">");
           }
         }

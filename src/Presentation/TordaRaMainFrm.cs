@@ -2280,6 +2280,7 @@ namespace TordaRa.Presentation
 			// 
 			resources.ApplyResources(this.mainSplitContainer, "mainSplitContainer");
 			this.mainSplitContainer.Name = "mainSplitContainer";
+			this.mainSplitContainer.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.mainSplitContainer_SplitterMoved);
 			this.mainSplitContainer.Panel1.Controls.Add(this.searchSearchComboBox);
 			this.mainSplitContainer.Panel1.Controls.Add(this.searchTreeView);
 			this.mainSplitContainer.Panel1.Controls.Add(this.searchSearchBtn);

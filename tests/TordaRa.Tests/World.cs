@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using TordaRa.Data;
+using TordaRa.Logic;
+using TordaRa.Presentation;
 using TordaRa.Stubs;
 using Xunit;
 
@@ -119,6 +122,107 @@ namespace TordaRa.Tests
                 timer.Dispose();
             }
             return caption;
+        }
+    
+        /// <summary>
+        /// Gives a private field of the object.
+        /// </summary>
+        internal static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>
+        /// Calls a private method of the object, as its event would.
+        /// </summary>
+        internal static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Runs the test on a main window built as Program builds it (not shown, so its Load and
+        /// licence check don't run), then takes its handlers off the shared services and closes it.
+        /// </summary>
+        internal static void WithMainWindow(Action<TordaRaMainFrm> test)
+        {
+            TordaRaMainFrm main = new TordaRaMainFrm(new string[0]);
+            IntPtr handle = main.Handle;
+            try
+            {
+                test(main);
+            }
+            finally
+            {
+                Unhook(MbeApp.appSearcher, "DataToDisplay", main, "DisplayData");
+                Unhook(MbeApp.appSearcher, "DataToVisualize", main, "DataToVisualize");
+                Unhook(MbeApp.appSearcher, "UserDataToVisualize", main, "UserDataToVisualize");
+                Unhook(MbeApp.appHtmlParser, "ImagesTWToDisplay", main, "ImagesTWToDisplay");
+                Unhook(MbeApp.appHtmlParser, "DataToVisualize", main, "DataToVisualize");
+                Field<Form>(main, "sp").Dispose();
+                main.Dispose();
+            }
+        }
+
+        internal static void Unhook(object source, string eventName, object target, string method)
+        {
+            EventInfo e = source.GetType().GetEvent(eventName, BindingFlags.NonPublic | BindingFlags.Instance);
+            e.GetRemoveMethod(true).Invoke(source, new object[] { Delegate.CreateDelegate(e.EventHandlerType, target, method) });
+        }
+
+        /// <summary>
+        /// Lets the window's search thread finish, handling the calls it hands to the window.
+        /// </summary>
+        internal static void WaitForSearch(TordaRaMainFrm main)
+        {
+            IAsyncResult search = Field<IAsyncResult>(main, "searchCallResult");
+            while (!search.IsCompleted)
+            {
+                Application.DoEvents();
+            }
+            Application.DoEvents();
+        }
+    
+        /// <summary>
+        /// Runs the action and answers each licence dialog it opens: Cancel when typed is null,
+        /// else OK with the typed serial. Gives the number of dialogs answered.
+        /// </summary>
+        internal static int AnswerSerialDialogs(string typed, Action action)
+        {
+            int dialogs = 0;
+            Timer answer = new Timer();
+            answer.Interval = 100;
+            answer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is SerialWindow && form.Visible)
+                    {
+                        dialogs++;
+                        if (typed == null)
+                        {
+                            form.DialogResult = DialogResult.Cancel;
+                        }
+                        else
+                        {
+                            Field<TextBox>(form, "serialTxtBox").Text = typed;
+                            Call(form, "serialOkBtn_Click", form, EventArgs.Empty);
+                        }
+                        break;
+                    }
+                }
+            };
+            answer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                answer.Stop();
+                answer.Dispose();
+            }
+            return dialogs;
         }
     }
 }
