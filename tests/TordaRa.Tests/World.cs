@@ -159,15 +159,24 @@ namespace TordaRa.Tests
                 Unhook(MbeApp.appSearcher, "UserDataToVisualize", main, "UserDataToVisualize");
                 Unhook(MbeApp.appHtmlParser, "ImagesTWToDisplay", main, "ImagesTWToDisplay");
                 Unhook(MbeApp.appHtmlParser, "DataToVisualize", main, "DataToVisualize");
+                Unhook(typeof(SettingsToolWindow), "TreeToRefresh", main, "TreeToReferesh");
+                foreach (Type window in new Type[] { typeof(BookcaseToolWindow), typeof(SettingsToolWindow), typeof(ThemesToolWindow), typeof(UserDictionariesToolWindow) })
+                {
+                    Unhook(window, "ToolWindowFormClosing", main, "ChildToolWindowFormClosing");
+                }
                 Field<Form>(main, "sp").Dispose();
                 main.Dispose();
             }
         }
 
+        /// <summary>
+        /// Takes the target's handler off an event of the source (a Type for a static event).
+        /// </summary>
         internal static void Unhook(object source, string eventName, object target, string method)
         {
-            EventInfo e = source.GetType().GetEvent(eventName, BindingFlags.NonPublic | BindingFlags.Instance);
-            e.GetRemoveMethod(true).Invoke(source, new object[] { Delegate.CreateDelegate(e.EventHandlerType, target, method) });
+            Type type = source as Type ?? source.GetType();
+            EventInfo e = type.GetEvent(eventName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+            e.GetRemoveMethod(true).Invoke(source is Type ? null : source, new object[] { Delegate.CreateDelegate(e.EventHandlerType, target, method) });
         }
 
         /// <summary>
@@ -223,6 +232,39 @@ namespace TordaRa.Tests
                 answer.Dispose();
             }
             return dialogs;
+        }
+    
+        /// <summary>
+        /// Runs the action and hands the first dialog of type T that it shows to answer.
+        /// </summary>
+        internal static void OnDialog<T>(Action<T> answer, Action action) where T : Form
+        {
+            bool answered = false;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is T && form.Visible && !answered)
+                    {
+                        answered = true;
+                        answer((T)form);
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            Assert.True(answered);
         }
     }
 }
