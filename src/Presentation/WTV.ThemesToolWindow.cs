@@ -333,7 +333,7 @@ namespace TordaRa.Presentation
 		/// </summary>
 		private void themesRemoveKeywordBtn_Click(object sender, System.EventArgs e)
 		{
-			if(MessageBox.Show(string.Format(System.Globalization.CultureInfo.CurrentCulture, Messages.mConfirmationLong), Messages.mConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+			if(MessageBox.Show(string.Format(System.Globalization.CultureInfo.CurrentCulture, Messages.mConfirmationLong, themesKeywordsListBox.SelectedItem), Messages.mConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
 			{
 				// SelectedIndex matches the keyword's position because the list is rebuilt from
 				// UserThemeKeywords after every change.
@@ -361,7 +361,7 @@ namespace TordaRa.Presentation
 		{
 			// Deleting a whole theme defaults to No (Button2), while removing a keyword defaults
 			// to Yes.
-			if(MessageBox.Show(string.Format(System.Globalization.CultureInfo.CurrentCulture, Messages.mConfirmationLong), Messages.mConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+			if(MessageBox.Show(string.Format(System.Globalization.CultureInfo.CurrentCulture, Messages.mConfirmationLong, themesThemesListBox.SelectedItem), Messages.mConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 			{
 				// Auto play is stopped first so the timer cannot step through a theme that is
 				// being removed.

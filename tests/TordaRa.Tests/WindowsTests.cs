@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using TordaRa.Data;
@@ -152,6 +153,152 @@ namespace TordaRa.Tests
                     MbeApp.settings.SelectedLanguage = "en";
                     MbeApp.settings.SaveSettings();
                 }
+            });
+        }
+    
+        [Fact]
+        public void HistoryAndTheBrowseArrowsStepThroughEntries()
+        {
+            World.WithMainWindow(delegate(TordaRaMainFrm main)
+            {
+                MbeApp.appSearcher.Search("dog", main);
+                World.Call(main, "searchForwardToolStripBtn_Click", main, EventArgs.Empty);
+                Assert.Equal("dog house", MbeApp.appSearcher.CurrentKeyword.Title);
+                World.Call(main, "searchBackwardToolStripBtn_Click", main, EventArgs.Empty);
+                World.Call(main, "searchBackwardToolStripBtn_Click", main, EventArgs.Empty);
+                Assert.Equal("cat", MbeApp.appSearcher.CurrentKeyword.Title);
+
+                World.Call(main, "historyBackToolStripSplitBtn_ButtonClick", main, EventArgs.Empty);
+                Assert.Equal("dog", MbeApp.appSearcher.CurrentKeyword.Title);
+                ToolStripSplitButton forward = World.Field<ToolStripSplitButton>(main, "historyForwardToolStripSplitBtn");
+                Assert.Equal(new string[] { "cat" }, new string[] { forward.DropDownItems[0].Text });
+                World.Call(main, "historyForwardToolStripSplitBtn_ButtonClick", main, EventArgs.Empty);
+                Assert.Equal("cat", MbeApp.appSearcher.CurrentKeyword.Title);
+
+                ToolStripSplitButton back = World.Field<ToolStripSplitButton>(main, "historyBackToolStripSplitBtn");
+                World.Call(main, "oneHistoryItem_Click", back.DropDownItems[1], EventArgs.Empty);
+                Assert.Equal("dog house", MbeApp.appSearcher.CurrentKeyword.Title);
+                Assert.Equal(new string[] { "dog", "cat" }, new string[] { forward.DropDownItems[0].Text, forward.DropDownItems[1].Text });
+            });
+        }
+
+        [Fact]
+        public void SelectingATreeNodeShowsItsEntryOrTheBookInfo()
+        {
+            World.WithMainWindow(delegate(TordaRaMainFrm main)
+            {
+                MbeApp.appSearcher.Search("dog days", main);
+                TreeView tree = World.Field<TreeView>(main, "searchTreeView");
+                TreeNode phrase = tree.Nodes[World.EnCs01].Nodes[MbeSettings.KeywordsType.Phrase.ToString()].Nodes[0];
+                tree.SelectedNode = phrase;
+                Assert.Equal("dog days", MbeApp.appSearcher.CurrentKeyword.Title);
+                Assert.Same(MbeApp.appSearcher.CurrentKeyword, MbeApp.history.HistoryBackList[0]);
+
+                // A book node shows the book's info page through its stylesheet, widened for it
+                // and then set back.
+                tree.SelectedNode = tree.Nodes[World.EnCs01];
+                World.Call(main, "searchTreeView_AfterSelect", main, new TreeViewEventArgs(tree.SelectedNode, TreeViewAction.ByMouse));
+                Assert.Contains("width:68%", File.ReadAllText(MbeSettings.SettingsDir + "EnCs01.xsl"));
+                File.Delete(MbeSettings.SettingsDir + "EnCs01.xsl");
+            });
+        }
+
+        [Fact]
+        public void TheBookcaseWindowReordersAndMovesBooks()
+        {
+            World.WithMainWindow(delegate(TordaRaMainFrm main)
+            {
+                Book english = World.Book(World.EnCs01);
+                BookcaseToolWindow bookcase = new BookcaseToolWindow();
+                bookcase.Show(main);
+                try
+                {
+                    ListBox active = World.Field<ListBox>(bookcase, "bookcaseActiveBooksLstBox");
+                    active.SelectedIndex = 1;
+                    World.Call(bookcase, "bookcaseUpBtn_Click", bookcase, EventArgs.Empty);
+                    Assert.Equal("Czech-English", ((Book)MbeApp.bookcase.ActiveBooks[0]).Name);
+                    Assert.Equal("Czech-English", ((Keyword)MbeApp.appSearcher.Search("ban", null).primaries[0]).KeywordBook.Name);
+
+                    active.SelectedIndex = 1;
+                    World.Call(bookcase, "bookcaseToAvailableBooksBtn_Click", bookcase, EventArgs.Empty);
+                    Assert.False(MbeApp.bookcase.ActiveBooks.Contains(english));
+                    Assert.Empty(MbeApp.appSearcher.Search("cat", null).primaries);
+
+                    World.Field<ListBox>(bookcase, "bookcaseAvailableBooksLstBox").SelectedIndex = 0;
+                    World.Call(bookcase, "bookcaseToActiveBooksBtn_Click", bookcase, EventArgs.Empty);
+                    active.SelectedIndex = 1;
+                    World.Call(bookcase, "bookcaseUpBtn_Click", bookcase, EventArgs.Empty);
+                    Assert.Same(english, MbeApp.bookcase.ActiveBooks[0]);
+                }
+                finally
+                {
+                    bookcase.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheThemesWindowKeepsThemesOfKeywordsAndPlaysThem()
+        {
+            World.WithMainWindow(delegate(TordaRaMainFrm main)
+            {
+                ThemesToolWindow themes = new ThemesToolWindow();
+                themes.Show(main);
+                string name = "Animals" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                try
+                {
+                    World.OnDialog<NewThemeToolWindow>(delegate(NewThemeToolWindow create)
+                    {
+                        World.Field<TextBox>(create, "newUserThemeTxtBox").Text = name;
+                        World.Call(create, "newUserThemeSaveBtn_Click", create, EventArgs.Empty);
+                    }, delegate { World.Call(themes, "themesCreateBtn_Click", themes, EventArgs.Empty); });
+                    ListBox themeList = World.Field<ListBox>(themes, "themesThemesListBox");
+                    themeList.SelectedItem = name;
+
+                    MbeApp.appSearcher.Search("dog", main);
+                    World.Call(themes, "themesAddSelectedKeywordBtn_Click", themes, EventArgs.Empty);
+                    MbeApp.appSearcher.Search("pes", main);
+                    TreeNode pes = World.Field<TreeView>(main, "searchTreeView").Nodes[World.CsEn01].Nodes[MbeSettings.KeywordsType.Primary.ToString()].Nodes[0];
+                    World.Call(themes, "themesKeywordsListBox_DragDrop", themes,
+                        new DragEventArgs(new DataObject(pes), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                    ListBox keywords = World.Field<ListBox>(themes, "themesKeywordsListBox");
+                    Assert.Equal(new object[] { "dog", "pes" }, new object[] { keywords.Items[0], keywords.Items[1] });
+
+                    keywords.SelectedIndex = 0;
+                    Assert.Equal("dog", MbeApp.appSearcher.CurrentKeyword.Title);
+                    World.Call(themes, "themesAutoPlayTimer_Tick", themes, EventArgs.Empty);
+                    Assert.Equal("pes", MbeApp.appSearcher.CurrentKeyword.Title);
+
+                    World.AnswerMessageBox("Yes", delegate { World.Call(themes, "themesRemoveKeywordBtn_Click", themes, EventArgs.Empty); });
+                    Assert.Single(keywords.Items);
+
+                    World.OnDialog<RenameThemeToolWindow>(delegate(RenameThemeToolWindow rename)
+                    {
+                        World.Field<TextBox>(rename, "renameUserThemeTxtBox").Text = name + "2";
+                        World.Call(rename, "renameUserThemeSaveBtn_Click", rename, EventArgs.Empty);
+                    }, delegate { World.Call(themes, "themesRenameBtn_Click", themes, EventArgs.Empty); });
+                    Assert.Contains(name + "2", themeList.Items.Cast<object>());
+                    themeList.SelectedItem = name + "2";
+                    World.AnswerMessageBox("Yes", delegate { World.Call(themes, "themesRemoveBtn_Click", themes, EventArgs.Empty); });
+                    Assert.False(File.Exists(MbeSettings.ThemesDir + name + "2" + MbeSettings.MbtFileExtension));
+                }
+                finally
+                {
+                    themes.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheAboutWindowShowsTheRegistration()
+        {
+            World.WithMainWindow(delegate(TordaRaMainFrm main)
+            {
+                World.OnDialog<AboutFrm>(delegate(AboutFrm about)
+                {
+                    Assert.Equal(MbeApp.settings.UserSerial, World.Field<Label>(about, "userSerialLbl").Text);
+                    about.Close();
+                }, delegate { World.Call(main, "aboutToolStripMenuItem_Click", main, EventArgs.Empty); });
             });
         }
     }

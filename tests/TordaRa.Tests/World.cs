@@ -25,6 +25,16 @@ namespace TordaRa.Tests
         static World()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            SetUp();
+        }
+
+        /// <summary>
+        /// Kept apart from the static constructor: Mono may run the program's type initializers
+        /// when it compiles a method that names them, which must come after the variable is set.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void SetUp()
+        {
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string folder in new string[] { "Settings", "ViewerData" })
             {
@@ -96,6 +106,15 @@ namespace TordaRa.Tests
         /// </summary>
         internal static string CloseMessageBox(Action action)
         {
+            return AnswerMessageBox(null, action);
+        }
+
+        /// <summary>
+        /// Runs the action and answers the message box it shows with the button of the given text
+        /// (closes it when that is null), giving the box's caption.
+        /// </summary>
+        internal static string AnswerMessageBox(string button, Action action)
+        {
             string caption = null;
             Timer timer = new Timer();
             timer.Interval = 100;
@@ -103,9 +122,16 @@ namespace TordaRa.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form.GetType().Name.Contains("MessageBox"))
+                    if (form.GetType().Name.Contains("MessageBox") && caption == null)
                     {
                         caption = form.Text;
+                        foreach (Control control in form.Controls)
+                        {
+                            if (control is Button && control.Text.Replace("&", "") == button)
+                            {
+                                ((Button)control).PerformClick();
+                            }
+                        }
                         form.Close();
                         break;
                     }
@@ -123,7 +149,7 @@ namespace TordaRa.Tests
             }
             return caption;
         }
-    
+
         /// <summary>
         /// Gives a private field of the object.
         /// </summary>
