@@ -66,8 +66,9 @@ namespace TordaRa.Tests
         {
             World.WithMainWindow(delegate(TordaRaMainFrm main)
             {
-                AlsaLinMiniFrm mini = new AlsaLinMiniFrm(main);
-                mini.Show();
+                World.Call(main, "alsalinMiniToolStripBtn_Click", main, EventArgs.Empty);
+                AlsaLinMiniFrm mini = (AlsaLinMiniFrm)Application.OpenForms[Application.OpenForms.Count - 1];
+                Assert.False(main.Visible);
                 try
                 {
                     Clipboard.SetText("copied before");
