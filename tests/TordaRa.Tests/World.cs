@@ -101,6 +101,27 @@ namespace TordaRa.Tests
         }
 
         /// <summary>
+        /// Runs the action while a timer on this thread calls tick, as a user would answer the
+        /// windows the action opens.
+        /// </summary>
+        private static void WithTimer(EventHandler tick, Action action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += tick;
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Runs the action and closes the message box it shows, giving that box's caption (null
         /// when none was shown).
         /// </summary>
@@ -116,9 +137,7 @@ namespace TordaRa.Tests
         internal static string AnswerMessageBox(string button, Action action)
         {
             string caption = null;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
+            WithTimer(delegate
             {
                 foreach (Form form in Application.OpenForms)
                 {
@@ -136,17 +155,7 @@ namespace TordaRa.Tests
                         break;
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            }, action);
             return caption;
         }
 
@@ -225,9 +234,7 @@ namespace TordaRa.Tests
         internal static int AnswerSerialDialogs(string typed, Action action)
         {
             int dialogs = 0;
-            Timer answer = new Timer();
-            answer.Interval = 100;
-            answer.Tick += delegate
+            WithTimer(delegate
             {
                 foreach (Form form in Application.OpenForms)
                 {
@@ -246,17 +253,7 @@ namespace TordaRa.Tests
                         break;
                     }
                 }
-            };
-            answer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                answer.Stop();
-                answer.Dispose();
-            }
+            }, action);
             return dialogs;
         }
     
@@ -266,9 +263,7 @@ namespace TordaRa.Tests
         internal static void OnDialog<T>(Action<T> answer, Action action) where T : Form
         {
             bool answered = false;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
+            WithTimer(delegate
             {
                 foreach (Form form in Application.OpenForms)
                 {
@@ -279,17 +274,7 @@ namespace TordaRa.Tests
                         break;
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            }, action);
             Assert.True(answered);
         }
     }
