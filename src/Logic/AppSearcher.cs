@@ -26,7 +26,7 @@ namespace TordaRa.Logic {
 			bool firstVisualization = false;
 			bool currentWordFound = false;
 
-			this.searchedKeyword = searchedKeyword.Trim();
+			searchedKeyword = searchedKeyword.Trim();
 			//Maximum length of searched keyword is 256
 			if (searchedKeyword.Length > 256) {
 				this.searchedKeyword = searchedKeyword.Remove(256);
@@ -501,7 +501,7 @@ namespace TordaRa.Logic {
 					searchInSubstrings = false;
 					globalSearchedIndexes.primaries.AddRange(searchedIndexes.primaries);
 				}
-				else if (!currentWordFound) {
+				else if (!currentWordFound && globalSearchedIndexes.primaries.Count == 0) {
 					searchInSubstrings = true;
 					searchedIndexes.primaries = PrimarySearch();
 					if (searchedIndexes.primaries.Count > 0) {
