@@ -296,13 +296,12 @@ namespace TordaRa.Logic {
       xmlStrinBuilder.Append("<?xml version=\"1.0\" encoding=\"windows-1250\"?>" +
         "<DataToDisplay>");
 
-      xmlStrinBuilder.Append("<H>" + keyword.Index + "</H>");
+      xmlStrinBuilder.Append("<H>" + System.Security.SecurityElement.Escape(keyword.Index) + "</H>");
 
       xmlStrinBuilder.Append("<LEFT-BLOCK>");
 
-      // Line breaks in the user's text become <BR/>. The text is not entity-escaped, so a '&' or
-      // '<' in it makes the XML invalid.
-      xmlStrinBuilder.Append("<P>" + keyword.Translation.Replace("\r\n", "<BR/>") + "</P>");
+      // Line breaks in the user's text become <BR/>, after its '&' and '<' are escaped.
+      xmlStrinBuilder.Append("<P>" + System.Security.SecurityElement.Escape(keyword.Translation).Replace("\r\n", "<BR/>") + "</P>");
 
       xmlStrinBuilder.Append("</LEFT-BLOCK>");
 

@@ -85,9 +85,9 @@ namespace TordaRa.Logic {
 
     internal static string UserMiniDataToXml(UserKeyword keyword) {
       string xmlData = "<?xml version=\"1.0\" encoding=\"windows-1250\"?>" + "<DataToDisplay>";
-      xmlData += "<H>" + keyword.Index + "</H>";
-      // The text is not escaped and line breaks are not converted.
-      xmlData += "<P>" + keyword.Translation + "</P>";
+      xmlData += "<H>" + System.Security.SecurityElement.Escape(keyword.Index) + "</H>";
+      // Line breaks are not converted.
+      xmlData += "<P>" + System.Security.SecurityElement.Escape(keyword.Translation) + "</P>";
       xmlData += "</DataToDisplay>";
 
       string htmlData = DataToHtml(xmlData,

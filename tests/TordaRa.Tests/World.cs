@@ -49,6 +49,8 @@ namespace TordaRa.Tests
             {
                 books = Path.GetDirectoryName(books);
             }
+            // The sound device stand-in, so that pronunciations play to nothing here.
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", "/usr/share/alsa/alsa.conf:" + Path.Combine(books, "stubs", "alsa", "asound.conf"));
             books = Path.Combine(books, "stubs", "books");
             BookMaker.Make(Path.Combine(books, "EnCs01.txt"), Path.Combine(Work, "Dictionaries"));
             BookMaker.Make(Path.Combine(books, "CsEn01.txt"), Path.Combine(Work, "Dictionaries"));
