@@ -50,7 +50,7 @@ using System.Text.RegularExpressions;
 
 namespace TordaRa.Stubs {
   public static class BookMaker {
-    public const int BlockSize = 16384;
+    private const int BlockSize = 16384;
 
     // The same split as AppDataFormater.DataToXml: odd items are tag names, even items their text.
     private const string TagPattern = "<([^ ]{1})>|<(VID)>|<(EOB)>|<(TI)>|<(PT)>|<(PF)>|<(oddGj/)>|" +
@@ -222,22 +222,14 @@ namespace TordaRa.Stubs {
     }
 
     /// <summary>The sort key of an index title: diacritics removed, lower case.</summary>
-    public static string IndexKey(string title) {
+    private static string IndexKey(string title) {
       var sb = new StringBuilder();
       foreach (char c in title.Normalize(NormalizationForm.FormD))
         if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark) sb.Append(c);
       return sb.ToString().ToLowerInvariant();
     }
 
-    /// <summary>Utility.ByteArrayDecrypt's rule, copied: what the application makes of stored bytes.</summary>
-    public static byte[] Decrypt(byte[] stored, long blockNumber) {
-      long j = stored.Length > 0 ? blockNumber % stored.Length : 0;
-      if (blockNumber % 2 != 0) j = -j;
-      var plain = new byte[stored.Length];
-      for (int i = 0; i < stored.Length; i++) plain[i] = DecryptByte(stored[i], j, i);
-      return plain;
-    }
-
+    /// <summary>Utility.ByteArrayDecrypt's rule for one byte, copied: what the application makes of it.</summary>
     private static byte DecryptByte(int stored, long j, int i) {
       long v = stored - j - i;
       if (v > 255) v -= 255;
@@ -245,7 +237,7 @@ namespace TordaRa.Stubs {
       return unchecked((byte)v);
     }
 
-    /// <summary>Picks, byte by byte, stored values that Decrypt turns back into plain.</summary>
+    /// <summary>Picks, byte by byte, stored values that DecryptByte turns back into plain.</summary>
     private static byte[] Encrypt(byte[] plain, long blockNumber) {
       long j = plain.Length > 0 ? blockNumber % plain.Length : 0;
       if (blockNumber % 2 != 0) j = -j;
@@ -256,7 +248,6 @@ namespace TordaRa.Stubs {
         if (s == 256) throw new InvalidOperationException("byte " + plain[i] + " cannot be stored at offset " + i);
         stored[i] = (byte)s;
       }
-      if (!Decrypt(stored, blockNumber).SequenceEqual(plain)) throw new InvalidOperationException("round trip failed");
       return stored;
     }
   }
