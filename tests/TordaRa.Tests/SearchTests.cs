@@ -78,6 +78,26 @@ namespace TordaRa.Tests
         }
 
         [Fact]
+        public void AClickedTextIsSearchedWordByWord()
+        {
+            ArrayList displayed = new ArrayList();
+            EventHandler<DataToDisplayEventArgs> display = (s, e) => displayed.Add(e.SearchedIndexes);
+            MbeApp.appSearcher.DataToDisplay += display;
+            try
+            {
+                string[] primaries = Titles(MbeApp.appSearcher.SplittedWordsSearch("(tea rivers)", null).primaries);
+
+                Assert.Contains("tea", primaries);
+                Assert.Contains("river", primaries);
+                Assert.Equal(2, displayed.Count);
+            }
+            finally
+            {
+                MbeApp.appSearcher.DataToDisplay -= display;
+            }
+        }
+
+        [Fact]
         public void SubstringSettingDecidesOnLongerHeadwords()
         {
             bool setting = MbeApp.settings.SearchAlwaysInSubstrings;

@@ -301,5 +301,30 @@ namespace TordaRa.Tests
                 }, delegate { World.Call(main, "aboutToolStripMenuItem_Click", main, EventArgs.Empty); });
             });
         }
+    
+        [Fact]
+        public void AShownEntryPlaysItsPronunciationWhenSetAndCtrlIOpensItsImages()
+        {
+            World.WithMainWindow(delegate(TordaRaMainFrm main)
+            {
+                File.Delete(MbeSettings.TemporaryDir + "dog.mp3");
+                MbeApp.settings.PlayPronunciationAutomatically = true;
+                MbeApp.settings.IsRefreshOnly = false;
+                try
+                {
+                    MbeApp.appSearcher.Search("dog", main);
+                    World.Call(main, "dataDisplayWebBrowser_DocumentCompleted", main, null);
+                    Assert.True(File.Exists(MbeSettings.TemporaryDir + "dog.mp3"));
+
+                    World.Call(main, "dataDisplayWebBrowser_PreviewKeyDown", main, new PreviewKeyDownEventArgs(Keys.Control | Keys.I));
+                    Form thumbnails = Assert.Single(main.OwnedForms, form => form is ImagesThumbnailsToolWindow);
+                    Assert.Equal(2, thumbnails.Controls.OfType<PictureBox>().Count());
+                }
+                finally
+                {
+                    MbeApp.settings.PlayPronunciationAutomatically = false;
+                }
+            });
+        }
     }
 }
