@@ -19,7 +19,6 @@ using TordaRa.Logic;
 using TordaRa.Presentation;
 using TordaRa.Properties;
 
-
 namespace TordaRa.Presentation
 {
 	/// <summary>
