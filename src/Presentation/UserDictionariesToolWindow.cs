@@ -156,6 +156,17 @@ namespace TordaRa.Presentation
             FillKeywords();
         }
 
+        /// <summary>
+        /// KeyPreview is true, so Escape reaches the form even when a list or text box has focus.
+        /// </summary>
+        private void UserDictionariesToolWindow_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == (char)Keys.Escape)
+            {
+                this.Close();
+            }
+        }
+
         private void UserDictionariesToolWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (ToolWindowFormClosing != null)
@@ -215,11 +226,13 @@ namespace TordaRa.Presentation
             this.Controls.Add(this.userDictionariesAddBtn);
             this.Controls.Add(this.userDictionariesEditBtn);
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.KeyPreview = true;
             this.Name = "UserDictionariesToolWindow";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
             this.Text = "User dictionaries";
             this.Load += new EventHandler(this.UserDictionariesToolWindow_Load);
+            this.KeyPress += new KeyPressEventHandler(this.UserDictionariesToolWindow_KeyPress);
             this.FormClosing += new FormClosingEventHandler(this.UserDictionariesToolWindow_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using TordaRa.Data;
 using TordaRa.Presentation;
+using TordaRa.Properties;
 using Xunit;
 
 namespace TordaRa.Tests
@@ -23,27 +24,38 @@ namespace TordaRa.Tests
             World.WithMainWindow(delegate(TordaRaMainFrm main)
             {
                 bool substrings = MbeApp.settings.SearchAlwaysInSubstrings;
-                SettingsToolWindow settings = new SettingsToolWindow(0);
-                settings.Show(main);
+                MbeApp.settings.PlayPronunciationAutomatically = false;
+                World.Call(main, "applicationSettingsToolStripMenuItem_Click", main, EventArgs.Empty);
+                Form settings = Assert.Single(main.OwnedForms, form => form is SettingsToolWindow);
                 try
                 {
+                    MbeApp.appSearcher.Search("dog", main);
+                    MbeApp.appHtmlParser.Pronunciations.Clear();
                     World.Field<CheckBox>(settings, "settingsSubstringsChkBox").Checked = !substrings;
+                    World.Field<CheckBox>(settings, "settingsPronunciationChkBox").Checked = true;
                     World.Field<NumericUpDown>(settings, "settingsTreeFontNumUpDown").Value = 11;
                     World.Field<NumericUpDown>(settings, "settingsIntervalNumUpDown").Value = 120;
 
                     Assert.Equal(!substrings, MbeApp.settings.SearchAlwaysInSubstrings);
+                    Assert.True(MbeApp.settings.PlayPronunciationAutomatically);
+                    // Switching automatic pronunciation on shows the current entry again.
+                    Assert.Single(MbeApp.appHtmlParser.Pronunciations);
                     Assert.Equal(11f, World.Field<TreeView>(main, "searchTreeView").Font.Size);
                     Assert.Equal(120, MbeApp.settings.AutoPlayInterval);
                     string saved = File.ReadAllText(MbeSettings.SettingsDir + MbeSettings.SettingsFile);
                     Assert.Contains("<SearchSubstrings>" + !substrings + "</SearchSubstrings>", saved);
+                    Assert.Contains("<PlayPronunciationAutomatically>True</PlayPronunciationAutomatically>", saved);
                     Assert.Contains("<TreeFontSize>11</TreeFontSize>", saved);
+                    Assert.Contains("<AutoPlayInterval>120</AutoPlayInterval>", saved);
                 }
                 finally
                 {
                     settings.Close();
                     MbeApp.settings.SearchAlwaysInSubstrings = substrings;
+                    MbeApp.settings.PlayPronunciationAutomatically = false;
                     MbeApp.settings.TreeFntSize = 8f;
                     MbeApp.settings.AutoPlayInterval = 10;
+                    MbeApp.settings.SaveSettings();
                 }
             });
         }
@@ -83,7 +95,18 @@ namespace TordaRa.Tests
 
                     UserKeyword found = (UserKeyword)MbeApp.appSearcher.Search("nazdar", null).users[0];
                     Assert.Equal("hello", found.Translation);
+
+                    // A name that is taken is refused and nothing is added.
+                    int dictionaries = MbeApp.userDictionaries.Dictionaries.Count;
+                    int active = MbeApp.bookcase.ActiveBooks.Count;
+                    World.Field<TextBox>(window, "userDictionariesNameTxtBox").Text = name;
+                    Assert.Equal(Messages.mAlreadyExists, World.CloseMessageBox(delegate { World.Call(window, "userDictionariesCreateBtn_Click", window, EventArgs.Empty); }));
+                    Assert.Equal(dictionaries, MbeApp.userDictionaries.Dictionaries.Count);
+                    Assert.Equal(active, MbeApp.bookcase.ActiveBooks.Count);
                     MbeApp.bookcase.ActiveBooks.Remove(book);
+
+                    World.Call(window, "UserDictionariesToolWindow_KeyPress", window, new KeyPressEventArgs((char)Keys.Escape));
+                    Assert.True(window.IsDisposed);
                 }
                 finally
                 {
