@@ -44,21 +44,37 @@ namespace TordaRa.Logic
         internal event EventHandler<UserDataToVisualizeEventArgs> UserMiniDataToVisualize;
 
         /// <summary>
-        /// Sets or retrieves the displayed dictionary keyword.
+        /// Sets or retrieves the displayed dictionary keyword; setting one clears the displayed
+        /// user dictionary keyword.
         /// </summary>
         internal Keyword CurrentKeyword
         {
             get { return currentKeyword; }
-            set { currentKeyword = value; }
+            set
+            {
+                currentKeyword = value;
+                if (value != null)
+                {
+                    currentUserKeyword = null;
+                }
+            }
         }
 
         /// <summary>
-        /// Sets or retrieves the displayed user dictionary keyword.
+        /// Sets or retrieves the displayed user dictionary keyword; setting one clears the
+        /// displayed dictionary keyword.
         /// </summary>
         internal UserKeyword CurrentUserKeyword
         {
             get { return currentUserKeyword; }
-            set { currentUserKeyword = value; }
+            set
+            {
+                currentUserKeyword = value;
+                if (value != null)
+                {
+                    currentKeyword = null;
+                }
+            }
         }
 
         /// <summary>
@@ -137,8 +153,8 @@ namespace TordaRa.Logic
 
         /// <summary>
         /// Reads the records of currentIndexTypeData from the given block on and gives those that
-        /// match the searched keyword. A substring search reads the whole index from its first
-        /// block.
+        /// match the searched keyword, up to the first title past those that start with it. A
+        /// substring search reads the whole index from its first block.
         /// </summary>
         protected ArrayList FindIndex(Book book, int block, int firstBlock)
         {
@@ -155,7 +171,8 @@ namespace TordaRa.Logic
                 for (int count = reader.ReadInt32(); count > 0; count--)
                 {
                     Keyword keyword = ReadRecord(reader, book);
-                    if (!searchInSubstrings && string.CompareOrdinal(SortKey(keyword.Title), key) > 0)
+                    string titleKey = SortKey(keyword.Title);
+                    if (!searchInSubstrings && string.CompareOrdinal(titleKey, key) > 0 && !titleKey.StartsWith(key, StringComparison.Ordinal))
                     {
                         return found;
                     }
@@ -418,8 +435,9 @@ namespace TordaRa.Logic
 
         /// <summary>
         /// Compares a title with the searched keyword, ignoring case, and diacritics when
-        /// removeDiacritics is set. A substring search takes the titles that contain the keyword
-        /// and are not equal to it.
+        /// removeDiacritics is set, with or without the not needed characters at the title's end
+        /// (the window trims them from the searched text, so "geogr" finds "geogr."). A substring
+        /// search takes the titles that contain the keyword and are not equal to it.
         /// </summary>
         private bool IsMatch(string title)
         {
@@ -430,8 +448,10 @@ namespace TordaRa.Logic
                 return titleKey != key && (removeDiacritics ? titleKey.Contains(key) :
                     title.ToLowerInvariant().Contains(searchedKeyword.ToLowerInvariant()));
             }
-            return removeDiacritics ? titleKey == key :
-                string.Compare(title, searchedKeyword, true, CultureInfo.InvariantCulture) == 0;
+            string trimmed = title.TrimEnd(MbeSettings.GetNotNeededChars());
+            return removeDiacritics ? titleKey == key || SortKey(trimmed) == key :
+                string.Compare(title, searchedKeyword, true, CultureInfo.InvariantCulture) == 0 ||
+                string.Compare(trimmed, searchedKeyword, true, CultureInfo.InvariantCulture) == 0;
         }
 
         private void MoveToNeighbour(int step)

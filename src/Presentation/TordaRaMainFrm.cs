@@ -1338,10 +1338,12 @@ namespace TordaRa.Presentation
 			MbeApp.settings.IsRefreshOnly = true;
 			if (MbeApp.appSearcher.CurrentKeyword != null)
 			{
+				newKeyword = false;
 				DataVisualization(MbeApp.appSearcher.CurrentKeyword, null, null);
 			}
 			if (MbeApp.appSearcher.CurrentUserKeyword != null)
 			{
+				newKeyword = false;
 				DataVisualization(MbeApp.appSearcher.CurrentUserKeyword);
 			}
 		}
@@ -2011,7 +2013,7 @@ namespace TordaRa.Presentation
 		private void hideMediaToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			MbeApp.xslStylesheet.LoadXslStylesheet(MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
-			if (MbeApp.xslStylesheet.ExplorerMediaBlockWidth == 0)
+			if (MbeApp.settings.DisplayMediaBlock == false)
 			{
 				MbeApp.xslStylesheet.ExplorerLeftBlockWidth = 68;
 				MbeApp.settings.DisplayRightBlock = true;
@@ -2057,7 +2059,7 @@ namespace TordaRa.Presentation
 		private void hideTranslationsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			MbeApp.xslStylesheet.LoadXslStylesheet(MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
-			if (MbeApp.xslStylesheet.ExplorerTranslationsBlockWidth == 0)
+			if (MbeApp.settings.DisplayTranslationsBlock == false)
 			{
 				MbeApp.xslStylesheet.ExplorerLeftBlockWidth = 68;
 				MbeApp.settings.DisplayRightBlock = true;
@@ -2103,7 +2105,7 @@ namespace TordaRa.Presentation
 		private void hidePhrasesToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			MbeApp.xslStylesheet.LoadXslStylesheet(MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
-			if (MbeApp.xslStylesheet.ExplorerPhrasesBlockWidth == 0)
+			if (MbeApp.settings.DisplayPhrasesBlock == false)
 			{
 				MbeApp.xslStylesheet.ExplorerLeftBlockWidth = 68;
 				MbeApp.settings.DisplayRightBlock = true;

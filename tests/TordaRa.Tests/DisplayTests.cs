@@ -104,12 +104,18 @@ namespace TordaRa.Tests
             Keyword current = MbeApp.appSearcher.CurrentKeyword;
             MbeSettings settings = MbeApp.settings;
             bool[] flags = { settings.DisplayRightBlock, settings.DisplayMediaBlock, settings.DisplayTranslationsBlock, settings.DisplayPhrasesBlock };
-            MbeApp.appSearcher.CurrentKeyword = dog;
             try
             {
                 World.WithMainWindow(delegate(TordaRaMainFrm main)
                 {
+                    // The page is refreshed with Back and Forward left as they were.
+                    MbeApp.appSearcher.Search("dog", main);
+                    MbeApp.appSearcher.Search("cat", main);
+                    World.Call(main, "historyBackToolStripSplitBtn_ButtonClick", main, EventArgs.Empty);
+                    int back = MbeApp.history.HistoryBackList.Count;
                     World.Call(main, "hideMediaToolStripMenuItem_Click", main, EventArgs.Empty);
+                    Assert.Equal("cat", ((Keyword)Assert.Single(MbeApp.history.HistoryForwardList)).Title);
+                    Assert.Equal(back, MbeApp.history.HistoryBackList.Count);
                     string html = AppDataFormater.DataToXml(dog, null, null);
                     Assert.DoesNotContain("id=\"MEDIA-BLOCK\"", html);
                     Assert.Contains("<div id=\"TRANSLATIONS-BLOCK\"", html);
@@ -125,6 +131,14 @@ namespace TordaRa.Tests
                     Assert.Contains("<div id=\"LEFT-BLOCK\" style=\"float:left;width:68%;\"", html);
                     Assert.Contains("<div id=\"MEDIA-BLOCK\" style=\"width:100%;overflow:hidden;\"", html);
                     Assert.Contains("<div id=\"PHRASES-BLOCK\"", html);
+
+                    // A toggle follows the flags that all books share, not the shown book's
+                    // stylesheet: media hidden on dog is shown again from pes.
+                    World.Call(main, "hideMediaToolStripMenuItem_Click", main, EventArgs.Empty);
+                    Keyword pes = (Keyword)MbeApp.appSearcher.Search("pes", main).primaries[0];
+                    World.Call(main, "hideMediaToolStripMenuItem_Click", main, EventArgs.Empty);
+                    Assert.True(settings.DisplayMediaBlock);
+                    Assert.Contains("<div id=\"MEDIA-BLOCK\"", AppDataFormater.DataToXml(pes, null, null));
                 });
             }
             finally
@@ -135,6 +149,7 @@ namespace TordaRa.Tests
                 settings.DisplayTranslationsBlock = flags[2];
                 settings.DisplayPhrasesBlock = flags[3];
                 File.Delete(UserXsl);
+                File.Delete(MbeSettings.SettingsDir + "CsEn01.xsl");
             }
         }
 

@@ -38,6 +38,17 @@ namespace TordaRa.Tests
                 Assert.Equal("dog", Primary(main, World.EnCs01).Nodes[0].Text);
                 Assert.Equal("dog", ((Keyword)MbeApp.history.HistoryBackList[0]).Title);
                 Assert.Equal("dog", World.Field<ComboBox>(main, "searchSearchComboBox").Items[0]);
+
+                // The window trims the dot off "geogr.", and both books' amendments are still
+                // listed under the title as the book has it; a pick shows its entry.
+                World.Field<ComboBox>(main, "searchSearchComboBox").Text = "geogr.";
+                World.Call(main, "searchSearchBtn_Click", main, EventArgs.Empty);
+                World.WaitForSearch(main);
+                string amendment = MbeSettings.KeywordsType.Amendment.ToString();
+                Assert.Equal("geogr.", tree.Nodes[World.EnCs01].Nodes[amendment].Nodes[0].Text);
+                tree.SelectedNode = tree.Nodes[World.CsEn01].Nodes[amendment].Nodes[0];
+                Assert.Equal(World.CsEn01, MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
+                Assert.Same(MbeApp.appSearcher.CurrentKeyword, MbeApp.history.HistoryBackList[0]);
             });
         }
 

@@ -184,6 +184,11 @@ namespace TordaRa.Tests
         {
             World.WithMainWindow(delegate(TordaRaMainFrm main)
             {
+                // Nothing shown yet: nothing to go back or forward to.
+                ToolStripSplitButton back = World.Field<ToolStripSplitButton>(main, "historyBackToolStripSplitBtn");
+                ToolStripSplitButton forward = World.Field<ToolStripSplitButton>(main, "historyForwardToolStripSplitBtn");
+                Assert.False(back.Enabled || forward.Enabled);
+
                 MbeApp.appSearcher.Search("dog", main);
                 World.Call(main, "searchForwardToolStripBtn_Click", main, EventArgs.Empty);
                 Assert.Equal("dog house", MbeApp.appSearcher.CurrentKeyword.Title);
@@ -193,15 +198,34 @@ namespace TordaRa.Tests
 
                 World.Call(main, "historyBackToolStripSplitBtn_ButtonClick", main, EventArgs.Empty);
                 Assert.Equal("dog", MbeApp.appSearcher.CurrentKeyword.Title);
-                ToolStripSplitButton forward = World.Field<ToolStripSplitButton>(main, "historyForwardToolStripSplitBtn");
                 Assert.Equal(new string[] { "cat" }, new string[] { forward.DropDownItems[0].Text });
                 World.Call(main, "historyForwardToolStripSplitBtn_ButtonClick", main, EventArgs.Empty);
                 Assert.Equal("cat", MbeApp.appSearcher.CurrentKeyword.Title);
 
-                ToolStripSplitButton back = World.Field<ToolStripSplitButton>(main, "historyBackToolStripSplitBtn");
                 World.Call(main, "oneHistoryItem_Click", back.DropDownItems[1], EventArgs.Empty);
                 Assert.Equal("dog house", MbeApp.appSearcher.CurrentKeyword.Title);
                 Assert.Equal(new string[] { "dog", "cat" }, new string[] { forward.DropDownItems[0].Text, forward.DropDownItems[1].Text });
+
+                // Back from a user keyword to a headword leaves the headword alone current, so
+                // next shows only the headword after it.
+                string name = "history" + Guid.NewGuid().ToString("N");
+                Book book = MbeApp.userDictionaries.CreateDictionary(name, "en");
+                MbeApp.bookcase.ActiveBooks.Add(book);
+                try
+                {
+                    MbeApp.userDictionaries.Dictionaries.Cast<UserDict>().Single(d => d.Name == name).AddKeyword("mole", "krtek");
+                    MbeApp.appSearcher.Search("little", main);
+                    MbeApp.appSearcher.Search("mole", main);
+                    World.Call(main, "historyBackToolStripSplitBtn_ButtonClick", main, EventArgs.Empty);
+                    World.Call(main, "searchForwardToolStripBtn_Click", main, EventArgs.Empty);
+                    Assert.Null(MbeApp.appSearcher.CurrentUserKeyword);
+                    Assert.Equal("river", ((Keyword)MbeApp.history.HistoryBackList[0]).Title);
+                    Assert.Equal("little", ((Keyword)MbeApp.history.HistoryBackList[1]).Title);
+                }
+                finally
+                {
+                    MbeApp.bookcase.ActiveBooks.Remove(book);
+                }
             });
         }
 
