@@ -41,7 +41,8 @@ namespace TordaRa.Data
         }
 
         /// <summary>
-        /// The keywords loaded by LoadKeywords, in their stored order.
+        /// The keywords loaded by LoadKeywords, in their stored order until the Mix button
+        /// reorders them; the file keeps the stored order.
         /// </summary>
         internal ArrayList UserThemeKeywords
         {
@@ -75,6 +76,7 @@ namespace TordaRa.Data
                 MessageBox.Show(string.Format(CultureInfo.CurrentCulture, Messages.mInvalidFileThemeLong + " {0}", filePath), Messages.mInvalidFile,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
+            storedKeywords = new ArrayList(userThemeKeywords);
         }
 
         internal void AddCurrentKeyword(Keyword keyword)
@@ -89,12 +91,14 @@ namespace TordaRa.Data
 
         internal void RemoveKeyword(int index)
         {
+            storedKeywords.Remove(userThemeKeywords[index]);
             userThemeKeywords.RemoveAt(index);
             SaveKeywords();
         }
 
         /// <summary>
-        /// Adds a keyword that the theme does not hold yet and saves the theme.
+        /// Adds a keyword that the theme does not hold yet and saves the theme, the new keyword
+        /// after the stored ones.
         /// </summary>
         private void AddKeyword(string index, string bookFileName)
         {
@@ -111,6 +115,7 @@ namespace TordaRa.Data
             newKeyword.Index = index;
             newKeyword.BookFileName = bookFileName;
             userThemeKeywords.Add(newKeyword);
+            storedKeywords.Add(newKeyword);
             SaveKeywords();
         }
 
@@ -119,7 +124,7 @@ namespace TordaRa.Data
             XmlDocument doc = new XmlDocument();
             doc.AppendChild(doc.CreateXmlDeclaration("1.0", "UTF-8", null));
             XmlElement root = doc.CreateElement(MbeSettings.UserThemeXmlTitle);
-            foreach (UserThemeKeyword keyword in userThemeKeywords)
+            foreach (UserThemeKeyword keyword in storedKeywords)
             {
                 XmlElement node = doc.CreateElement(MbeSettings.KeywordXmlTitle);
                 node.AppendChild(doc.CreateElement(MbeSettings.IndexXmlTitle)).InnerText = keyword.Index;
@@ -133,5 +138,6 @@ namespace TordaRa.Data
         private string name;
         private string filePath;
         private ArrayList userThemeKeywords = new ArrayList();
+        private ArrayList storedKeywords = new ArrayList();
     }
 }

@@ -689,7 +689,7 @@ namespace TordaRa.Logic
         {
             //Image form symbol
             FileInfo fileInfo = new FileInfo(fileName);
-            string substring = "t" + fileInfo.Name.ToLower();
+            string substring = fileInfo.Name.ToLower();
             if (substring[0] != TextImageRecognitionChar) //t
             {
                 imgPhoto = ResizeToInitialWidth(imgPhoto, maxWidth, maxHeight);

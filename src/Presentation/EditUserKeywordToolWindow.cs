@@ -89,8 +89,8 @@ namespace TordaRa.Presentation
                     editUserKeywordKeywordTxtBox.Text, editUserKeywordTranslationTxtBox.Text);
                     
                 // The window closes right after this, so the status text is hardly seen.
-                editUserKeywordToolStripStatusLbl.Text =
-                    Properties.DynamicTexts.dtKeywordSuccessfullyEdited;
+                editUserKeywordToolStripStatusLbl.Text = string.Format(CultureInfo.CurrentCulture,
+                    Properties.DynamicTexts.dtKeywordSuccessfullyEdited, editUserKeywordKeywordTxtBox.Text, editUserKeywordTranslationTxtBox.Text);
                     
                 Close();
                 }

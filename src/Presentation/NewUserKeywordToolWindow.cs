@@ -47,13 +47,16 @@ namespace TordaRa.Presentation
             // The check uses trimmed text, but the untrimmed text is what gets stored.
             if (!string.IsNullOrEmpty(newUserKeywordKeywordTxtBox.Text.Trim()))
                 {
+                string keyword = newUserKeywordKeywordTxtBox.Text;
+                string translation = newUserKeywordTranslationTxtBox.Text;
                 MbeApp.userDictionaries.SelectedUserDictionary.AddKeyword(
                     newUserKeywordKeywordTxtBox.Text.ToString()
                     , newUserKeywordTranslationTxtBox.Text.ToString());
                 newUserKeywordKeywordTxtBox.Clear();
                 newUserKeywordTranslationTxtBox.Clear();
-                newUserKeywordToolStripStatusLbl.Text =
-                    TordaRa.Properties.DynamicTexts.dtKeywordSuccessfullyAdded;
+                // Set after the clearing, whose TextChanged empties the status line.
+                newUserKeywordToolStripStatusLbl.Text = string.Format(CultureInfo.CurrentCulture,
+                    TordaRa.Properties.DynamicTexts.dtKeywordSuccessfullyAdded, keyword, translation);
                 }
             else
                 {

@@ -103,7 +103,14 @@ namespace TordaRa.Tests
                 Assert.True(illustration.Visible);
 
                 Size frame = illustration.ClientSize;
+                // A picture opens fitted into the default maximum; a text image (its name starts
+                // with 't') opens 1:1.
                 Size picture = Field<PictureBox>(illustration, "pictureBox").Image.Size;
+                Assert.Equal(new Size(599, 449), picture);
+                bool oneToOne = false;
+                Image text = ((DisplayedImage)images[0]).ImageData;
+                Assert.Same(text, MultimediaDataLoader.InitialSize(text, "text.png", 599, 449, ref oneToOne));
+                Assert.True(oneToOne);
                 Field<ToolStripButton>(illustration, "zoomInToolStripBtn").PerformClick();
                 Assert.True(illustration.ClientSize.Width > frame.Width && illustration.ClientSize.Height > frame.Height);
                 Size zoomed = Field<PictureBox>(illustration, "pictureBox").Image.Size;

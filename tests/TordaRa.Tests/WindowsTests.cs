@@ -75,13 +75,16 @@ namespace TordaRa.Tests
                     Book book = World.Book(MbeSettings.UserDictionariesDir + name + MbeSettings.MbuFileExtension);
                     Assert.Equal(name, MbeApp.userDictionaries.SelectedUserDictionary.Name);
 
+                    string status = null;
                     World.OnDialog<NewUserKeywordToolWindow>(delegate(NewUserKeywordToolWindow add)
                     {
                         World.Field<TextBox>(add, "newUserKeywordKeywordTxtBox").Text = "ahoj";
                         World.Field<TextBox>(add, "newUserKeywordTranslationTxtBox").Text = "hello";
                         World.Call(add, "newUserKeywordAddBtn_Click", add, EventArgs.Empty);
+                        status = World.Field<ToolStripStatusLabel>(add, "newUserKeywordToolStripStatusLbl").Text;
                         add.Close();
                     }, delegate { World.Call(window, "userDictionariesAddBtn_Click", window, EventArgs.Empty); });
+                    Assert.Equal("ahoj < hello > successfully added to dictionary", status);
                     ListBox keywords = World.Field<ListBox>(window, "userDictionariesKeywordsLstBox");
                     Assert.Equal(new object[] { "ahoj" }, new object[] { keywords.Items[0] });
 
@@ -90,7 +93,9 @@ namespace TordaRa.Tests
                     {
                         World.Field<TextBox>(edit, "editUserKeywordKeywordTxtBox").Text = "nazdar";
                         World.Call(edit, "editUserKeywordEditBtn_Click", edit, EventArgs.Empty);
+                        status = World.Field<ToolStripStatusLabel>(edit, "editUserKeywordToolStripStatusLbl").Text;
                     }, delegate { World.Call(window, "userDictionariesEditBtn_Click", window, EventArgs.Empty); });
+                    Assert.Equal("nazdar < hello > successfully edited", status);
                     Assert.Equal("nazdar", keywords.Items[0]);
 
                     UserKeyword found = (UserKeyword)MbeApp.appSearcher.Search("nazdar", null).users[0];
@@ -316,6 +321,19 @@ namespace TordaRa.Tests
                     World.Call(themes, "themesAutoPlayTimer_Tick", themes, EventArgs.Empty);
                     Assert.Equal("pes", MbeApp.appSearcher.CurrentKeyword.Title);
 
+                    // Mixed (here pes, dog), a keyword added and removed again leaves the
+                    // stored order, which Order shows.
+                    World.Call(themes, "themesMixBtn_Click", themes, EventArgs.Empty);
+                    MbeApp.userThemes.SelectedTheme.LoadKeywords();
+                    MbeApp.userThemes.SelectedTheme.UserThemeKeywords.Reverse();
+                    MbeApp.appSearcher.Search("cat", main);
+                    World.Call(themes, "themesAddSelectedKeywordBtn_Click", themes, EventArgs.Empty);
+                    keywords.SelectedIndex = 2;
+                    World.AnswerMessageBox("Yes", delegate { World.Call(themes, "themesRemoveKeywordBtn_Click", themes, EventArgs.Empty); });
+                    World.Call(themes, "themesMixBtn_Click", themes, EventArgs.Empty);
+                    Assert.Equal(new object[] { "dog", "pes" }, keywords.Items.Cast<object>().ToArray());
+
+                    keywords.SelectedIndex = 0;
                     World.AnswerMessageBox("Yes", delegate { World.Call(themes, "themesRemoveKeywordBtn_Click", themes, EventArgs.Empty); });
                     Assert.Single(keywords.Items);
 
