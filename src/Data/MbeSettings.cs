@@ -777,8 +777,8 @@ namespace TordaRa.Data
         }
 
         /// <summary>
-        /// Same three-stage search as LoadImagesPath, checking for the .mbp metadata file. The
-        /// registry value name read differs between the two branches below.
+        /// Same three-stage search as LoadImagesPath, but it uses registry value "Pronunciation"
+        /// and checks for the .mbp metadata file.
         /// </summary>
         internal void LoadPronounciationPath(string sourceFile)
         {
@@ -803,7 +803,7 @@ namespace TordaRa.Data
                         .OpenSubKey("AlsaLin Explorer")
                         .OpenSubKey(DictionariesXmlTitle)
                         .OpenSubKey(sourceFile + MbbFileExtension)
-                        .GetValue("Pronounciation");
+                        .GetValue("Pronunciation");
                 }
             }
             catch (NullReferenceException)
@@ -981,6 +981,10 @@ namespace TordaRa.Data
                             // as a malformed file.
                             throw new XmlException(Messages.eInvalidSelectedLanguage);
                         }
+                    }
+                    else
+                    {
+                        LoadDefaultLanguageSettings();
                     }
 
                     XmlNodeList playPronunciationAutomaticallyNode = doc.GetElementsByTagName(MbeSettings.PlayPronunciationAutomaticallyXmlTitle);
@@ -1175,10 +1179,10 @@ namespace TordaRa.Data
                         }
                     }
                 }
-                catch (XmlException eX)
+                catch (Exception eX) when (eX is XmlException || eX is FormatException || eX is OverflowException)
                 {
-                    // Shows the parser's message and resets only the language. Values read before
-                    // the error are kept.
+                    // Shows the parser's message, or that of a number or flag that doesn't parse,
+                    // and resets only the language. Values read before the error are kept.
                     MessageBox.Show(string.Format(CultureInfo.CurrentCulture, Messages.mInvalidFileSettingsLong + " {0}", eX.Message), Messages.mInvalidFile, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     LoadDefaultLanguageSettings();
                 }
@@ -1190,8 +1194,8 @@ namespace TordaRa.Data
         }
 
         /// <summary>
-        /// Fallback language when the settings file is missing or invalid. Note that the default
-        /// list of available languages holds only "en".
+        /// Fallback language when the settings file is missing or invalid, or names no language.
+        /// Note that the default list of available languages holds only "en".
         /// </summary>
         private void LoadDefaultLanguageSettings()
         {
@@ -1390,8 +1394,12 @@ namespace TordaRa.Data
             }
             finally
             {
-                // Runs even when writing fails, so the file handle is released.
-                fs.Close();
+                // Runs even when writing fails, so the file handle is released. fs is still null
+                // when the folder or the file could not be made, and that error goes on.
+                if (fs != null)
+                {
+                    fs.Close();
+                }
             }
         }
     }

@@ -172,6 +172,21 @@ namespace TordaRa.Tests
                     Bookcase books = (Bookcase)Activator.CreateInstance(typeof(Bookcase), true);
                     Assert.Equal(MbeApp.bookcase.ActiveBooks.Count, books.ActiveBooks.Count);
                     Assert.Empty(Directory.GetFiles(MbeSettings.TemporaryDir));
+
+                    // A file that names no language, or whose number doesn't parse (after a
+                    // warning), still starts in the fallback language.
+                    string file = MbeSettings.SettingsDir + MbeSettings.SettingsFile;
+                    File.WriteAllText(file, "<Settings><TordaRa><TreeFontSize>9</TreeFontSize></TordaRa></Settings>");
+                    Assert.Equal(9f, ((MbeSettings)Activator.CreateInstance(typeof(MbeSettings), true)).TreeFntSize);
+                    File.WriteAllText(file, "<Settings><SelectedLanguage>en</SelectedLanguage><AutoPlayInterval>ten</AutoPlayInterval></Settings>");
+                    Assert.Equal(Messages.mInvalidFile, World.CloseMessageBox(delegate { next = (MbeSettings)Activator.CreateInstance(typeof(MbeSettings), true); }));
+                    Assert.Equal("cs", next.SelectedLanguage);
+
+                    // A file that can't be written gives its own error.
+                    File.Delete(file);
+                    Directory.CreateDirectory(file);
+                    Assert.Throws<UnauthorizedAccessException>(() => MbeApp.settings.SaveSettings());
+                    Directory.Delete(file);
                 }
                 finally
                 {
