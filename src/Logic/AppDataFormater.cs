@@ -18,6 +18,8 @@ namespace TordaRa.Logic {
         "<DataToDisplay xml:space='preserve'>");
       
       string data = LoadData(keyword.KeywordBook.FileName, keyword.DataPos, keyword.DataLen);
+      if (data == null)
+        return null;
       // Regex.Split keeps captured groups, so after the leading text the array alternates tag name
       // (odd index) and the text that follows it (even index). Single-character tags are matched
       // first, and the named multi-letter tags are listed separately.
@@ -63,11 +65,9 @@ namespace TordaRa.Logic {
 
             // Get translations data if appropriate tags exist.
             if (matches[i] == "P") {
-              // The lookup uses the trimmed text without entity replacement, but the stored item
-              // has entities replaced. Text containing '&' is therefore never found and can be
-              // added more than once.
+              // The lookup replaces entities as the stored item does, so a text is added once.
               if (translationsData.IndexOf("<P-BLOCK>" +
-                matches[i + 1].Trim(MbeSettings.GetMarkedTrimChars()) + "</P-BLOCK>") == -1) {
+                ReplaceWithEntities(matches[i + 1].Trim(MbeSettings.GetMarkedTrimChars())) + "</P-BLOCK>") == -1) {
                   
                 translationsData.Add("<P-BLOCK>" +
                   ReplaceWithEntities(matches[i + 1].Trim(MbeSettings.GetMarkedTrimChars())) + "</P-BLOCK>");
@@ -75,10 +75,9 @@ namespace TordaRa.Logic {
             }
             // Get phrases data if appropriate tags exist.
             if (matches[i] == "F") {
-              // Phrases are deduplicated the same way as translations, with the same mismatch when
-              // the text contains '&'.
+              // Phrases are deduplicated the same way as translations.
               if (phrasesData.IndexOf("<F-BLOCK>" +
-                matches[i + 1].Trim(MbeSettings.GetTrimChars()) + "</F-BLOCK>") == -1) {
+                ReplaceWithEntities(matches[i + 1].Trim(MbeSettings.GetTrimChars())) + "</F-BLOCK>") == -1) {
                   
                 phrasesData.Add("<F-BLOCK>" +
                   ReplaceWithEntities(matches[i + 1].Trim(MbeSettings.GetTrimChars())) + "</F-BLOCK>");
@@ -165,9 +164,8 @@ namespace TordaRa.Logic {
           }
           else {
             if (matches[i] == "oddGj/") {
-              // This reads two entries ahead, so oddGj/ must not be the last tag; otherwise i + 2
-              // is past the end of the array.
-              if (matches[i + 2] == "S") {
+              // This reads two entries ahead, where a last oddGj/ tag has none.
+              if (i + 2 < matches.Length && matches[i + 2] == "S") {
                 xmlStrinBuilder.Append("<BR/>");
               }
               xmlStrinBuilder.Append("<oddGj/>");
@@ -226,7 +224,7 @@ namespace TordaRa.Logic {
                 tag.Append("<" + matches[i] + ">");
                 tag.Append("<img id=\"audios\" style=\"vertical-align:middle;\" src=\"file:///" +
                   FullPath + "/ViewerData/audio.png\" height=\"24\" alt=\"" +
-                  System.Security.SecurityElement.Escape(DynamicTexts.htmlVideosImage) + "\"/>");
+                  System.Security.SecurityElement.Escape(DynamicTexts.htmlAudiosImage) + "\"/>");
                 tag.Append("</" + matches[i] + ">");
                 multimediaData.Add(tag.ToString());
                 isFirstAudio = false;

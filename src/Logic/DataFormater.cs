@@ -23,7 +23,7 @@ namespace TordaRa.Logic {
     /// at given position in binary file and decrypted.
     /// </summary>
     protected static string LoadData(string filePath, long DataPos, long DataLen) {
-      // This returns null when the file is missing, and the callers then split null.
+      // This returns null when the file is missing, and the callers then give no page.
       FileInfo fi = new FileInfo(filePath);
       string dataString;
 

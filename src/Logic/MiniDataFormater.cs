@@ -16,6 +16,8 @@ namespace TordaRa.Logic {
         "<DataToDisplay xml:space='preserve'>");
 
       string data = LoadData(keyword.KeywordBook.FileName, keyword.DataPos, keyword.DataLen);
+      if (data == null)
+        return null;
       // This tag set is shorter than the main view's, so TN, TV, TO and GK-type tags stay in the
       // text here.
       string[] matches = Regex.Split(data, "<([^ ]{1})>|" +

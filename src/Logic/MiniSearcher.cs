@@ -39,11 +39,12 @@ namespace TordaRa.Logic {
 			globalSearchedIndexes.translations = new ArrayList();
 			globalSearchedIndexes.users = new ArrayList();
 			//first search the words with diacritical accent
+			removeDiacritics = false;
 			PrimariesSearchFirst(ref currentWordFound, ref firstVisualization, ref globalSearchedIndexes);
 			//if the word was not found, try to find it without diacritical accent
 			removeDiacritics = true;
-			// The unaccented pass runs only when the accented pass found nothing. removeDiacritics
-			// stays true for every later primary search in this method.
+			// The unaccented pass runs only when the accented pass found nothing. Each later
+			// accented pass sets removeDiacritics back to false; the other passes run with true.
 			if (!currentWordFound) {
 				PrimariesSearchFirst(ref currentWordFound, ref firstVisualization, ref globalSearchedIndexes);
 			}
@@ -60,6 +61,7 @@ namespace TordaRa.Logic {
 					this.searchedKeyword = word;
 					if (!string.IsNullOrEmpty(this.searchedKeyword)) {
 						//first search the words with diacritical accent
+						removeDiacritics = false;
 						PrimariesSearchFirst(ref currentWordFound, ref firstVisualization, ref globalSearchedIndexes);
 						//if the word was not found, try to find it without diacritical accent
 						removeDiacritics = true;
@@ -71,6 +73,7 @@ namespace TordaRa.Logic {
 							if (this.searchedKeyword.Length > 2) {
 								this.searchedKeyword = this.searchedKeyword.Remove(this.searchedKeyword.Length - 1);
 								//first search the words with diacritical accent
+								removeDiacritics = false;
 								PrimariesSearchFirst(ref currentWordFound, ref firstVisualization, ref globalSearchedIndexes);
 								//if the word was not found, try to find it without diacritical accent
 								removeDiacritics = true;

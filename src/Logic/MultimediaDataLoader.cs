@@ -342,14 +342,19 @@ namespace TordaRa.Logic
             FileInfo fileInfo = new FileInfo(MbeSettings.TemporaryDir + multimediaFile);
             if (!fileInfo.Exists && foundMultimediaKeyword != null)
             {
-                // I/O failures here are ignored, and the caller still returns the title.
+                // I/O failures here are ignored, and the caller still returns the title. Both
+                // files are closed, and a partly written file is removed so that the next call
+                // writes it again.
+                FileStream addressBookFileStream = null;
+                FileStream databaseFileStream = null;
+                bool copied = false;
                 try
                 {
-                    FileStream addressBookFileStream =
+                    addressBookFileStream =
                         new FileStream(MbeSettings.TemporaryDir + multimediaFile, FileMode.Create);
                     System.IO.BinaryWriter addressBookWriter = new System.IO.BinaryWriter(addressBookFileStream);
 
-                    FileStream databaseFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
+                    databaseFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
                     System.IO.BinaryReader reader = new System.IO.BinaryReader(databaseFileStream);
 
                     // Exactly DataLen bytes are copied, starting at DataPos in the bank file.
@@ -372,11 +377,27 @@ namespace TordaRa.Logic
                     databaseFileStream.Close();
                     addressBookWriter.Close();
                     addressBookFileStream.Close();
+                    copied = true;
                 }
                 catch (IOException)
                 { }
                 catch (System.ApplicationException)
                 { }
+                finally
+                {
+                    if (databaseFileStream != null)
+                    {
+                        databaseFileStream.Close();
+                    }
+                    if (addressBookFileStream != null)
+                    {
+                        addressBookFileStream.Close();
+                    }
+                    if (!copied)
+                    {
+                        fileInfo.Delete();
+                    }
+                }
             }
         }
 
@@ -395,11 +416,13 @@ namespace TordaRa.Logic
             int byteArraySize = 256;
             byte[] dataBuffer = new byte[byteArraySize];
             MemoryStream addressBookMemoryStream = new MemoryStream();
-            // On any caught failure the image is dropped silently and no entry is added.
+            FileStream databaseFileStream = null;
+            // On any caught failure the image is dropped silently and no entry is added; the bank
+            // file is closed in every case.
             try
             {
 
-                FileStream databaseFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
+                databaseFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
                 System.IO.BinaryReader reader = new System.IO.BinaryReader(databaseFileStream);
 
                 databaseFileStream.Seek(foundMultimediaKeyword.DataPos, SeekOrigin.Begin);
@@ -440,6 +463,13 @@ namespace TordaRa.Logic
             { }
             catch (System.ApplicationException)
             { }
+            finally
+            {
+                if (databaseFileStream != null)
+                {
+                    databaseFileStream.Close();
+                }
+            }
         }
 
         /// <summary>
@@ -593,6 +623,9 @@ namespace TordaRa.Logic
                 }
                 if (multimediaStream != null)
                 {
+                    // The image is read from the start of the stream, which its writing left at
+                    // the end.
+                    multimediaStream.Position = 0;
                     thisImage = Image.FromStream(multimediaStream);
                 }
                 if (thisImage != null)
@@ -618,15 +651,15 @@ namespace TordaRa.Logic
         }
 
         /// <summary>
-        /// Fits the image into destWidth by destHeight, keeping its aspect ratio. The ratios use
-        /// integer division, so any shrink gives 0 and 0 and takes the first branch: 400 by 200
-        /// into 100 by 100 becomes 100 by 50. Enlarging 100 by 150 into 300 by 200 gives ratios 3
-        /// and 1 and yields 133 by 200.
+        /// Fits the image into destWidth by destHeight, keeping its aspect ratio: the side with the
+        /// smaller ratio is fitted. 400 by 200 into 100 by 100 becomes 100 by 50, 200 by 400 into
+        /// 100 by 100 becomes 50 by 100, and enlarging 100 by 150 into 300 by 200 yields 133 by
+        /// 200.
         /// </summary>
         internal static Image ResizeImageAccordingDemand(Image imgPhoto, int destWidth, int destHeight)
         {
-            int ratioWidth = destWidth / imgPhoto.Width;
-            int ratioHeight = destHeight / imgPhoto.Height;
+            double ratioWidth = (double)destWidth / imgPhoto.Width;
+            double ratioHeight = (double)destHeight / imgPhoto.Height;
             if (ratioWidth <= ratioHeight)
             {
                 destHeight = (int)(((double)destWidth / (double)imgPhoto.Width) * imgPhoto.Height);

@@ -145,39 +145,60 @@ namespace TordaRa.Logic
                 {
                     // načtení názvu slovníku
                     language = null;
-                    FileStream fStream = new FileStream(nextFile.FullName, FileMode.Open, FileAccess.Read);
-                    reader = new XmlTextReader(fStream);
-                    // With no resolver, external DTDs and entities referenced by the file are not
-                    // fetched.
-                    reader.XmlResolver = null;
-
-                    // Files whose root element is not UserDictionary are not listed, but they
-                    // still reach the Close calls below.
-                    if (reader.IsStartElement("UserDictionary"))
+                    // A file that can't be opened or parsed is passed by, and its stream is closed.
+                    FileStream fStream = null;
+                    try
                     {
-                        while (reader.Read())
+                        fStream = new FileStream(nextFile.FullName, FileMode.Open, FileAccess.Read);
+                        reader = new XmlTextReader(fStream);
+                        // With no resolver, external DTDs and entities referenced by the file are
+                        // not fetched.
+                        reader.XmlResolver = null;
+
+                        // Files whose root element is not UserDictionary are not listed, but they
+                        // still reach the Close calls below.
+                        if (reader.IsStartElement("UserDictionary"))
                         {
-                            // Only the first Language element counts, because the scan stops
-                            // there.
-                            if (reader.MoveToContent() == XmlNodeType.Element && reader.Name == "Language")
+                            while (reader.Read())
                             {
-                                language = reader.ReadElementString();
-                                break;
+                                // Only the first Language element counts, because the scan stops
+                                // there.
+                                if (reader.MoveToContent() == XmlNodeType.Element && reader.Name == "Language")
+                                {
+                                    language = reader.ReadElementString();
+                                    break;
+                                }
+                            }
+
+                            // The dictionary name is the file name without its extension, so
+                            // "Slang.mbu" gives "Slang".
+                            String name = nextFile.Name.Remove(nextFile.Name.Length - nextFile.Extension.Length);
+                            // Files with a missing or empty Language are left out of the list.
+                            if (!String.IsNullOrEmpty(language))
+                            {
+                                UserDict dictionary = new UserDict(name, language);
+                                this.dictionaries.Add(dictionary);
                             }
                         }
-
-                        // The dictionary name is the file name without its extension, so
-                        // "Slang.mbu" gives "Slang".
-                        String name = nextFile.Name.Remove(nextFile.Name.Length - nextFile.Extension.Length);
-                        // Files with a missing or empty Language are left out of the list.
-                        if (!String.IsNullOrEmpty(language))
+                        reader.Close();
+                        fStream.Close();
+                    }
+                    catch (XmlException)
+                    {
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                    }
+                    finally
+                    {
+                        if (fStream != null)
                         {
-                            UserDict dictionary = new UserDict(name, language);
-                            this.dictionaries.Add(dictionary);
+                            fStream.Close();
                         }
                     }
-                    reader.Close();
-                    fStream.Close();
                 }
             }
         }

@@ -226,21 +226,40 @@ namespace TordaRa.Logic
                 foreach (FileInfo info in fileInfo)
                 {
                     // Every file in the folder is opened, not only .mbt files. A file that can't
-                    // be opened or parsed throws out of the constructor, and the stream is not
-                    // closed in that case.
-                    FileStream file = new FileStream(info.FullName, FileMode.Open, FileAccess.Read);
-                    XmlTextReader reader = new XmlTextReader(file);
-                    reader.XmlResolver = null;
-                    if (reader.IsStartElement("UserTheme"))
+                    // be opened or parsed is passed by, and its stream is closed.
+                    FileStream file = null;
+                    try
                     {
-                        // The theme name is the file name without its extension, so "Dark.mbt"
-                        // gives "Dark".
-                        String userDefinedName = info.Name.Remove(info.Name.Length - info.Extension.Length);
-                        Theme theme = new Theme(userDefinedName);
-                        themes.Add(theme);
+                        file = new FileStream(info.FullName, FileMode.Open, FileAccess.Read);
+                        XmlTextReader reader = new XmlTextReader(file);
+                        reader.XmlResolver = null;
+                        if (reader.IsStartElement("UserTheme"))
+                        {
+                            // The theme name is the file name without its extension, so
+                            // "Dark.mbt" gives "Dark".
+                            String userDefinedName = info.Name.Remove(info.Name.Length - info.Extension.Length);
+                            Theme theme = new Theme(userDefinedName);
+                            themes.Add(theme);
+                        }
+                        reader.Close();
+                        file.Close();
                     }
-                    reader.Close();
-                    file.Close();
+                    catch (XmlException)
+                    {
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                    }
+                    finally
+                    {
+                        if (file != null)
+                        {
+                            file.Close();
+                        }
+                    }
                 }
             }
         }

@@ -77,6 +77,14 @@ namespace TordaRa.Tests
 
             Assert.Contains("<span class=\"P\"><span class=\"SEARCHED\">psí dny</span>", html);
             Assert.Contains("<img id=\"VID\" file=\"dog.mp3\" book=\"" + World.EnCs01 + "\"", html);
+
+            // An entry ending in a section mark shows; one whose book file is gone shows nothing.
+            Keyword beVerb = (Keyword)MbeApp.appSearcher.Search("být", null).primaries[0];
+            Assert.Contains("to be", AppDataFormater.DataToXml(beVerb, null, null));
+            beVerb.KeywordBook = new Book();
+            beVerb.KeywordBook.FileName = Path.Combine("Dictionaries", "Gone01.mbk");
+            Assert.Null(MiniDataFormater.MiniDataToXml(beVerb));
+            Assert.Null(AppDataFormater.DataToXml(beVerb, null, null));
         }
 
         [Fact]

@@ -111,6 +111,10 @@ namespace TordaRa.Tests
                 Image text = ((DisplayedImage)images[0]).ImageData;
                 Assert.Same(text, MultimediaDataLoader.InitialSize(text, "text.png", 599, 449, ref oneToOne));
                 Assert.True(oneToOne);
+                // A tall image is fitted by its height.
+                Bitmap tall = new Bitmap(200, 400);
+                tall.SetResolution(96, 96);
+                Assert.Equal(new Size(50, 100), MultimediaDataLoader.ResizeImageAccordingDemand(tall, 100, 100).Size);
                 Field<ToolStripButton>(illustration, "zoomInToolStripBtn").PerformClick();
                 Assert.True(illustration.ClientSize.Width > frame.Width && illustration.ClientSize.Height > frame.Height);
                 Size zoomed = Field<PictureBox>(illustration, "pictureBox").Image.Size;

@@ -198,12 +198,14 @@ namespace TordaRa.Tests
             try
             {
                 Assert.Equal("cat", Titles(MbeApp.miniSearcher.Search("cat"))[0]);
+                // The next search is matched with its accents first again.
+                Assert.Equal(new string[] { "byt" }, Titles(MbeApp.miniSearcher.Search("byt")));
             }
             finally
             {
                 MbeApp.miniSearcher.MiniDataToVisualize -= visualize;
             }
-            Assert.Equal(new object[] { "cat" }, shown.ToArray());
+            Assert.Equal(new object[] { "cat", "byt" }, shown.ToArray());
         }
 
         [Fact]

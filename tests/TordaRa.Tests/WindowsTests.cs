@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using TordaRa.Data;
+using TordaRa.Logic;
 using TordaRa.Presentation;
 using TordaRa.Properties;
 using Xunit;
@@ -68,12 +69,17 @@ namespace TordaRa.Tests
                 UserDictionariesToolWindow window = new UserDictionariesToolWindow();
                 window.Show(main);
                 string name = "Window" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                string notes = MbeSettings.UserDictionariesDir + "notes.txt";
                 try
                 {
                     World.Field<TextBox>(window, "userDictionariesNameTxtBox").Text = name;
                     World.Call(window, "userDictionariesCreateBtn_Click", window, EventArgs.Empty);
                     Book book = World.Book(MbeSettings.UserDictionariesDir + name + MbeSettings.MbuFileExtension);
                     Assert.Equal(name, MbeApp.userDictionaries.SelectedUserDictionary.Name);
+                    // Reading the dictionaries passes by a file that isn't one.
+                    File.WriteAllText(notes, "notes");
+                    UserDictionaries read = (UserDictionaries)Activator.CreateInstance(typeof(UserDictionaries), true);
+                    Assert.Contains(read.Dictionaries.Cast<UserDict>(), d => d.Name == name);
 
                     string status = null;
                     World.OnDialog<NewUserKeywordToolWindow>(delegate(NewUserKeywordToolWindow add)
@@ -116,6 +122,7 @@ namespace TordaRa.Tests
                 finally
                 {
                     window.Close();
+                    File.Delete(notes);
                 }
             });
         }
@@ -312,6 +319,7 @@ namespace TordaRa.Tests
                 ThemesToolWindow themes = new ThemesToolWindow();
                 themes.Show(main);
                 string name = "Animals" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                string notes = MbeSettings.ThemesDir + "notes.txt";
                 try
                 {
                     World.OnDialog<NewThemeToolWindow>(delegate(NewThemeToolWindow create)
@@ -321,6 +329,10 @@ namespace TordaRa.Tests
                     }, delegate { World.Call(themes, "themesCreateBtn_Click", themes, EventArgs.Empty); });
                     ListBox themeList = World.Field<ListBox>(themes, "themesThemesListBox");
                     themeList.SelectedItem = name;
+                    // Reading the themes passes by a file that isn't one.
+                    File.WriteAllText(notes, "notes");
+                    UserThemes read = (UserThemes)Activator.CreateInstance(typeof(UserThemes), true);
+                    Assert.Contains(read.Themes.Cast<Theme>(), t => t.Name == name);
 
                     MbeApp.appSearcher.Search("dog", main);
                     World.Call(themes, "themesAddSelectedKeywordBtn_Click", themes, EventArgs.Empty);
@@ -365,6 +377,7 @@ namespace TordaRa.Tests
                 finally
                 {
                     themes.Close();
+                    File.Delete(notes);
                 }
             });
         }
