@@ -284,6 +284,19 @@ namespace TordaRa.Presentation
         }
 
         /// <summary>
+        /// Each page set through DocumentText is a new document, so the mouse handlers move to it
+        /// (taken off first, in case the document is the same one).
+        /// </summary>
+        private void dataDisplayWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
+            htmlDoc = dataDisplayWebBrowser.Document;
+            htmlDoc.MouseDown -= htmlDoc_MouseDown;
+            htmlDoc.MouseDown += htmlDoc_MouseDown;
+            htmlDoc.MouseMove -= htmlDoc_MouseMove;
+            htmlDoc.MouseMove += htmlDoc_MouseMove;
+        }
+
+        /// <summary>
         /// Event od myší u browseru
         /// </summary>
         private void htmlDoc_MouseDown(object sender, HtmlElementEventArgs e)
@@ -390,6 +403,11 @@ namespace TordaRa.Presentation
 
         private void resultsComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Clearing the items for new results leaves no selection, and nothing to show.
+            if (resultsComboBox.SelectedIndex == -1)
+            {
+                return;
+            }
             if (this.results[resultsComboBox.SelectedIndex] is Keyword)
             {
                 MbeApp.miniSearcher.CurrentKeyword = (Keyword)this.results[resultsComboBox.SelectedIndex];
@@ -496,6 +514,7 @@ namespace TordaRa.Presentation
             resources.ApplyResources(this.dataDisplayWebBrowser, "dataDisplayWebBrowser");
             this.dataDisplayWebBrowser.MinimumSize = new System.Drawing.Size(20, 20);
             this.dataDisplayWebBrowser.Name = "dataDisplayWebBrowser";
+            this.dataDisplayWebBrowser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.dataDisplayWebBrowser_DocumentCompleted);
             // 
             // resultsComboBox
             // 

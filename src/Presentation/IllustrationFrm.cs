@@ -286,9 +286,11 @@ namespace TordaRa.Presentation
             // InitialSize fits the picture inside the default maximum and reports through
             // isOneToOne whether the picture was shown at its own size. SizeChanged reads that
             // flag once, so it must be set before WindowAccordingImageResize changes ClientSize.
-            this.pictureBox.Image    = Logic.MultimediaDataLoader.InitialSize(this.displayedImage.ImageData, this.displayedImage.FileName, DefaultMaxImageWidth, DefaultMaxImageHeight, ref this.isOneToOne);
             if(this.displayedImage != null)
+            {
+                this.pictureBox.Image    = Logic.MultimediaDataLoader.InitialSize(this.displayedImage.ImageData, this.displayedImage.FileName, DefaultMaxImageWidth, DefaultMaxImageHeight, ref this.isOneToOne);
                 this.WindowAccordingImageResize();
+            }
 
         }
 
@@ -429,7 +431,7 @@ namespace TordaRa.Presentation
                     else
                     {
                         adjustInRatioNonLinearSide = (Int32)((this.pictureBox.Image.Width * IllustrationFrm.ZoomStep) / (Double)(this.pictureBox.Image.Height + 25));
-                        size                       = new Size(this.pictureBox.Size.Width + adjustInRatioNonLinearSide, this.pictureBox.Size.Height + 25 + ZoomStep);
+                        size                       = new Size(this.pictureBox.Size.Width + adjustInRatioNonLinearSide, this.pictureBox.Size.Height + ZoomStep);
                     }
 
                     // The location is computed from the old center before the size changes, so the

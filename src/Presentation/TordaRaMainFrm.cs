@@ -2152,6 +2152,16 @@ namespace TordaRa.Presentation
 		/// </summary>
 		private void dataDisplayWebBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
 		{
+			// Each page set through DocumentText is a new document, so the click and mouse-move
+			// handlers move to it (taken off first, in case the document is the same one).
+			htmlDoc = dataDisplayWebBrowser.Document;
+			if (htmlDoc != null)
+			{
+				htmlDoc.Click -= new HtmlElementEventHandler(htmlDoc_Click);
+				htmlDoc.Click += new HtmlElementEventHandler(htmlDoc_Click);
+				htmlDoc.MouseMove -= new HtmlElementEventHandler(htmlDoc_MouseOver);
+				htmlDoc.MouseMove += new HtmlElementEventHandler(htmlDoc_MouseOver);
+			}
 			this.Refresh();
 			if (MbeApp.settings.IsRefreshOnly == false)
 			{
@@ -2162,6 +2172,15 @@ namespace TordaRa.Presentation
 				MultimediaDataLoader.PronunciationsPlay();
 			}
 			MbeApp.settings.IsRefreshOnly = false;
+		}
+
+		/// <summary>
+		/// The panels are set in the stylesheet of the shown book entry's book, so they are offered
+		/// only while a book entry is shown.
+		/// </summary>
+		private void dataDisplayWebBrowserConMnuStrip_Opening(object sender, CancelEventArgs e)
+		{
+			panelsToolStripMenuItem.Enabled = MbeApp.appSearcher.CurrentKeyword != null;
 		}
 
 		/// <summary>
@@ -2349,6 +2368,7 @@ namespace TordaRa.Presentation
 				this.copyToolStripMenuItem,
 				this.panelsToolStripMenuItem});
 			this.dataDisplayWebBrowserConMnuStrip.Name = "dataDisplayWebBrowserConMnuStrip";
+			this.dataDisplayWebBrowserConMnuStrip.Opening += new System.ComponentModel.CancelEventHandler(this.dataDisplayWebBrowserConMnuStrip_Opening);
 			resources.ApplyResources(this.dataDisplayWebBrowserConMnuStrip, "dataDisplayWebBrowserConMnuStrip");
 			// 
 			// copyToolStripMenuItem

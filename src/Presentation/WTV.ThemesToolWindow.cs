@@ -361,7 +361,7 @@ namespace TordaRa.Presentation
 		{
 			// Deleting a whole theme defaults to No (Button2), while removing a keyword defaults
 			// to Yes.
-			if(MessageBox.Show(string.Format(System.Globalization.CultureInfo.CurrentCulture, Messages.mConfirmationLong, themesThemesListBox.SelectedItem), Messages.mConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+			if(MessageBox.Show(string.Format(System.Globalization.CultureInfo.CurrentCulture, Messages.mConfirmationLong, MbeApp.userThemes.SelectedTheme.Name), Messages.mConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 			{
 				// Auto play is stopped first so the timer cannot step through a theme that is
 				// being removed.
@@ -370,11 +370,12 @@ namespace TordaRa.Presentation
 				themesMixBtn.Text = DynamicTexts.dtMix;
 				FileInfo fileInfo = new FileInfo(MbeApp.userThemes.SelectedTheme.FilePath);
 				fileInfo.Delete();
-				// Themes is cut at the same index as the list box so the two stay aligned. This
-				// happens while SelectedIndex still points at the removed theme.
-				MbeApp.userThemes.Themes.RemoveAt(themesThemesListBox.SelectedIndex);
+				// Themes and the list box are cut at the chosen theme's index so the two stay
+				// aligned; the list box loses its selection when Create or Rename rebuilds it.
+				int index = MbeApp.userThemes.Themes.IndexOf(MbeApp.userThemes.SelectedTheme);
+				MbeApp.userThemes.Themes.RemoveAt(index);
 				MbeApp.userThemes.SelectedTheme = null;
-				themesThemesListBox.Items.RemoveAt(themesThemesListBox.SelectedIndex);
+				themesThemesListBox.Items.RemoveAt(index);
 				themesThemesListBox.SelectedIndex = -1;
 				themesKeywordsListBox.Items.Clear();
 				themesSelectThemesLbl.Visible = true;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using TordaRa.Data;
 using TordaRa.Logic;
 using TordaRa.Presentation;
@@ -116,6 +117,13 @@ namespace TordaRa.Tests
             {
                 World.WithMainWindow(delegate(TordaRaMainFrm main)
                 {
+                    // With no book entry shown there are no panels to set.
+                    MbeApp.appSearcher.CurrentKeyword = null;
+                    ContextMenuStrip menu = World.Field<ContextMenuStrip>(main, "dataDisplayWebBrowserConMnuStrip");
+                    menu.Show(new System.Drawing.Point());
+                    menu.Close();
+                    Assert.False(World.Field<ToolStripMenuItem>(main, "panelsToolStripMenuItem").Enabled);
+
                     // The page is refreshed with Back and Forward left as they were.
                     MbeApp.appSearcher.Search("dog", main);
                     MbeApp.appSearcher.Search("cat", main);

@@ -132,6 +132,11 @@ namespace TordaRa.Tests
                 owner.Dispose();
                 MbeApp.appSearcher.CurrentKeyword = current;
             }
+            // An image that is not in memory opens empty.
+            using (IllustrationFrm empty = new IllustrationFrm(new DisplayedImage("dog1.png", 0, null, "dog1.png", 0, 0)))
+            {
+                Assert.Null(Field<PictureBox>(empty, "pictureBox").Image);
+            }
         }
 
         private static Keyword Find(string word)

@@ -92,6 +92,12 @@ namespace TordaRa.Tests
                     Assert.Equal("cat", results.Items[0]);
                     Assert.Equal("cat", MbeApp.miniSearcher.CurrentKeyword.Title);
 
+                    // A result chosen, clearing the list for the next copied text leaves no
+                    // selection, which shows nothing else.
+                    results.SelectedIndex = 0;
+                    results.SelectedIndex = -1;
+                    Assert.Equal("cat", MbeApp.miniSearcher.CurrentKeyword.Title);
+
                     // The main window shown again is a first showing here, so its licence check runs.
                     World.AnswerSerialDialogs(null, delegate
                     {

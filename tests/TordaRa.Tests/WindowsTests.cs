@@ -370,9 +370,10 @@ namespace TordaRa.Tests
                         World.Call(rename, "renameUserThemeSaveBtn_Click", rename, EventArgs.Empty);
                     }, delegate { World.Call(themes, "themesRenameBtn_Click", themes, EventArgs.Empty); });
                     Assert.Contains(name + "2", themeList.Items.Cast<object>());
-                    themeList.SelectedItem = name + "2";
+                    // The renamed theme is still the chosen one, and Remove takes it.
                     World.AnswerMessageBox("Yes", delegate { World.Call(themes, "themesRemoveBtn_Click", themes, EventArgs.Empty); });
                     Assert.False(File.Exists(MbeSettings.ThemesDir + name + "2" + MbeSettings.MbtFileExtension));
+                    Assert.DoesNotContain(name + "2", themeList.Items.Cast<object>());
                 }
                 finally
                 {
