@@ -19,8 +19,8 @@ namespace TordaRa.Data
     internal sealed class MbeSettings
     {
         internal const string BooksFile = "Books.xml";
-        internal const string BookLikeXslTeplateFile = "BookLikeTemplate.xsl";
-        internal const string BookLikeXslMiniTeplateFile = "BookLikeMiniTemplate.xsl";
+        internal const string BookLikeXslTemplateFile = "BookLikeTemplate.xsl";
+        internal const string BookLikeXslMiniTemplateFile = "BookLikeMiniTemplate.xsl";
         internal const string CustomTemplateFile = "CustomTemplate.xsl";
         internal const string CustomMiniTemplateFile = "CustomMiniTemplate.xsl";
         internal const string SettingsFile = "Settings.xml";
@@ -204,7 +204,7 @@ namespace TordaRa.Data
         private string imagesDir;
         private string audiosDir;
         private string videosDir;
-        private string pronounciationDir;
+        private string pronunciationDir;
 
         private bool mainWindowIsMaximized = false;
 
@@ -453,9 +453,9 @@ namespace TordaRa.Data
             get { return videosDir; }
         }
 
-        internal string PronounciationDir
+        internal string PronunciationDir
         {
-            get { return pronounciationDir; }
+            get { return pronunciationDir; }
         }
 
         internal bool DisplayRightBlock
@@ -780,13 +780,13 @@ namespace TordaRa.Data
         /// Same three-stage search as LoadImagesPath, but it uses registry value "Pronunciation"
         /// and checks for the .mbp metadata file.
         /// </summary>
-        internal void LoadPronounciationPath(string sourceFile)
+        internal void LoadPronunciationPath(string sourceFile)
         {
             try
             {
                 if (IntPtr.Size == 8)
                 {
-                    pronounciationDir = (string)Registry.LocalMachine
+                    pronunciationDir = (string)Registry.LocalMachine
                         .OpenSubKey("SOFTWARE")
                         .OpenSubKey("Wow6432Node")
                         .OpenSubKey("Pelmetec")
@@ -797,7 +797,7 @@ namespace TordaRa.Data
                 }
                 else
                 {
-                    pronounciationDir = (string)Registry.LocalMachine
+                    pronunciationDir = (string)Registry.LocalMachine
                         .OpenSubKey("SOFTWARE")
                         .OpenSubKey("Pelmetec")
                         .OpenSubKey("AlsaLin Explorer")
@@ -808,54 +808,54 @@ namespace TordaRa.Data
             }
             catch (NullReferenceException)
             {
-                pronounciationDir = null;
+                pronunciationDir = null;
             }
             catch (System.Security.SecurityException)
             {
-                pronounciationDir = null;
+                pronunciationDir = null;
             }
             catch (ArgumentException)
             {
-                pronounciationDir = null;
+                pronunciationDir = null;
             }
             catch (ObjectDisposedException)
             {
-                pronounciationDir = null;
+                pronunciationDir = null;
             }
             // A registered but missing folder is treated as unregistered.
-            if (!string.IsNullOrEmpty(pronounciationDir))
+            if (!string.IsNullOrEmpty(pronunciationDir))
             {
-                DirectoryInfo di = new DirectoryInfo(pronounciationDir);
+                DirectoryInfo di = new DirectoryInfo(pronunciationDir);
                 if (!di.Exists)
                 {
-                    pronounciationDir = null;
+                    pronunciationDir = null;
                 }
             }
-            if (string.IsNullOrEmpty(pronounciationDir))
+            if (string.IsNullOrEmpty(pronunciationDir))
             {
                 // The working-directory fallback needs "<sourceFile>.mbp" to be present before it
                 // is accepted.
-                pronounciationDir = Path.Combine(System.Environment.CurrentDirectory, "Dictionaries");
-                FileInfo metadataFile = new FileInfo(Path.Combine(pronounciationDir, sourceFile + MbpFileExtension));
+                pronunciationDir = Path.Combine(System.Environment.CurrentDirectory, "Dictionaries");
+                FileInfo metadataFile = new FileInfo(Path.Combine(pronunciationDir, sourceFile + MbpFileExtension));
                 if (!metadataFile.Exists)
                 {
-                    pronounciationDir = null;
+                    pronunciationDir = null;
                     string[] allDrives = System.IO.Directory.GetLogicalDrives();
-                    // The first drive holding the .mbp file wins. If none does, pronounciationDir
+                    // The first drive holding the .mbp file wins. If none does, pronunciationDir
                     // stays null.
                     foreach (string drive in allDrives)
                     {
                         if (drive != "A:\\" && drive != "B:\\")
                         {
-                            pronounciationDir = Path.Combine(drive, Path.Combine("AlsaLin Explorer", "Dictionaries"));
-                            metadataFile = new FileInfo(Path.Combine(pronounciationDir, sourceFile + MbpFileExtension));
+                            pronunciationDir = Path.Combine(drive, Path.Combine("AlsaLin Explorer", "Dictionaries"));
+                            metadataFile = new FileInfo(Path.Combine(pronunciationDir, sourceFile + MbpFileExtension));
                             if (metadataFile.Exists)
                             {
                                 return;
                             }
                             else
                             {
-                                pronounciationDir = null;
+                                pronunciationDir = null;
                             }
                         }
                     }
@@ -922,43 +922,43 @@ namespace TordaRa.Data
                         }
                     }
 
-                    XmlNodeList DisplayMediaBlockNode = doc.GetElementsByTagName(MbeSettings.DisplayMediaBlockXmlTitle);
-                    if (DisplayMediaBlockNode.Count > 0)
+                    XmlNodeList displayMediaBlockNode = doc.GetElementsByTagName(MbeSettings.DisplayMediaBlockXmlTitle);
+                    if (displayMediaBlockNode.Count > 0)
                     {
-                        DisplayMediaBlockNode[0].InnerText = DisplayMediaBlockNode[0].InnerText.Trim();
-                        if (DisplayMediaBlockNode[0].InnerText.Equals("True"))
+                        displayMediaBlockNode[0].InnerText = displayMediaBlockNode[0].InnerText.Trim();
+                        if (displayMediaBlockNode[0].InnerText.Equals("True"))
                         {
                             this.displayMediaBlock = true;
                         }
-                        if (DisplayMediaBlockNode[0].InnerText.Equals("False"))
+                        if (displayMediaBlockNode[0].InnerText.Equals("False"))
                         {
                             this.displayMediaBlock = false;
                         }
                     }
 
-                    XmlNodeList DisplayTranslationsBlockNode = doc.GetElementsByTagName(MbeSettings.DisplayTranslationsBlockXmlTitle);
-                    if (DisplayTranslationsBlockNode.Count > 0)
+                    XmlNodeList displayTranslationsBlockNode = doc.GetElementsByTagName(MbeSettings.DisplayTranslationsBlockXmlTitle);
+                    if (displayTranslationsBlockNode.Count > 0)
                     {
-                        DisplayTranslationsBlockNode[0].InnerText = DisplayTranslationsBlockNode[0].InnerText.Trim();
-                        if (DisplayTranslationsBlockNode[0].InnerText.Equals("True"))
+                        displayTranslationsBlockNode[0].InnerText = displayTranslationsBlockNode[0].InnerText.Trim();
+                        if (displayTranslationsBlockNode[0].InnerText.Equals("True"))
                         {
                             this.displayTranslationsBlock = true;
                         }
-                        if (DisplayTranslationsBlockNode[0].InnerText.Equals("False"))
+                        if (displayTranslationsBlockNode[0].InnerText.Equals("False"))
                         {
                             this.displayTranslationsBlock = false;
                         }
                     }
 
-                    XmlNodeList DisplayPhrasesBlockNode = doc.GetElementsByTagName(MbeSettings.DisplayPhrasesBlockXmlTitle);
-                    if (DisplayPhrasesBlockNode.Count > 0)
+                    XmlNodeList displayPhrasesBlockNode = doc.GetElementsByTagName(MbeSettings.DisplayPhrasesBlockXmlTitle);
+                    if (displayPhrasesBlockNode.Count > 0)
                     {
-                        DisplayPhrasesBlockNode[0].InnerText = DisplayPhrasesBlockNode[0].InnerText.Trim();
-                        if (DisplayPhrasesBlockNode[0].InnerText.Equals("True"))
+                        displayPhrasesBlockNode[0].InnerText = displayPhrasesBlockNode[0].InnerText.Trim();
+                        if (displayPhrasesBlockNode[0].InnerText.Equals("True"))
                         {
                             this.displayPhrasesBlock = true;
                         }
-                        if (DisplayPhrasesBlockNode[0].InnerText.Equals("False"))
+                        if (displayPhrasesBlockNode[0].InnerText.Equals("False"))
                         {
                             this.displayPhrasesBlock = false;
                         }
@@ -1032,28 +1032,27 @@ namespace TordaRa.Data
 
                     // The XmlNodeList indexer returns null for an empty list instead of throwing,
                     // so a file without a TordaRa element just skips this block.
-                    XmlNode mbeSettings = doc.GetElementsByTagName(MbeSettings.TordaRaXmlTitle)[0];
-                    if (mbeSettings != null)
+                    XmlNode mainWindowNode = doc.GetElementsByTagName(MbeSettings.TordaRaXmlTitle)[0];
+                    if (mainWindowNode != null)
                     {
                         XmlNode layoutNode = null;
                         // If several Layout children exist, the last one wins.
-                        foreach (XmlNode nodeR in mbeSettings.ChildNodes)
+                        foreach (XmlNode childNode in mainWindowNode.ChildNodes)
                         {
-                            if (nodeR.Name == MbeSettings.LayoutXmlTitle)
+                            if (childNode.Name == MbeSettings.LayoutXmlTitle)
                             {
-                                layoutNode = nodeR;
+                                layoutNode = childNode;
                             }
                         }
                         if (layoutNode != null)
                         {
-                            foreach (XmlNode attrNod in layoutNode.ChildNodes)
+                            foreach (XmlNode layoutChild in layoutNode.ChildNodes)
                             {
-                                if (attrNod.Name == MbeSettings.LocationXmlTitle)
+                                if (layoutChild.Name == MbeSettings.LocationXmlTitle)
                                 {
-                                    XmlNode positionNode = attrNod;
                                     // Attributes other than x and y are ignored. A missing
                                     // attribute keeps the field default, such as 0.
-                                    foreach (XmlAttribute att in positionNode.Attributes)
+                                    foreach (XmlAttribute att in layoutChild.Attributes)
                                     {
                                         if (att.Name == "x")
                                         {
@@ -1065,10 +1064,9 @@ namespace TordaRa.Data
                                         }
                                     }
                                 }
-                                if (attrNod.Name == MbeSettings.SizeXmlTitle)
+                                if (layoutChild.Name == MbeSettings.SizeXmlTitle)
                                 {
-                                    XmlNode sizeNode = attrNod;
-                                    foreach (XmlAttribute att in sizeNode.Attributes)
+                                    foreach (XmlAttribute att in layoutChild.Attributes)
                                     {
                                         if (att.Name == "width")
                                         {
@@ -1080,16 +1078,15 @@ namespace TordaRa.Data
                                         }
                                     }
                                 }
-                                if (attrNod.Name == MbeSettings.MaximizedXmlTitle)
+                                if (layoutChild.Name == MbeSettings.MaximizedXmlTitle)
                                 {
-                                    XmlNode maximizedNode = attrNod;
                                     // Unlike the other flags, this text is not trimmed first, so
                                     // surrounding whitespace makes the value unrecognised.
-                                    if (maximizedNode.InnerText.Equals("True"))
+                                    if (layoutChild.InnerText.Equals("True"))
                                     {
                                         this.mainWindowIsMaximized = true;
                                     }
-                                    if (maximizedNode.InnerText.Equals("False"))
+                                    if (layoutChild.InnerText.Equals("False"))
                                     {
                                         this.mainWindowIsMaximized = false;
                                     }
@@ -1097,7 +1094,7 @@ namespace TordaRa.Data
                             }
                         }
 
-                        foreach (XmlNode node in mbeSettings.ChildNodes)
+                        foreach (XmlNode node in mainWindowNode.ChildNodes)
                         {
                             if (node.Name == MbeSettings.TreeFntSizeXmlTitle)
                             {
@@ -1108,7 +1105,7 @@ namespace TordaRa.Data
                             }
                         }
 
-                        foreach (XmlNode node in mbeSettings.ChildNodes)
+                        foreach (XmlNode node in mainWindowNode.ChildNodes)
                         {
                             if (node.Name == MbeSettings.SplitterDistanceXmlTitle)
                             {
@@ -1119,25 +1116,24 @@ namespace TordaRa.Data
 
                     // The mini-window block mirrors the main one. It has no Maximized flag, but it
                     // does have TopMost.
-                    XmlNode mbeMiniSettings = doc.GetElementsByTagName(MbeSettings.AlsaLinMiniXmlTitle)[0];
-                    if (mbeMiniSettings != null)
+                    XmlNode miniWindowNode = doc.GetElementsByTagName(MbeSettings.AlsaLinMiniXmlTitle)[0];
+                    if (miniWindowNode != null)
                     {
                         XmlNode layoutNode = null;
-                        foreach (XmlNode nodeR in mbeMiniSettings.ChildNodes)
+                        foreach (XmlNode childNode in miniWindowNode.ChildNodes)
                         {
-                            if (nodeR.Name == MbeSettings.LayoutXmlTitle)
+                            if (childNode.Name == MbeSettings.LayoutXmlTitle)
                             {
-                                layoutNode = nodeR;
+                                layoutNode = childNode;
                             }
                         }
                         if (layoutNode != null)
                         {
-                            foreach (XmlNode attrNod in layoutNode.ChildNodes)
+                            foreach (XmlNode layoutChild in layoutNode.ChildNodes)
                             {
-                                if (attrNod.Name == MbeSettings.LocationXmlTitle)
+                                if (layoutChild.Name == MbeSettings.LocationXmlTitle)
                                 {
-                                    XmlNode positionNode = attrNod;
-                                    foreach (XmlAttribute att in positionNode.Attributes)
+                                    foreach (XmlAttribute att in layoutChild.Attributes)
                                     {
                                         if (att.Name == "x")
                                         {
@@ -1149,10 +1145,9 @@ namespace TordaRa.Data
                                         }
                                     }
                                 }
-                                if (attrNod.Name == MbeSettings.SizeXmlTitle)
+                                if (layoutChild.Name == MbeSettings.SizeXmlTitle)
                                 {
-                                    XmlNode sizeNode = attrNod;
-                                    foreach (XmlAttribute att in sizeNode.Attributes)
+                                    foreach (XmlAttribute att in layoutChild.Attributes)
                                     {
                                         if (att.Name == "width")
                                         {
@@ -1167,7 +1162,7 @@ namespace TordaRa.Data
                             }
                         }
 
-                        foreach (XmlNode node in mbeMiniSettings.ChildNodes)
+                        foreach (XmlNode node in miniWindowNode.ChildNodes)
                         {
                             if (node.Name == MbeSettings.TopmostXmlTitle)
                             {
@@ -1230,10 +1225,10 @@ namespace TordaRa.Data
                         // exactly two characters. One bad entry aborts the loop, leaves the
                         // entries read before it, and the "en" default is then appended after
                         // them.
-                        if (node.Attributes[0].Value.ToString().Length == 2)
+                        if (node.Attributes[0].Value.Length == 2)
                         {
                             Language lang = new Language();
-                            lang.languageId = node.Attributes[0].Value.ToString();
+                            lang.languageId = node.Attributes[0].Value;
                             lang.languageName = node.InnerText;
                             this.availableLanguages.Add(lang);
                         }

@@ -171,14 +171,14 @@ namespace TordaRa.Logic
             // "EnDe", and "En.De.mbk" gives "En".
             sourceFile = temp.Split('.')[0];
 
-            #region For pronounciations
+            #region For pronunciations
 
             // Type "VID" is a pronunciation; its data comes from the .mbp bank in the
             // pronunciation folder and is written to a temporary file.
             if (type == "VID")
             {
-                MbeApp.settings.LoadPronounciationPath(sourceFile);
-                sourceFile = MbeApp.settings.PronounciationDir + Path.DirectorySeparatorChar + sourceFile + ".mbp";
+                MbeApp.settings.LoadPronunciationPath(sourceFile);
+                sourceFile = MbeApp.settings.PronunciationDir + Path.DirectorySeparatorChar + sourceFile + ".mbp";
 
                 fileInfo = new FileInfo(sourceFile);
                 if (fileInfo.Exists)

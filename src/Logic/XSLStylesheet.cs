@@ -119,7 +119,7 @@ namespace TordaRa.Logic
             }
             if (!File.Exists(filePath))
             {
-                filePath = MbeSettings.SettingsDefaultDir + MbeSettings.BookLikeXslTeplateFile;
+                filePath = MbeSettings.SettingsDefaultDir + MbeSettings.BookLikeXslTemplateFile;
             }
             stylesheet = new XmlDocument();
             stylesheet.XmlResolver = null;
