@@ -13,8 +13,8 @@ namespace TordaRa.Logic {
       MbeApp.appHtmlParser.ContainsImage = false;
       MbeApp.appHtmlParser.Pronunciations.Clear();
 
-      StringBuilder xmlStrinBuilder = new StringBuilder();
-      xmlStrinBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
+      StringBuilder xmlStringBuilder = new StringBuilder();
+      xmlStringBuilder.Append("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
         "<DataToDisplay xml:space='preserve'>");
       
       string data = LoadData(keyword.KeywordBook.FileName, keyword.DataPos, keyword.DataLen);
@@ -39,15 +39,15 @@ namespace TordaRa.Logic {
                                            "<(GTK)>");
 
       string FullPath = Path.GetFullPath(".");
-      char[] FileDir = new char[FullPath.Length];
+      char[] pathChars = new char[FullPath.Length];
       for (int i = 0; i < FullPath.Length; i++) {
         if (FullPath[i] == '\\')
-          FileDir[i] = '/';
+          pathChars[i] = '/';
         else
-          FileDir[i] = FullPath[i];
+          pathChars[i] = FullPath[i];
       }
 
-      FullPath = new string(FileDir);
+      FullPath = new string(pathChars);
 
       bool isFirstImage = true, isFirstAudio = true, isFirstVideo = true;
       ArrayList multimediaData = new System.Collections.ArrayList();
@@ -112,38 +112,38 @@ namespace TordaRa.Logic {
                 // This inserts the block after every "</H>" already written. It needs the heading
                 // to come before the marked tag, otherwise nothing is inserted.
                 if (k < matches.Length)
-                  xmlStrinBuilder = xmlStrinBuilder.Replace("</H>", "</H>" + topBlockString.ToString());
+                  xmlStringBuilder = xmlStringBuilder.Replace("</H>", "</H>" + topBlockString.ToString());
               } // if topBlock
 
               // A leading '~' starts a new line, but the '~' itself is kept in the text.
               if (matches[i + 1].Length > 0 && matches[i + 1][0] == '~')
-                xmlStrinBuilder.Append("<BR/>");
+                xmlStringBuilder.Append("<BR/>");
               // A leading tab starts an indented new line, and the tab is removed before the text
               // is written.
               if (matches[i + 1].Length > 0 && matches[i + 1][0] == '\t') {
-                xmlStrinBuilder.Append("<BR/><TAB/>");
+                xmlStringBuilder.Append("<BR/><TAB/>");
                 matches[i + 1] = matches[i + 1].Substring(1, matches[i + 1].Length - 1);
               }
 
               // The marked tag wraps the normal tag, so the stylesheet can highlight it and still
               // style it by its own tag.
-              xmlStrinBuilder.Append("<" + matches[i] + "-MARKED><" + matches[i] + ">");
-              xmlStrinBuilder.Append(PackSearchableWords(
+              xmlStringBuilder.Append("<" + matches[i] + "-MARKED><" + matches[i] + ">");
+              xmlStringBuilder.Append(PackSearchableWords(
                                             ReplaceWithEntities(matches[i + 1])));
-              xmlStrinBuilder.Append("</" + matches[i] + "></" + matches[i] + "-MARKED>");
+              xmlStringBuilder.Append("</" + matches[i] + "></" + matches[i] + "-MARKED>");
             }
             else {
               if (matches[i + 1].Length > 0 && matches[i + 1][0] == '~')
-                xmlStrinBuilder.Append("<BR/>");
+                xmlStringBuilder.Append("<BR/>");
               if (matches[i + 1].Length > 0 && matches[i + 1][0] == '\t') {
-                xmlStrinBuilder.Append("<BR/><TAB/>");
+                xmlStringBuilder.Append("<BR/><TAB/>");
                 matches[i + 1] = matches[i + 1].Substring(1, matches[i + 1].Length - 1);
               }
 
-              xmlStrinBuilder.Append("<" + matches[i] + ">");
-              xmlStrinBuilder.Append(PackSearchableWords(
+              xmlStringBuilder.Append("<" + matches[i] + ">");
+              xmlStringBuilder.Append(PackSearchableWords(
                                             ReplaceWithEntities(matches[i + 1])));
-              xmlStrinBuilder.Append("</" + matches[i] + ">");
+              xmlStringBuilder.Append("</" + matches[i] + ">");
             }
 
             if (matches[i] == "H") {
@@ -154,29 +154,29 @@ namespace TordaRa.Logic {
                 Regex.Replace(MbeApp.appSearcher.DisplayedKeywordPrimary, "(<DP>)|(</DP>)|(<KP>)|(</KP>)", "");
               // LEFT-BLOCK is opened right after the heading and closed after the loop. This
               // assumes exactly one H per entry, otherwise the XML is malformed.
-              xmlStrinBuilder.Append("<LEFT-BLOCK>");
-              xmlStrinBuilder.Append("<H2>");
-              xmlStrinBuilder.Append(Regex.Replace(
+              xmlStringBuilder.Append("<LEFT-BLOCK>");
+              xmlStringBuilder.Append("<H2>");
+              xmlStringBuilder.Append(Regex.Replace(
                 PackSearchableWords(
                   ReplaceWithEntities(matches[i + 1])), "(<HI>[0-9]+</HI>)", ""));
-              xmlStrinBuilder.Append("</H2>");
+              xmlStringBuilder.Append("</H2>");
             }
           }
           else {
             if (matches[i] == "oddGj/") {
               // This reads two entries ahead, where a last oddGj/ tag has none.
               if (i + 2 < matches.Length && matches[i + 2] == "S") {
-                xmlStrinBuilder.Append("<BR/>");
+                xmlStringBuilder.Append("<BR/>");
               }
-              xmlStrinBuilder.Append("<oddGj/>");
+              xmlStringBuilder.Append("<oddGj/>");
             }
             if (matches[i] == "EOB")
-              xmlStrinBuilder.Append("<EOB/>");
+              xmlStringBuilder.Append("<EOB/>");
 
             if (matches[i] == "V") {
-              xmlStrinBuilder.Append("<" + matches[i] + ">");
-              xmlStrinBuilder.Append(matches[i + 1] + " ");
-              xmlStrinBuilder.Append("</" + matches[i] + ">");
+              xmlStringBuilder.Append("<" + matches[i] + ">");
+              xmlStringBuilder.Append(matches[i + 1] + " ");
+              xmlStringBuilder.Append("</" + matches[i] + ">");
             }
             if (matches[i] == "VID") {
               // The same pronunciation icon markup is kept in a list for the HTML parser and also
@@ -188,13 +188,13 @@ namespace TordaRa.Logic {
                 FullPath + "/ViewerData/sound.bmp\" width=\"13\" height=\"13\" alt=\"" +
                 System.Security.SecurityElement.Escape(DynamicTexts.htmlPronunciationImage) + "\"/> ");
 
-              xmlStrinBuilder.Append("<" + matches[i] + ">");
-              xmlStrinBuilder.Append("<img id=\"" + matches[i] +
+              xmlStringBuilder.Append("<" + matches[i] + ">");
+              xmlStringBuilder.Append("<img id=\"" + matches[i] +
                 "\" file=\"" + matches[i + 1].Trim() + "\" book=\"" + keyword.KeywordBook.FileName +
                 "\" style=\"vertical-align:middle;border:1px solid #060f67;\" src=\"file:///" +
                 FullPath + "/ViewerData/sound.bmp\" width=\"13\" height=\"13\" alt=\"" +
                 System.Security.SecurityElement.Escape(DynamicTexts.htmlPronunciationImage) + "\"/> ");
-              xmlStrinBuilder.Append("</" + matches[i] + ">");
+              xmlStringBuilder.Append("</" + matches[i] + ">");
             }
 
             // Multimedia data tags.
@@ -252,7 +252,7 @@ namespace TordaRa.Logic {
         }
       }
 
-      xmlStrinBuilder.Append("</LEFT-BLOCK>");
+      xmlStringBuilder.Append("</LEFT-BLOCK>");
 
       // When side blocks are on, the left column width is 68; otherwise it takes the full width of
       // 100. The right block is written only if some panel has content.
@@ -261,54 +261,50 @@ namespace TordaRa.Logic {
         if (MbeApp.settings.DisplayRightBlock &&
           (multimediaData.Count > 0 || translationsData.Count > 0 || phrasesData.Count > 0)) {
 
-          xmlStrinBuilder.Append("<RIGHT-BLOCK>");
+          xmlStringBuilder.Append("<RIGHT-BLOCK>");
 
             // Media block.
           if (MbeApp.settings.DisplayMediaBlock)
-            xmlStrinBuilder.Append(MediaToBlock(multimediaData));
+            xmlStringBuilder.Append(MediaToBlock(multimediaData));
             // Translations block.
           if (MbeApp.settings.DisplayTranslationsBlock)
-            xmlStrinBuilder.Append(TranslationsToBlock(translationsData));
+            xmlStringBuilder.Append(TranslationsToBlock(translationsData));
             // Phrases block.
           if (MbeApp.settings.DisplayPhrasesBlock)
-            xmlStrinBuilder.Append(PhrasesToBlock(phrasesData));
+            xmlStringBuilder.Append(PhrasesToBlock(phrasesData));
 
-          xmlStrinBuilder.Append("</RIGHT-BLOCK>");
+          xmlStringBuilder.Append("</RIGHT-BLOCK>");
         }
       }
       else
         MbeApp.xslStylesheet.ExplorerLeftBlockWidth = 100;
       
-      xmlStrinBuilder.Append("</DataToDisplay>");
+      xmlStringBuilder.Append("</DataToDisplay>");
 
-      string htmlData = DataToHtml(xmlStrinBuilder.ToString(),
+      return DataToHtml(xmlStringBuilder.ToString(),
         keyword.KeywordBook.GetStyleSheetFileName());
-
-      return htmlData; 
     }
 
     internal static string UserDataToXml(UserKeyword keyword) {
-      StringBuilder xmlStrinBuilder = new StringBuilder();
+      StringBuilder xmlStringBuilder = new StringBuilder();
       // This is declared windows-1250, while the main view declares UTF-8. The encoding name has
       // no effect on parsing, because the XML is read from a string.
-      xmlStrinBuilder.Append("<?xml version=\"1.0\" encoding=\"windows-1250\"?>" +
+      xmlStringBuilder.Append("<?xml version=\"1.0\" encoding=\"windows-1250\"?>" +
         "<DataToDisplay>");
 
-      xmlStrinBuilder.Append("<H>" + System.Security.SecurityElement.Escape(keyword.Index) + "</H>");
+      xmlStringBuilder.Append("<H>" + System.Security.SecurityElement.Escape(keyword.Index) + "</H>");
 
-      xmlStrinBuilder.Append("<LEFT-BLOCK>");
+      xmlStringBuilder.Append("<LEFT-BLOCK>");
 
       // Line breaks in the user's text become <BR/>, after its '&' and '<' are escaped.
-      xmlStrinBuilder.Append("<P>" + System.Security.SecurityElement.Escape(keyword.Translation).Replace("\r\n", "<BR/>") + "</P>");
+      xmlStringBuilder.Append("<P>" + System.Security.SecurityElement.Escape(keyword.Translation).Replace("\r\n", "<BR/>") + "</P>");
 
-      xmlStrinBuilder.Append("</LEFT-BLOCK>");
+      xmlStringBuilder.Append("</LEFT-BLOCK>");
 
-      xmlStrinBuilder.Append("</DataToDisplay>");
+      xmlStringBuilder.Append("</DataToDisplay>");
       
-      string htmlData = DataToHtml(xmlStrinBuilder.ToString(),
+      return DataToHtml(xmlStringBuilder.ToString(),
         keyword.KeywordBook.GetStyleSheetFileName());
-
-      return htmlData;
     }
 
     /// <summary>
@@ -322,11 +318,11 @@ namespace TordaRa.Logic {
       if (fi.Exists)
         htmlData = ConvertToHtml(xmlData, MbeSettings.SettingsDir + fileName);
       if (!fi.Exists || string.IsNullOrEmpty(htmlData)) {
-        fi = new FileInfo("Settings" + Path.DirectorySeparatorChar + fileName);
+        fi = new FileInfo(MbeSettings.SettingsDefaultDir + fileName);
         if (fi.Exists)
-          htmlData = ConvertToHtml(xmlData, "Settings" + Path.DirectorySeparatorChar + fileName);
+          htmlData = ConvertToHtml(xmlData, MbeSettings.SettingsDefaultDir + fileName);
         else
-          htmlData = ConvertToHtml(xmlData, "Settings" + Path.DirectorySeparatorChar + "BookLikeTemplate.xsl");
+          htmlData = ConvertToHtml(xmlData, MbeSettings.SettingsDefaultDir + MbeSettings.BookLikeXslTemplateFile);
       }
 
       // The I, A and C wrappers left by the stylesheet are removed here, leaving only their img

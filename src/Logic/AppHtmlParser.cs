@@ -42,42 +42,42 @@ namespace TordaRa.Logic
 
       // Inner DP and KP spans act for their parent. DP is tested first, so a DP inside a KP climbs
       // two levels.
-      if ((mcol = Regex.Matches(elementHtml, "^<SPAN .*((class=DP){1})")).Count == 1) {
+      if ((Regex.Matches(elementHtml, "^<SPAN .*((class=DP){1})")).Count == 1) {
         element = element.Parent;
         elementHtml = element.OuterHtml;
         elementText = element.InnerText;
         parentElementHtml = element.Parent.OuterHtml;
       }
-      if ((mcol = Regex.Matches(elementHtml, "^<SPAN .*((class=KP){1})")).Count == 1) {
+      if ((Regex.Matches(elementHtml, "^<SPAN .*((class=KP){1})")).Count == 1) {
         element = element.Parent;
         elementHtml = element.OuterHtml;
         elementText = element.InnerText;
         parentElementHtml = element.Parent.OuterHtml;
       }
       // The first matching branch wins.
-      if ((mcol = Regex.Matches(elementHtml, "^<IMG .*((id=VID){1})")).Count == 1) { // click on PRONUNCIATION 
+      if ((Regex.Matches(elementHtml, "^<IMG .*((id=VID){1})")).Count == 1) { // click on PRONUNCIATION 
         PronunciationPlay(elementHtml);
-      } else if ((mcol = Regex.Matches(elementHtml, "^<IMG .*((id=images){1})")).Count == 1) { // click on IMAGES
+      } else if ((Regex.Matches(elementHtml, "^<IMG .*((id=images){1})")).Count == 1) { // click on IMAGES
         MbeApp.multimediaDataLoader.LoadAllImagesInList();
         OnImagesTWToDisplay();
-      } else if ((mcol = Regex.Matches(elementHtml, "^<SPAN .*((id=A){1})")).Count == 1) { // click on an AUDIO file
+      } else if ((Regex.Matches(elementHtml, "^<SPAN .*((id=A){1})")).Count == 1) { // click on an AUDIO file
         this.OnMediaPlayerTWToClose();
         mcol = Regex.Matches(elementHtml, "file=\"(.+)\"");
         string audiofileStr = mcol[0].Value;
         audiofileStr = audiofileStr.Split(new char[] { '=' }) [1];
         string audiofileStrAQ = audiofileStr.Trim(new char[] { '"' }); // AQ = auto quoted
-      } else if ((mcol = Regex.Matches(elementHtml, "^<IMG .*((id=videos){1})")).Count == 1) { // click on VIDEOS
+      } else if ((Regex.Matches(elementHtml, "^<IMG .*((id=videos){1})")).Count == 1) { // click on VIDEOS
         MbeApp.multimediaDataLoader.LoadAllVideosInList();
         OnVideosTWToDisplay();
-      } else if ((mcol = Regex.Matches(elementHtml, "^<SPAN .*((class=SEARCHED){1})")).Count == 1) { // click on a searched word
+      } else if ((Regex.Matches(elementHtml, "^<SPAN .*((class=SEARCHED){1})")).Count == 1) { // click on a searched word
         MbeApp.appSearcher.SplittedWordsSearch(elementText, mainFrm); 
-      } else if ((mcol = Regex.Matches(elementHtml, "^<SPAN .*((class=P-BLOCK){1})")).Count == 1) { // click on a PSPICE model
+      } else if ((Regex.Matches(elementHtml, "^<SPAN .*((class=P-BLOCK){1})")).Count == 1) { // click on a translation in the right block
         // The flag is set before the event is raised, so handlers already see it. "P" and "F" mark
-        // the model kind.
+        // the block kind.
         MbeApp.settings.IsRefreshOnly = true;
         DataToVisualizeEventArgs e = new DataToVisualizeEventArgs(MbeApp.appSearcher.CurrentKeyword, "P", elementText);
         this.OnDataToVisualize(e);
-      } else if ((mcol = Regex.Matches(elementHtml, "^<SPAN .*((class=F-BLOCK){1})")).Count == 1) { // click on an Fsim model
+      } else if ((Regex.Matches(elementHtml, "^<SPAN .*((class=F-BLOCK){1})")).Count == 1) { // click on a phrase in the right block
         MbeApp.settings.IsRefreshOnly = true;
         DataToVisualizeEventArgs e = new DataToVisualizeEventArgs(MbeApp.appSearcher.CurrentKeyword, "F", elementText);
         this.OnDataToVisualize(e);

@@ -34,10 +34,9 @@ namespace TordaRa.Logic {
         // Set read position in file.
         fileStream.Seek(DataPos, SeekOrigin.Begin);
 
-        byte[] binaryData = new byte[DataLen];
         // The block index passed to decryption is the data position divided by the 16384-byte
         // block size. For example, position 40000 gives block 2.
-        binaryData = Utility.ByteArrayDecrypt(binaryReader.ReadBytes((int)DataLen), DataPos / blockDataSize, DataLen);
+        byte[] binaryData = Utility.ByteArrayDecrypt(binaryReader.ReadBytes((int)DataLen), DataPos / blockDataSize, DataLen);
         dataString = Utility.Utf8ToString(binaryData);
 
         fileStream.Close();

@@ -24,7 +24,7 @@ namespace TordaRa.Logic
         {
             if (this.ImagesTWToDisplay != null)
             {
-                this.ImagesTWToDisplay(this, (System.EventArgs)null);
+                this.ImagesTWToDisplay(this, null);
             }
         }
 
@@ -32,7 +32,7 @@ namespace TordaRa.Logic
         {
             if (this.ImageTWToClose != null)
             {
-                this.ImageTWToClose(this, (System.EventArgs)null);
+                this.ImageTWToClose(this, null);
             }
         }
 
@@ -40,7 +40,7 @@ namespace TordaRa.Logic
         {
             if (this.VideosTWToDisplay != null)
             {
-                this.VideosTWToDisplay(this, (System.EventArgs)null);
+                this.VideosTWToDisplay(this, null);
             }
         }
 
@@ -48,7 +48,7 @@ namespace TordaRa.Logic
         {
             if (this.MediaPlayerTWToClose != null)
             {
-                this.MediaPlayerTWToClose(this, (System.EventArgs)null);
+                this.MediaPlayerTWToClose(this, null);
             }
         }
 

@@ -11,8 +11,8 @@ namespace TordaRa.Logic {
     private MiniDataFormater() { }
 
     internal static string MiniDataToXml(Keyword keyword) {
-      StringBuilder xmlStrinBuilder = new StringBuilder();
-      xmlStrinBuilder.Append("<?xml version=\"1.0\" encoding=\"windows-1250\"?>" +
+      StringBuilder xmlStringBuilder = new StringBuilder();
+      xmlStringBuilder.Append("<?xml version=\"1.0\" encoding=\"windows-1250\"?>" +
         "<DataToDisplay xml:space='preserve'>");
 
       string data = LoadData(keyword.KeywordBook.FileName, keyword.DataPos, keyword.DataLen);
@@ -29,15 +29,15 @@ namespace TordaRa.Logic {
                                            "<(oddGj/)>");
       
       string FullPath = Path.GetFullPath(".");
-      char[] FileDir = new char[FullPath.Length];
+      char[] pathChars = new char[FullPath.Length];
       for (int i = 0; i < FullPath.Length; i++) {
         if (FullPath[i] == '\\')
-          FileDir[i] = '/';
+          pathChars[i] = '/';
         else
-          FileDir[i] = FullPath[i];
+          pathChars[i] = FullPath[i];
       }
 
-      FullPath = new string(FileDir);
+      FullPath = new string(pathChars);
 
       for (int i = 1; i < matches.Length; i++) {
         if (i % 2 != 0) {
@@ -46,43 +46,42 @@ namespace TordaRa.Logic {
             matches[i] != "A" && matches[i] != "C" && matches[i] != "oddGj/" &&
             matches[i] != "P") {
 
-            xmlStrinBuilder.Append("<" + matches[i] + ">");
-            xmlStrinBuilder.Append(
+            xmlStringBuilder.Append("<" + matches[i] + ">");
+            xmlStringBuilder.Append(
               PackSearchableWords(matches[i + 1])
               );
-            xmlStrinBuilder.Append("</" + matches[i] + ">");
+            xmlStringBuilder.Append("</" + matches[i] + ">");
           }
           if (matches[i] == "P") {
-            xmlStrinBuilder.Append("<" + matches[i] + ">");
+            xmlStringBuilder.Append("<" + matches[i] + ">");
             // P text is wrapped whole instead of word by word.
-            xmlStrinBuilder.Append("<SEARCHED>" + matches[i + 1] + "</SEARCHED> ");
-            xmlStrinBuilder.Append("</" + matches[i] + ">");
+            xmlStringBuilder.Append("<SEARCHED>" + matches[i + 1] + "</SEARCHED> ");
+            xmlStringBuilder.Append("</" + matches[i] + ">");
           }
           if (matches[i] == "oddGj/")
-            xmlStrinBuilder.Append("<oddGj/>");
+            xmlStringBuilder.Append("<oddGj/>");
 
           if (matches[i] == "V") {
-            xmlStrinBuilder.Append("<" + matches[i] + ">");
-            xmlStrinBuilder.Append(matches[i + 1] + " ");
-            xmlStrinBuilder.Append("</" + matches[i] + ">");
+            xmlStringBuilder.Append("<" + matches[i] + ">");
+            xmlStringBuilder.Append(matches[i + 1] + " ");
+            xmlStringBuilder.Append("</" + matches[i] + ">");
           }
           if (matches[i] == "VID") {
-            xmlStrinBuilder.Append("<" + matches[i] + ">");
-            xmlStrinBuilder.Append("<img id=\"" + matches[i] +
+            xmlStringBuilder.Append("<" + matches[i] + ">");
+            xmlStringBuilder.Append("<img id=\"" + matches[i] +
               "\" file=\"" + matches[i + 1].Trim() + "\" book=\"" + keyword.KeywordBook.FileName +
               "\" style=\"vertical-align:middle;border:1px solid #060f67;\" src=\"file:///" +
               FullPath + "/ViewerData/sound.bmp\" width=\"13\" height=\"13\" alt=\"" +
               System.Security.SecurityElement.Escape(DynamicTexts.htmlPronunciationImage) + "\"/> ");
-            xmlStrinBuilder.Append("</" + matches[i] + ">");
+            xmlStringBuilder.Append("</" + matches[i] + ">");
           }
         }
       }
 
-      xmlStrinBuilder.Append("</DataToDisplay>");
+      xmlStringBuilder.Append("</DataToDisplay>");
 
-      string htmlData = DataToHtml(xmlStrinBuilder.ToString(),
+      return DataToHtml(xmlStringBuilder.ToString(),
         keyword.KeywordBook.GetMiniStyleSheetFileName());
-      return htmlData;
     }
 
     internal static string UserMiniDataToXml(UserKeyword keyword) {
@@ -92,9 +91,8 @@ namespace TordaRa.Logic {
       xmlData += "<P>" + System.Security.SecurityElement.Escape(keyword.Translation) + "</P>";
       xmlData += "</DataToDisplay>";
 
-      string htmlData = DataToHtml(xmlData,
+      return DataToHtml(xmlData,
         keyword.KeywordBook.GetMiniStyleSheetFileName());
-      return htmlData;
     }
 
     /// <summary>
@@ -107,11 +105,11 @@ namespace TordaRa.Logic {
       if (fi.Exists)
         htmlData = ConvertToHtml(xmlData, MbeSettings.SettingsDir + fileName);
       if (!fi.Exists || string.IsNullOrEmpty(htmlData)) {
-        fi = new FileInfo("Settings" + Path.DirectorySeparatorChar + fileName);
+        fi = new FileInfo(MbeSettings.SettingsDefaultDir + fileName);
         if (fi.Exists)
-          htmlData = ConvertToHtml(xmlData, "Settings" + Path.DirectorySeparatorChar + fileName);
+          htmlData = ConvertToHtml(xmlData, MbeSettings.SettingsDefaultDir + fileName);
         else
-          htmlData = ConvertToHtml(xmlData, "Settings" + Path.DirectorySeparatorChar + "BookLikeMiniTemplate.xsl");
+          htmlData = ConvertToHtml(xmlData, MbeSettings.SettingsDefaultDir + MbeSettings.BookLikeXslMiniTemplateFile);
       }
 
       return htmlData;

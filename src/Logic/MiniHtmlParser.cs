@@ -85,7 +85,7 @@ namespace TordaRa.Logic
                 return;
             }
 
-            // a result when the file to display equals the actual interface's language
+            // a searched word
             matchColl = Regex.Matches(outerHtmlElem, "^<SPAN ((class=SEARCHED){1})");
             // A searched word inside a P span is looked up first in the book opposite the current
             // keyword's book. The plain search below runs only when there is no keyword, no
@@ -155,7 +155,7 @@ namespace TordaRa.Logic
                 return;
             }
 
-            // a result when the file to display equals the actual interface's language
+            // a searched word
             matchColl = Regex.Matches(outerHtmlElem, "^<SPAN ((class=SEARCHED){1})");
             if (matchColl.Count == 1)
             {
