@@ -34,7 +34,7 @@ namespace TordaRa.Logic {
 			else {
 				this.searchedKeyword = searchedKeyword;
 			}
-			pomSearchedKeyword = this.searchedKeyword;
+			wholeSearchedKeyword = this.searchedKeyword;
 			SearchedIndexes globalSearchedIndexes = new SearchedIndexes();
 			globalSearchedIndexes.primaries = new ArrayList();
 			globalSearchedIndexes.phrases = new ArrayList();
@@ -59,7 +59,7 @@ namespace TordaRa.Logic {
 			removeDiacritics = true;
 
 			// The split uses the keyword as it stands after the accent alternatives above. Those
-			// alternatives keep the length, so the comparison with pomSearchedKeyword below still
+			// alternatives keep the length, so the comparison with wholeSearchedKeyword below still
 			// holds.
 			string[] words = this.searchedKeyword.Split(MbeSettings.GetNotNeededChars());
 			//if the word was not found, try to find the single words
@@ -98,7 +98,7 @@ namespace TordaRa.Logic {
 			if (words.Length == 1) {
 				for (int i = 0; i <= 4 && !currentWordFound; i++) {
 					if (this.searchedKeyword.Length > 2) {
-						if (this.searchedKeyword.Length == pomSearchedKeyword.Length) {
+						if (this.searchedKeyword.Length == wholeSearchedKeyword.Length) {
 							switch (this.searchedKeyword[this.searchedKeyword.Length - 1]) {
 							case 'á':
 							case 'é':
@@ -141,7 +141,7 @@ namespace TordaRa.Logic {
 			// Resetting this lets the other indexes be searched even when primaries hit.
 			// firstVisualization is kept, so the displayed keyword does not change.
 			currentWordFound = false;
-			this.searchedKeyword = pomSearchedKeyword;
+			this.searchedKeyword = wholeSearchedKeyword;
 			//search other indexes
 			DifferentTypesSearch(true, true, true, ref currentWordFound, ref firstVisualization, ref globalSearchedIndexes);
 
@@ -258,7 +258,7 @@ namespace TordaRa.Logic {
 			globalSearchedIndexes.users = new ArrayList();
 			globalSearchedIndexes.amendments = new ArrayList();
 
-			pomSearchedKeyword = this.searchedKeyword;
+			wholeSearchedKeyword = this.searchedKeyword;
 
 			string[] words = this.searchedKeyword.Split(MbeSettings.GetNotNeededChars());
 			//if the word was not found, try to find the single words
@@ -306,7 +306,7 @@ namespace TordaRa.Logic {
 				//if the word was not found, try to find the alternatives
 				for (int i = 0; i <= 4 && !currentWordFound; i++) {
 					if (this.searchedKeyword.Length > 2) {
-						if (this.searchedKeyword.Length == pomSearchedKeyword.Length) {
+						if (this.searchedKeyword.Length == wholeSearchedKeyword.Length) {
 							switch (this.searchedKeyword[this.searchedKeyword.Length - 1]) {
 							case 'á':
 							case 'é':
@@ -345,7 +345,7 @@ namespace TordaRa.Logic {
 			}
 
 			currentWordFound = false;
-			this.searchedKeyword = pomSearchedKeyword;
+			this.searchedKeyword = wholeSearchedKeyword;
 			//search other indexes
 			DifferentTypesSearch(true, true, true, ref currentWordFound, ref firstVisualization, ref globalSearchedIndexes);
 
@@ -388,7 +388,6 @@ namespace TordaRa.Logic {
 		/// <param name="globalSearchedIndexes">Global indexes to search</param>
 		private void PrimariesSearchFirst(ref bool currentWordFound, ref bool firstVisualization, ref SearchedIndexes globalSearchedIndexes) {
 			SearchedIndexes searchedIndexes = new SearchedIndexes();
-			searchedIndexes.primaries = new ArrayList();
 			searchedIndexes.primaries = PrimarySearch();
 			if (!currentWordFound && searchedIndexes.primaries.Count > 0) {
 				currentWordFound = true;
@@ -553,11 +552,11 @@ namespace TordaRa.Logic {
 			Keyword found = null;
 			// FindIndex works on the searchedKeyword field, so the field is swapped and then
 			// restored to its value before the call.
-			string pom = this.searchedKeyword;
+			string savedSearchedKeyword = this.searchedKeyword;
 			this.searchedKeyword = searchedKeyword;
 
-			FileInfo t = new FileInfo(file);
-			if (t.Exists) {
+			FileInfo bankFile = new FileInfo(file);
+			if (bankFile.Exists) {
 				Book book = new Book();
 				book.FileName = file;
 				book.Name = file;
@@ -575,12 +574,12 @@ namespace TordaRa.Logic {
 							currentIndexTypeData = itd;
 							currentBlock = itd.indexCurrentBlock;
 							blockCount = itd.indexBlocksCount;
-							ArrayList found2 = new ArrayList();
-							// Without any blocks, FindBlock is skipped and found2 stays empty.
+							ArrayList foundInIndex = new ArrayList();
+							// Without any blocks, FindBlock is skipped and foundInIndex stays empty.
 							if (blockCount > 0)
-								found2 = FindIndex(book, FindBlock(currentBlock, blockCount), currentBlock);
-							if (found2.Count > 0)
-								found = (Keyword)found2[0];
+								foundInIndex = FindIndex(book, FindBlock(currentBlock, blockCount), currentBlock);
+							if (foundInIndex.Count > 0)
+								found = (Keyword)foundInIndex[0];
 						}
 					}
 				}
@@ -589,7 +588,7 @@ namespace TordaRa.Logic {
 					fs.Close();
 				}
 			}
-			this.searchedKeyword = pom;
+			this.searchedKeyword = savedSearchedKeyword;
 			return found;
 		}
 	}

@@ -30,7 +30,7 @@ namespace TordaRa.Logic {
 			}
 			// Keeps the whole keyword so it can be restored before the other-index passes, and so
 			// the ending alternatives can tell whether anything was trimmed yet.
-			pomSearchedKeyword = this.searchedKeyword;
+			wholeSearchedKeyword = this.searchedKeyword;
 			// All four lists must exist before the helpers run, because the helpers AddRange into
 			// them.
 			SearchedIndexes globalSearchedIndexes = new SearchedIndexes();
@@ -93,7 +93,7 @@ namespace TordaRa.Logic {
 						// The lengths are still equal only until something has been cut. For
 						// example, "malá" becomes "malý". On the next round 'ý' hits the default
 						// branch and "mal" is tried.
-						if (this.searchedKeyword.Length == pomSearchedKeyword.Length) {
+						if (this.searchedKeyword.Length == wholeSearchedKeyword.Length) {
 							switch (this.searchedKeyword[this.searchedKeyword.Length - 1]) {
 							case 'á':
 							case 'é':
@@ -131,7 +131,7 @@ namespace TordaRa.Logic {
 
 			// Restores the full keyword so that phrases and substrings are searched with the
 			// untrimmed input.
-			this.searchedKeyword = pomSearchedKeyword;
+			this.searchedKeyword = wholeSearchedKeyword;
 			//search other indexes
 			DifferentTypesSearch(true, true, ref currentWordFound, ref firstVisualization, ref globalSearchedIndexes);
 
@@ -173,13 +173,13 @@ namespace TordaRa.Logic {
 
 			// The flat result keeps the order primaries, phrases, translations, users. The first
 			// entry of a non-empty group is the one that was visualized.
-			ArrayList isw = new ArrayList();
-			isw.AddRange(globalSearchedIndexes.primaries);
-			isw.AddRange(globalSearchedIndexes.phrases);
-			isw.AddRange(globalSearchedIndexes.translations);
-			isw.AddRange(globalSearchedIndexes.users);
+			ArrayList foundKeywords = new ArrayList();
+			foundKeywords.AddRange(globalSearchedIndexes.primaries);
+			foundKeywords.AddRange(globalSearchedIndexes.phrases);
+			foundKeywords.AddRange(globalSearchedIndexes.translations);
+			foundKeywords.AddRange(globalSearchedIndexes.users);
 
-			return isw;
+			return foundKeywords;
 		}
 
 		/// <summary>
@@ -190,8 +190,6 @@ namespace TordaRa.Logic {
 		/// <param name="globalSearchedIndexes">Global indexes to search</param>
 		private void PrimariesSearchFirst(ref bool currentWordFound, ref bool firstVisualization, ref SearchedIndexes globalSearchedIndexes) {
 			SearchedIndexes searchedIndexes = new SearchedIndexes();
-			searchedIndexes.primaries = new ArrayList();
-			// The list allocated on the line above is replaced by the PrimarySearch result.
 			searchedIndexes.primaries = PrimarySearch();
 			if (!currentWordFound && searchedIndexes.primaries.Count > 0) {
 				currentWordFound = true;

@@ -26,7 +26,7 @@ namespace TordaRa.Logic
         private const int BlockSize = 16384;
 
         protected string searchedKeyword;
-        protected string pomSearchedKeyword;
+        protected string wholeSearchedKeyword;
         protected bool removeDiacritics;
         protected bool searchInSubstrings;
         protected Keyword currentKeyword;
@@ -245,8 +245,8 @@ namespace TordaRa.Logic
         /// <returns>True when the text was found.</returns>
         internal bool FindAnyInCurrentBook(Book book, string text)
         {
-            string pom = this.searchedKeyword;
-            bool pomRemoveDiacritics = removeDiacritics;
+            string savedSearchedKeyword = this.searchedKeyword;
+            bool savedRemoveDiacritics = removeDiacritics;
             this.searchedKeyword = text;
             ArrayList found = new ArrayList();
             for (int pass = 0; pass < 2 && found.Count == 0; pass++)
@@ -269,8 +269,8 @@ namespace TordaRa.Logic
                     }
                 }
             }
-            this.searchedKeyword = pom;
-            removeDiacritics = pomRemoveDiacritics;
+            this.searchedKeyword = savedSearchedKeyword;
+            removeDiacritics = savedRemoveDiacritics;
             if (found.Count == 0)
             {
                 return false;
