@@ -166,10 +166,9 @@ namespace TordaRa.Logic
         internal string CreateAndLoadMultimediaFile(string multimediaFile, string type, string sourceFile)
         {
             FileInfo fileInfo = new FileInfo(sourceFile);
-            string temp = fileInfo.Name;
             // Everything from the first dot of the file name is dropped: "C:\Books\EnDe.mbk" gives
             // "EnDe", and "En.De.mbk" gives "En".
-            sourceFile = temp.Split('.')[0];
+            sourceFile = fileInfo.Name.Split('.')[0];
 
             #region For pronunciations
 
@@ -178,7 +177,7 @@ namespace TordaRa.Logic
             if (type == "VID")
             {
                 MbeApp.settings.LoadPronunciationPath(sourceFile);
-                sourceFile = MbeApp.settings.PronunciationDir + Path.DirectorySeparatorChar + sourceFile + ".mbp";
+                sourceFile = MbeApp.settings.PronunciationDir + Path.DirectorySeparatorChar + sourceFile + MbeSettings.MbpFileExtension;
 
                 fileInfo = new FileInfo(sourceFile);
                 if (fileInfo.Exists)
@@ -241,7 +240,7 @@ namespace TordaRa.Logic
                         }
                     }
                     MbeApp.settings.LoadImagesPath(sourceFile);
-                    sourceFile = MbeApp.settings.ImagesDir + Path.DirectorySeparatorChar + sourceFile + ".mbi";
+                    sourceFile = MbeApp.settings.ImagesDir + Path.DirectorySeparatorChar + sourceFile + MbeSettings.MbiFileExtension;
 
                     fileInfo = new FileInfo(sourceFile);
                     if (fileInfo.Exists)
@@ -268,7 +267,7 @@ namespace TordaRa.Logic
                 // Audios follow the pronunciation pattern, reading the .mba bank and writing a
                 // temporary file.
                 MbeApp.settings.LoadAudiosPath(sourceFile);
-                sourceFile = MbeApp.settings.AudiosDir + Path.DirectorySeparatorChar + sourceFile + ".mba";
+                sourceFile = MbeApp.settings.AudiosDir + Path.DirectorySeparatorChar + sourceFile + MbeSettings.MbaFileExtension;
 
                 fileInfo = new FileInfo(sourceFile);
                 if (fileInfo.Exists)
@@ -291,7 +290,7 @@ namespace TordaRa.Logic
             {
                 // Videos read the .mbv bank and are also written to a temporary file.
                 MbeApp.settings.LoadVideosPath(sourceFile);
-                sourceFile = MbeApp.settings.VideosDir + Path.DirectorySeparatorChar + sourceFile + ".mbv";
+                sourceFile = MbeApp.settings.VideosDir + Path.DirectorySeparatorChar + sourceFile + MbeSettings.MbvFileExtension;
 
                 fileInfo = new FileInfo(sourceFile);
                 if (fileInfo.Exists)
@@ -345,38 +344,38 @@ namespace TordaRa.Logic
                 // I/O failures here are ignored, and the caller still returns the title. Both
                 // files are closed, and a partly written file is removed so that the next call
                 // writes it again.
-                FileStream addressBookFileStream = null;
-                FileStream databaseFileStream = null;
+                FileStream temporaryFileStream = null;
+                FileStream bankFileStream = null;
                 bool copied = false;
                 try
                 {
-                    addressBookFileStream =
+                    temporaryFileStream =
                         new FileStream(MbeSettings.TemporaryDir + multimediaFile, FileMode.Create);
-                    System.IO.BinaryWriter addressBookWriter = new System.IO.BinaryWriter(addressBookFileStream);
+                    System.IO.BinaryWriter temporaryFileWriter = new System.IO.BinaryWriter(temporaryFileStream);
 
-                    databaseFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
-                    System.IO.BinaryReader reader = new System.IO.BinaryReader(databaseFileStream);
+                    bankFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
+                    System.IO.BinaryReader reader = new System.IO.BinaryReader(bankFileStream);
 
                     // Exactly DataLen bytes are copied, starting at DataPos in the bank file.
-                    databaseFileStream.Seek(foundMultimediaKeyword.DataPos, SeekOrigin.Begin);
-                    while (databaseFileStream.Position + byteArraySize <=
+                    bankFileStream.Seek(foundMultimediaKeyword.DataPos, SeekOrigin.Begin);
+                    while (bankFileStream.Position + byteArraySize <=
                             foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen)
                     {
 
                         dataBuffer = reader.ReadBytes(byteArraySize);
-                        addressBookWriter.Write(dataBuffer);
+                        temporaryFileWriter.Write(dataBuffer);
                     }
-                    if (databaseFileStream.Position < foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen)
+                    if (bankFileStream.Position < foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen)
                     {
                         // The remainder is below 256 bytes here, so the cast to int cannot
                         // overflow.
-                        dataBuffer = reader.ReadBytes((int)(foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen - databaseFileStream.Position));
-                        addressBookWriter.Write(dataBuffer);
+                        dataBuffer = reader.ReadBytes((int)(foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen - bankFileStream.Position));
+                        temporaryFileWriter.Write(dataBuffer);
                     }
                     reader.Close();
-                    databaseFileStream.Close();
-                    addressBookWriter.Close();
-                    addressBookFileStream.Close();
+                    bankFileStream.Close();
+                    temporaryFileWriter.Close();
+                    temporaryFileStream.Close();
                     copied = true;
                 }
                 catch (IOException)
@@ -385,13 +384,13 @@ namespace TordaRa.Logic
                 { }
                 finally
                 {
-                    if (databaseFileStream != null)
+                    if (bankFileStream != null)
                     {
-                        databaseFileStream.Close();
+                        bankFileStream.Close();
                     }
-                    if (addressBookFileStream != null)
+                    if (temporaryFileStream != null)
                     {
-                        addressBookFileStream.Close();
+                        temporaryFileStream.Close();
                     }
                     if (!copied)
                     {
@@ -415,39 +414,39 @@ namespace TordaRa.Logic
             }
             int byteArraySize = 256;
             byte[] dataBuffer = new byte[byteArraySize];
-            MemoryStream addressBookMemoryStream = new MemoryStream();
-            FileStream databaseFileStream = null;
+            MemoryStream multimediaMemoryStream = new MemoryStream();
+            FileStream bankFileStream = null;
             // On any caught failure the image is dropped silently and no entry is added; the bank
             // file is closed in every case.
             try
             {
 
-                databaseFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
-                System.IO.BinaryReader reader = new System.IO.BinaryReader(databaseFileStream);
+                bankFileStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
+                System.IO.BinaryReader reader = new System.IO.BinaryReader(bankFileStream);
 
-                databaseFileStream.Seek(foundMultimediaKeyword.DataPos, SeekOrigin.Begin);
-                while (databaseFileStream.Position + byteArraySize <=
+                bankFileStream.Seek(foundMultimediaKeyword.DataPos, SeekOrigin.Begin);
+                while (bankFileStream.Position + byteArraySize <=
                         foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen)
                 {
 
                     dataBuffer = reader.ReadBytes(byteArraySize);
-                    addressBookMemoryStream.Write(dataBuffer, 0, byteArraySize);
+                    multimediaMemoryStream.Write(dataBuffer, 0, byteArraySize);
                 }
-                if (databaseFileStream.Position < foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen)
+                if (bankFileStream.Position < foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen)
                 {
-                    int lastByteArraySize = (int)(foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen - databaseFileStream.Position);
+                    int lastByteArraySize = (int)(foundMultimediaKeyword.DataPos + foundMultimediaKeyword.DataLen - bankFileStream.Position);
                     dataBuffer = reader.ReadBytes(lastByteArraySize);
-                    addressBookMemoryStream.Write(dataBuffer, 0, lastByteArraySize);
+                    multimediaMemoryStream.Write(dataBuffer, 0, lastByteArraySize);
                 }
                 reader.Close();
-                databaseFileStream.Close();
+                bankFileStream.Close();
                 MultimediaStreamStruct multimediaStreamStruct = new MultimediaStreamStruct();
-                multimediaStreamStruct.MultimediaStream = addressBookMemoryStream;
+                multimediaStreamStruct.MultimediaStream = multimediaMemoryStream;
                 multimediaStreamStruct.MultimediaName = multimediaFileName;
                 // Every call adds a new entry, even for a name already in the list.
                 loadedMultimediaStreams.Add(multimediaStreamStruct);
                 // The stream length serves as the id that LoadImage matches on.
-                lastId = addressBookMemoryStream.Length;
+                lastId = multimediaMemoryStream.Length;
             }
             catch (ArgumentException)
             { }
@@ -465,9 +464,9 @@ namespace TordaRa.Logic
             { }
             finally
             {
-                if (databaseFileStream != null)
+                if (bankFileStream != null)
                 {
-                    databaseFileStream.Close();
+                    bankFileStream.Close();
                 }
             }
         }
@@ -574,7 +573,7 @@ namespace TordaRa.Logic
                 string title = CreateAndLoadMultimediaFile(fileName, "I", MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
                 // One entry per file name, null when no image was loaded, so indexes line up with
                 // imagesFileNamesList; images are cut to at most 100 by 100 pixels.
-                loadedImagesList.Add(LoadImage(fileName, lastId, title, 100, 100, true));
+                loadedImagesList.Add(LoadImage(fileName, lastId, title, MbeSettings.MaxImageWidth, MbeSettings.MaxImageHeight, true));
             }
         }
 
@@ -662,11 +661,11 @@ namespace TordaRa.Logic
             double ratioHeight = (double)destHeight / imgPhoto.Height;
             if (ratioWidth <= ratioHeight)
             {
-                destHeight = (int)(((double)destWidth / (double)imgPhoto.Width) * imgPhoto.Height);
+                destHeight = (int)(((double)destWidth / imgPhoto.Width) * imgPhoto.Height);
             }
             else
             {
-                destWidth = (int)(((double)destHeight / (double)imgPhoto.Height) * imgPhoto.Width);
+                destWidth = (int)(((double)destHeight / imgPhoto.Height) * imgPhoto.Width);
             }
 
             return RasterizeImage(imgPhoto, imgPhoto.Width, imgPhoto.Height, destWidth, destHeight);
@@ -722,8 +721,8 @@ namespace TordaRa.Logic
         {
             //Image form symbol
             FileInfo fileInfo = new FileInfo(fileName);
-            string substring = fileInfo.Name.ToLower();
-            if (substring[0] != TextImageRecognitionChar) //t
+            string lowerCaseName = fileInfo.Name.ToLower();
+            if (lowerCaseName[0] != TextImageRecognitionChar) //t
             {
                 imgPhoto = ResizeToInitialWidth(imgPhoto, maxWidth, maxHeight);
             }
@@ -751,12 +750,12 @@ namespace TordaRa.Logic
             // still too tall. 400 by 300 into 200 by 200 gives 200 by 150; 300 by 600 gives 100 by
             // 200.
             int destWidth = MaxWidth;
-            int destHeight = (int)(((double)MaxWidth / (double)sourceWidth) * sourceHeight);
+            int destHeight = (int)(((double)MaxWidth / sourceWidth) * sourceHeight);
 
             if (destHeight > MaxHeight)
             {
                 destHeight = MaxHeight;
-                destWidth = (int)(((double)MaxHeight / (double)sourceHeight) * sourceWidth);
+                destWidth = (int)(((double)MaxHeight / sourceHeight) * sourceWidth);
             }
 
             int sourceX = 0;
@@ -813,12 +812,12 @@ namespace TordaRa.Logic
                 if (destWidth > MaxWidth)
                 {
                     destWidth = MaxWidth;
-                    destHeight = (int)(((double)MaxWidth / (double)sourceWidth) * sourceHeight);
+                    destHeight = (int)(((double)MaxWidth / sourceWidth) * sourceHeight);
                 }
                 if (destHeight > MaxHeight)
                 {
                     destHeight = MaxHeight;
-                    destWidth = (int)(((double)MaxHeight / (double)sourceHeight) * sourceWidth);
+                    destWidth = (int)(((double)MaxHeight / sourceHeight) * sourceWidth);
                 }
 
                 //Create a new bitmap which will hold the previous resized bitmap
