@@ -96,7 +96,7 @@ namespace TordaRa.Logic
                 // The name becomes part of the search pattern, so a matching file with the ".mbu"
                 // extension means the name is taken. Characters not allowed in a path raise
                 // ArgumentException, which is answered below with a message and null.
-                FileInfo[] fi = di.GetFiles(name + ".mbu");
+                FileInfo[] fi = di.GetFiles(name + MbeSettings.MbuFileExtension);
                 if (fi.Length == 0)
                 {
                     UserDict dictionary = new UserDict(name, language);
@@ -157,13 +157,13 @@ namespace TordaRa.Logic
 
                         // Files whose root element is not UserDictionary are not listed, but they
                         // still reach the Close calls below.
-                        if (reader.IsStartElement("UserDictionary"))
+                        if (reader.IsStartElement(MbeSettings.UserDictionaryXmlTitle))
                         {
                             while (reader.Read())
                             {
                                 // Only the first Language element counts, because the scan stops
                                 // there.
-                                if (reader.MoveToContent() == XmlNodeType.Element && reader.Name == "Language")
+                                if (reader.MoveToContent() == XmlNodeType.Element && reader.Name == MbeSettings.LanguageXmlTitle)
                                 {
                                     language = reader.ReadElementString();
                                     break;
@@ -210,7 +210,7 @@ namespace TordaRa.Logic
         /// <returns>Pole uživatelských hesel typu ArrayList</returns>
         internal static ArrayList UserKeywordListLoad(UserKeyword currentUserKeyword)
         {
-            ArrayList strings = new ArrayList();
+            ArrayList userKeywords = new ArrayList();
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
@@ -222,7 +222,7 @@ namespace TordaRa.Logic
                     doc.Load(currentUserKeyword.KeywordBook.FileName);
 
                     // načtení jednotlivých slov do pole
-                    XmlNodeList keywords = doc.GetElementsByTagName("Keyword");
+                    XmlNodeList keywords = doc.GetElementsByTagName(MbeSettings.KeywordXmlTitle);
 
                     foreach (XmlNode nextKeyword in keywords)
                     {
@@ -233,15 +233,15 @@ namespace TordaRa.Logic
                             // The same UserKeyword object is stored when a Translation is met. An
                             // Index that comes after the Translation in the same Keyword therefore
                             // still reaches the stored entry.
-                            if (parameter.NodeType == XmlNodeType.Element && parameter.Name.Equals("Index"))
+                            if (parameter.NodeType == XmlNodeType.Element && parameter.Name.Equals(MbeSettings.IndexXmlTitle))
                             {
                                 uk.Index = parameter.InnerText;
                             }
-                            if (parameter.NodeType == XmlNodeType.Element && parameter.Name.Equals("Translation"))
+                            if (parameter.NodeType == XmlNodeType.Element && parameter.Name.Equals(MbeSettings.TranslationXmlTitle))
                             {
                                 uk.Translation = parameter.InnerText;
                                 uk.KeywordBook = currentUserKeyword.KeywordBook;
-                                strings.Add(uk);
+                                userKeywords.Add(uk);
                             }
                         }
                     }
@@ -255,7 +255,7 @@ namespace TordaRa.Logic
                     MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                 return null;
             }
-            return strings;
+            return userKeywords;
         }
     }
 }

@@ -98,7 +98,7 @@ namespace TordaRa.Logic
                 // The name becomes a search pattern, so an exact match means a duplicate. A name
                 // with characters that are invalid in a path throws ArgumentException, which is
                 // reported as an invalid file name.
-                FileInfo[] fileInfo = dir.GetFiles(name + ".mbt");
+                FileInfo[] fileInfo = dir.GetFiles(name + MbeSettings.MbtFileExtension);
                 if (fileInfo.Length == 0)
                 {
                     Theme theme = new Theme(name);
@@ -135,7 +135,7 @@ namespace TordaRa.Logic
             }
             try
             {
-                FileInfo[] fileInfo = dir.GetFiles(name + ".mbt");
+                FileInfo[] fileInfo = dir.GetFiles(name + MbeSettings.MbtFileExtension);
                 if (fileInfo.Length == 0)
                 {
                     // SelectedTheme must be set before this call. If its file is missing, nothing
@@ -145,7 +145,7 @@ namespace TordaRa.Logic
                     {
                         // The target path is built by string concatenation, so ThemesDir has to
                         // end with a separator. After MoveTo, fileInfoNew points at the new path.
-                        fileInfoNew.MoveTo(MbeSettings.ThemesDir + name + ".mbt");
+                        fileInfoNew.MoveTo(MbeSettings.ThemesDir + name + MbeSettings.MbtFileExtension);
                         foreach (Theme theme in themes)
                         {
                             // Matching is by name, so every theme that shares the selected name is
@@ -186,7 +186,7 @@ namespace TordaRa.Logic
         private void LoadThemes()
         {
             //copy themes from the old Themes folder to the themes directory
-            DirectoryInfo dirInfoOld = new DirectoryInfo("Themes" + Path.DirectorySeparatorChar);
+            DirectoryInfo dirInfoOld = new DirectoryInfo(MbeSettings.DefaultThemesDir);
             if (dirInfoOld.Exists)
             {
                 FileInfo[] fileInfoOld = dirInfoOld.GetFiles();
@@ -233,7 +233,7 @@ namespace TordaRa.Logic
                         file = new FileStream(info.FullName, FileMode.Open, FileAccess.Read);
                         XmlTextReader reader = new XmlTextReader(file);
                         reader.XmlResolver = null;
-                        if (reader.IsStartElement("UserTheme"))
+                        if (reader.IsStartElement(MbeSettings.UserThemeXmlTitle))
                         {
                             // The theme name is the file name without its extension, so
                             // "Dark.mbt" gives "Dark".

@@ -80,10 +80,9 @@ namespace TordaRa.Logic
             UTF8Encoding utf8 = new UTF8Encoding();
             // The default UTF8Encoding replaces invalid byte sequences instead of throwing.
             Char[] chars = utf8.GetChars(byteArray);
-            String uc = new string(chars); // Create a unicode string
 
             // Return the Unicode string
-            return uc;
+            return new string(chars);
         }
 
         /// <summary>
