@@ -9,7 +9,7 @@ namespace TordaRa
     /// Matches the signature of WindowProc:
     /// LRESULT CALLBACK WindowProc( HWND hwnd, UINT uMsg, WPARAM wParam, LPARAM lParam)
     /// </summary>
-    internal delegate int WindowProcMessanger(IntPtr hw, IntPtr uMsg, IntPtr wParam, IntPtr lParam);
+    internal delegate int WindowProcMessenger(IntPtr hw, IntPtr uMsg, IntPtr wParam, IntPtr lParam);
 }
 namespace TordaRa.Data
 {

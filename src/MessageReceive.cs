@@ -26,9 +26,7 @@ namespace TordaRa
                 m.LParam, typeof(COPYDATASTRUCT));
             // The text is read as UTF-16 up to the first null character, so the sender must
             // null-terminate it; cbData is not consulted.
-            string receivedString = Marshal.PtrToStringUni(data.lpData);
-
-            return receivedString;
+            return Marshal.PtrToStringUni(data.lpData);
             }
 
         internal struct COPYDATASTRUCT : IDisposable

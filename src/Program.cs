@@ -8,10 +8,9 @@ namespace TordaRa
         [STAThread]
         static void Main(string[] args)
         {
-            IntPtr zero = new IntPtr(0);
             // The named mutex stays owned while the main window runs, and its handle is closed
             // after Application.Run returns.
-            IntPtr mutex = NativeMethods.CreateMutex(zero, true, "TordaRa");
+            IntPtr mutex = NativeMethods.CreateMutex(IntPtr.Zero, true, "TordaRa");
 
             Application.EnableVisualStyles();
             Application.Run(new TordaRa.Presentation.TordaRaMainFrm(args));
