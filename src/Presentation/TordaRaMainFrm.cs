@@ -51,8 +51,8 @@ namespace TordaRa.Presentation
 		/// pronunciations.
 		/// </summary>
 		private IAsyncResult searchCallResult;
-		private Keyword dragedKeyword;
-		private UserKeyword dragedUserKeyword;
+		private Keyword draggedKeyword;
+		private UserKeyword draggedUserKeyword;
 		/// <summary>
 		/// When false, the next DataVisualization call does not add a history entry. It then sets
 		/// the flag back to true, so history navigation skips exactly one write.
@@ -62,7 +62,7 @@ namespace TordaRa.Presentation
 		//private components
 		private System.ComponentModel.IContainer components;
 		//private form components
-		SplashScreen sp = new SplashScreen();
+		SplashScreen splashScreen = new SplashScreen();
 		/// <summary>
 		/// Command-line arguments. If any are given, Load searches for the first one.
 		/// </summary>
@@ -74,15 +74,15 @@ namespace TordaRa.Presentation
 		//public users of elements and controls
 		//public parameters
 		//public components
-		internal Keyword DragedKeyword
+		internal Keyword DraggedKeyword
 		{
-			get { return this.dragedKeyword; }
-			set { this.dragedKeyword = value; }
+			get { return this.draggedKeyword; }
+			set { this.draggedKeyword = value; }
 		}
-		internal UserKeyword DragedUserKeyword
+		internal UserKeyword DraggedUserKeyword
 		{
-			get { return this.dragedUserKeyword; }
-			set { this.dragedUserKeyword = value; }
+			get { return this.draggedUserKeyword; }
+			set { this.draggedUserKeyword = value; }
 		}
 
 		#endregion
@@ -114,7 +114,7 @@ namespace TordaRa.Presentation
 			SettingsToolWindow.ToolWindowFormClosing += new EventHandler(ChildToolWindowFormClosing);
 			ThemesToolWindow.ToolWindowFormClosing += new EventHandler(ChildToolWindowFormClosing);
 			UserDictionariesToolWindow.ToolWindowFormClosing += new EventHandler(ChildToolWindowFormClosing);
-			SettingsToolWindow.TreeToRefresh += new EventHandler(TreeToReferesh);
+			SettingsToolWindow.TreeToRefresh += new EventHandler(TreeToRefresh);
 
 			// Opens an empty page so the Document object exists and the click and mouse-move
 			// handlers can be attached to it. Without an HTML engine there is no Document, and
@@ -125,7 +125,7 @@ namespace TordaRa.Presentation
 			{
 				htmlDoc.OpenNew(true);
 				htmlDoc.Click += new HtmlElementEventHandler(htmlDoc_Click);
-				htmlDoc.MouseMove += new HtmlElementEventHandler(htmlDoc_MouseOver);
+				htmlDoc.MouseMove += new HtmlElementEventHandler(htmlDoc_MouseMove);
 			}
 
 			// Selection events can fire before Load, so the first dictionary info page is shown
@@ -167,7 +167,7 @@ namespace TordaRa.Presentation
 
 		private void DoSplash()
 		{
-			this.sp.Show();
+			this.splashScreen.Show();
 		}
 
 		/// <summary>
@@ -367,12 +367,12 @@ namespace TordaRa.Presentation
 					MbeApp.settings.TordaRaLocationY);
 			}
 
-			Font tfnt = new Font(searchTreeView.Font.FontFamily, MbeApp.settings.TreeFntSize);
+			Font treeFont = new Font(searchTreeView.Font.FontFamily, MbeApp.settings.TreeFntSize);
 			mainSplitContainer.SplitterDistance = MbeApp.settings.MainSplitContainerSplitterDistance;
 			
-			searchTreeView.Font = tfnt;
+			searchTreeView.Font = treeFont;
 			searchTreeView.Refresh();
-			this.sp.Close();
+			this.splashScreen.Close();
 			// Only the first command-line argument is searched, and it runs on the UI thread,
 			// unlike SearchRun.
 			if (args.Length > 0)
@@ -473,8 +473,9 @@ namespace TordaRa.Presentation
 		}
 
 		/// <summary>
-		/// DisplayData fired before TordaRaMainFrm_Load so DictionaryInfo in browser has to be fired separately.
-		/// Called when DisplayData is fired.
+		/// Adds a node for each active book and selects the first one whose info file exists, so its
+		/// info page shows at start. Called from the constructor, because selection events can fire
+		/// before Load.
 		/// </summary>
 		private void DisplayOnStart()
 		{
@@ -539,10 +540,10 @@ namespace TordaRa.Presentation
 						if (actTreeNode.Name == actKeyword.KeywordBook.FileName)
 						{
 							treeNodeFirst = actTreeNode;
-							TreeNode[] trNSArray = treeNodeFirst.Nodes.Find(type, false);
-							if (trNSArray.Length > 0)
+							TreeNode[] groupNodes = treeNodeFirst.Nodes.Find(type, false);
+							if (groupNodes.Length > 0)
 							{
-								treeNodeSecond = trNSArray[0];
+								treeNodeSecond = groupNodes[0];
 							}
 							else
 							{
@@ -641,19 +642,18 @@ namespace TordaRa.Presentation
 			int c = 0;
 			TreeNodeCollection treeNodeCollection;
 			treeNodeCollection = searchTreeView.Nodes;
-			//next line must be before "if (resultData.Count > 0) {" as in this matter root node is added too. 
-			TreeNode[] trNSArray = treeNodeCollection.Find(MbeSettings.KeywordsType.User.ToString(), false);
-			TreeNode treeNodeFirst = new TreeNode();
+			TreeNode[] userRootNodes = treeNodeCollection.Find(MbeSettings.KeywordsType.User.ToString(), false);
+			TreeNode treeNodeFirst;
 			if (resultData.Count > 0)
 			{
 				// The User root is created only when there are results, so an empty result adds no
 				// root.
-				if (trNSArray.Length == 0)
+				if (userRootNodes.Length == 0)
 				{
 					treeNodeCollection.Add(MbeSettings.KeywordsType.User.ToString(), DynamicTexts.dtTreeViewUserDictionaries);
-					trNSArray = treeNodeCollection.Find(MbeSettings.KeywordsType.User.ToString(), false);
+					userRootNodes = treeNodeCollection.Find(MbeSettings.KeywordsType.User.ToString(), false);
 				}
-				treeNodeFirst = trNSArray[0];
+				treeNodeFirst = userRootNodes[0];
 				treeNodeFirst.ImageIndex = 2;
 				foreach (UserKeyword actUserKeyword in resultData)
 				{
@@ -699,7 +699,7 @@ namespace TordaRa.Presentation
 						c = 0;
 					}
 					i++;
-					// expand the path if only one user dictionary is active
+					// expand the path if the user dictionaries are the only results
 					if (treeNodeCollection.Count == 1)
 					{
 						if (bookTreeNodeCollection.Count == 1)
@@ -720,15 +720,14 @@ namespace TordaRa.Presentation
 		/// <param name="text">Text to search</param>
 		private void SearchRun(string text)
 		{
-			SearchInformer si = new SearchInformer(this.AsynSearch);
-			this.searchCallResult = si.BeginInvoke(text, null, null);
+			this.searchCallResult = new SearchInformer(this.AsyncSearch).BeginInvoke(text, null, null);
 		}
 
 		/// <summary>
 		/// Method to search in new thread
 		/// </summary>
 		/// <param name="text">Text to search</param>
-		private void AsynSearch(string text)
+		private void AsyncSearch(string text)
 		{
 			MbeApp.appSearcher.Search(text, this);
 		}
@@ -788,7 +787,7 @@ namespace TordaRa.Presentation
 
 		private void searchSearchComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// controll if change is incommed by mouse weel
+			// a change made by the mouse wheel starts no search
 			if (wheelInSearchComboBox == false)
 			{
 				// Selecting a history item by mouse or keyboard starts a search. The wheel case is
@@ -810,20 +809,20 @@ namespace TordaRa.Presentation
 		#region SearchTreeView Behaviour
 
 		/// <summary>
-		/// Change node image when node is to expend. 
+		/// Change node image when node is to expand. 
 		/// </summary>
 		private void searchTreeView_BeforeExpand(object sender, TreeViewCancelEventArgs e)
 		{
-			bool flag = false;
+			bool isBookNode = false;
 			foreach (Book actBook in MbeApp.bookcase.ActiveBooks)
 			{
 				if (e.Node.Name.Equals(actBook.FileName))
 				{
 					e.Node.ImageIndex = 1;
-					flag = true;
+					isBookNode = true;
 				}
 			}
-			if (!flag)
+			if (!isBookNode)
 			{
 				e.Node.ImageIndex = 3;
 			}
@@ -834,16 +833,16 @@ namespace TordaRa.Presentation
 		/// </summary>
 		private void searchTreeView_BeforeCollapse(object sender, TreeViewCancelEventArgs e)
 		{
-			bool flag = false;
+			bool isBookNode = false;
 			foreach (Book actBook in MbeApp.bookcase.ActiveBooks)
 			{
 				if (e.Node.Name.Equals(actBook.FileName))
 				{
 					e.Node.ImageIndex = 0;
-					flag = true;
+					isBookNode = true;
 				}
 			}
-			if (!flag)
+			if (!isBookNode)
 			{
 				e.Node.ImageIndex = 2;
 			}
@@ -865,8 +864,7 @@ namespace TordaRa.Presentation
 				{
 					MbeApp.appSearcher.CurrentUserKeyword = null;
 					int actNodeId = Convert.ToInt32(actNode.Name, CultureInfo.CurrentCulture);
-					Keyword primaryKeyword = (Keyword)MbeApp.appDataFormater.InputData.primaries[actNodeId];
-					MbeApp.appSearcher.CurrentKeyword = primaryKeyword;
+					MbeApp.appSearcher.CurrentKeyword = (Keyword)MbeApp.appDataFormater.InputData.primaries[actNodeId];
 				}
 				if (actNode.Parent.Name == MbeSettings.KeywordsType.Phrase.ToString())
 				{
@@ -875,23 +873,20 @@ namespace TordaRa.Presentation
 					MbeApp.settings.IsRefreshOnly = true;
 					MbeApp.appSearcher.CurrentUserKeyword = null;
 					int actNodeId = Convert.ToInt32(actNode.Name, CultureInfo.CurrentCulture);
-					Keyword phraseKeyword = (Keyword)MbeApp.appDataFormater.InputData.phrases[actNodeId];
-					MbeApp.appSearcher.CurrentKeyword = phraseKeyword;
+					MbeApp.appSearcher.CurrentKeyword = (Keyword)MbeApp.appDataFormater.InputData.phrases[actNodeId];
 				}
 				if (actNode.Parent.Name == MbeSettings.KeywordsType.Amendment.ToString())
 				{
 					MbeApp.settings.IsRefreshOnly = true;
 					MbeApp.appSearcher.CurrentUserKeyword = null;
 					int actNodeId = Convert.ToInt32(actNode.Name, CultureInfo.CurrentCulture);
-					Keyword ammendmentKeyword = (Keyword)MbeApp.appDataFormater.InputData.amendments[actNodeId];
-					MbeApp.appSearcher.CurrentKeyword = ammendmentKeyword;
+					MbeApp.appSearcher.CurrentKeyword = (Keyword)MbeApp.appDataFormater.InputData.amendments[actNodeId];
 				}
 				if (actNode.Parent.Name == MbeSettings.KeywordsType.Translation.ToString())
 				{
 					MbeApp.appSearcher.CurrentUserKeyword = null;
 					int actNodeId = Convert.ToInt32(actNode.Name, CultureInfo.CurrentCulture);
-					Keyword translationKeyword = (Keyword)MbeApp.appDataFormater.InputData.translations[actNodeId];
-					MbeApp.appSearcher.CurrentKeyword = translationKeyword;
+					MbeApp.appSearcher.CurrentKeyword = (Keyword)MbeApp.appDataFormater.InputData.translations[actNodeId];
 				}
 				// User nodes sit under book > User root. The check uses the grandparent, while the
 				// other types check the parent.
@@ -899,8 +894,7 @@ namespace TordaRa.Presentation
 				{
 					MbeApp.appSearcher.CurrentKeyword = null;
 					int actNodeId = Convert.ToInt32(actNode.Name, CultureInfo.CurrentCulture);
-					UserKeyword userKeyword = (UserKeyword)MbeApp.appDataFormater.InputData.users[actNodeId];
-					MbeApp.appSearcher.CurrentUserKeyword = userKeyword;
+					MbeApp.appSearcher.CurrentUserKeyword = (UserKeyword)MbeApp.appDataFormater.InputData.users[actNodeId];
 				}
 			}
 			// change layout if new activated node is a book
@@ -925,11 +919,11 @@ namespace TordaRa.Presentation
 						StringBuilder stringBuilder;
 						string line;
 						string html;
-						string html2;
-						FileStream fileStreamNo;
-						StreamReader streamReaderNo;
-						StringBuilder stringBuilderNo;
-						string lineNo;
+						string csHtml;
+						FileStream csFileStream;
+						StreamReader csStreamReader;
+						StringBuilder csStringBuilder;
+						string csLine;
 
 						// layout without a right table
 						panelsToolStripMenuItem.Enabled = false;
@@ -943,7 +937,7 @@ namespace TordaRa.Presentation
 							MbeApp.settings.DisplayRightBlock = true;
 						}
 						byte exLeftBlockWidth = MbeApp.xslStylesheet.ExplorerLeftBlockWidth;
-						bool setRightBlock = MbeApp.settings.DisplayRightBlock;
+						bool savedDisplayRightBlock = MbeApp.settings.DisplayRightBlock;
 						MbeApp.xslStylesheet.ExplorerLeftBlockPackageStyle =
 							XSLStylesheet.ReplaceOrAddWidth(MbeApp.xslStylesheet.ExplorerLeftBlockPackageStyle, 100.ToString(CultureInfo.CurrentCulture));
 						MbeApp.xslStylesheet.SaveStylesheets(strId + ".xsl");
@@ -978,14 +972,14 @@ namespace TordaRa.Presentation
 							// the user copy also moves on to the next one.
 							if ((!fileInfo.Exists) || String.IsNullOrEmpty(html))
 							{
-								fileInfo = new FileInfo("Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+								fileInfo = new FileInfo(MbeSettings.SettingsDefaultDir + strId + ".xsl");
 								if (fileInfo.Exists)
 								{
-									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), "Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), MbeSettings.SettingsDefaultDir + strId + ".xsl");
 								}
 								else
 								{
-									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), "Settings" + Path.DirectorySeparatorChar + "BookLikeTemplate.xsl");
+									html = DataFormater.ConvertToHtml(stringBuilder.ToString(), MbeSettings.SettingsDefaultDir + MbeSettings.BookLikeXslTemplateFile);
 								}
 							}
 							PageLoad(html);
@@ -996,40 +990,40 @@ namespace TordaRa.Presentation
 							fileInfo = new FileInfo(file);
 							if (fileInfo.Exists)
 							{
-								fileStreamNo = new FileStream(file, FileMode.Open, FileAccess.Read);
-								streamReaderNo = new StreamReader(fileStreamNo);
-								stringBuilderNo = new StringBuilder();
-								lineNo = "";
-								while ((lineNo = streamReaderNo.ReadLine()) != null)
+								csFileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
+								csStreamReader = new StreamReader(csFileStream);
+								csStringBuilder = new StringBuilder();
+								csLine = "";
+								while ((csLine = csStreamReader.ReadLine()) != null)
 								{
-									stringBuilderNo.Append(lineNo);
+									csStringBuilder.Append(csLine);
 								}
-								streamReaderNo.Close();
-								fileStreamNo.Close();
+								csStreamReader.Close();
+								csFileStream.Close();
 								fileInfo = new FileInfo(MbeSettings.SettingsDir + strId + ".xsl");
-								html2 = null;
+								csHtml = null;
 								if (fileInfo.Exists)
 								{
-									html2 = DataFormater.ConvertToHtml(stringBuilderNo.ToString(), MbeSettings.SettingsDir + strId + ".xsl");
+									csHtml = DataFormater.ConvertToHtml(csStringBuilder.ToString(), MbeSettings.SettingsDir + strId + ".xsl");
 								}
-								if ((!fileInfo.Exists) || String.IsNullOrEmpty(html2))
+								if ((!fileInfo.Exists) || String.IsNullOrEmpty(csHtml))
 								{
-									fileInfo = new FileInfo("Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+									fileInfo = new FileInfo(MbeSettings.SettingsDefaultDir + strId + ".xsl");
 									if (fileInfo.Exists)
 									{
-										html2 = DataFormater.ConvertToHtml(stringBuilderNo.ToString(), "Settings" + Path.DirectorySeparatorChar + strId + ".xsl");//settings first time from program memory otherwise from harddisk
+										csHtml = DataFormater.ConvertToHtml(csStringBuilder.ToString(), MbeSettings.SettingsDefaultDir + strId + ".xsl");
 									}
 									else
 									{
-										html2 = DataFormater.ConvertToHtml(stringBuilderNo.ToString(), "Settings" + Path.DirectorySeparatorChar + "BookLikeTemplate.xsl");
+										csHtml = DataFormater.ConvertToHtml(csStringBuilder.ToString(), MbeSettings.SettingsDefaultDir + MbeSettings.BookLikeXslTemplateFile);
 									}
 								}
-								PageLoad(html2);
+								PageLoad(csHtml);
 							}
 
 						}
 						// adjust the right table to original (before refreshing) state
-						MbeApp.settings.DisplayRightBlock = setRightBlock;
+						MbeApp.settings.DisplayRightBlock = savedDisplayRightBlock;
 						panelsToolStripMenuItem.Enabled = true;
 
 						// return layout to original (before refreshing) state, but keep a translations table and media table setting
@@ -1103,10 +1097,9 @@ namespace TordaRa.Presentation
 		/// Applies the tree font size from settings. This is called after a settings change and by
 		/// restore defaults.
 		/// </summary>
-		private void TreeToReferesh(object sender, EventArgs e)
+		private void TreeToRefresh(object sender, EventArgs e)
 		{
-			Font tfnt = new Font(searchTreeView.Font.FontFamily, MbeApp.settings.TreeFntSize);
-			searchTreeView.Font = tfnt;
+			searchTreeView.Font = new Font(searchTreeView.Font.FontFamily, MbeApp.settings.TreeFntSize);
 			searchTreeView.Refresh();
 		}
 		#endregion
@@ -1117,7 +1110,7 @@ namespace TordaRa.Presentation
 		/// </summary>
 		private void tordaRaMainFrm_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			// to add new serch string
+			// to add new search string
 			if ((searchSearchComboBox.Focused == false) && (Control.ModifierKeys != Keys.Control))
 			{
 				if (e.KeyChar != (char)Keys.Escape)//escape
@@ -1131,8 +1124,7 @@ namespace TordaRa.Presentation
 							// Old text is cleared so the typed key starts a fresh search string,
 							// and the caret moves to the end.
 							searchSearchComboBox.ResetText();
-							string nCh = e.KeyChar.ToString();
-							searchSearchComboBox.Text += nCh;
+							searchSearchComboBox.Text += e.KeyChar.ToString();
 							searchSearchComboBox.SelectionStart = searchSearchComboBox.Text.Length;
 						}
 					}
@@ -1161,8 +1153,7 @@ namespace TordaRa.Presentation
 			{
 				newKeyword = true;
 			}
-			string html;
-			html = AppDataFormater.DataToXml(keyword, markedTextTag, markedText);
+			string html = AppDataFormater.DataToXml(keyword, markedTextTag, markedText);
 			if (!String.IsNullOrEmpty(html))
 			{
 				PageLoad(html);
@@ -1179,8 +1170,7 @@ namespace TordaRa.Presentation
 			{
 				newKeyword = true;
 			}
-			string html;
-			html = AppDataFormater.UserDataToXml(keyword);
+			string html = AppDataFormater.UserDataToXml(keyword);
 			if (!String.IsNullOrEmpty(html))
 			{
 				PageLoad(html);
@@ -1201,7 +1191,7 @@ namespace TordaRa.Presentation
 			historyBackToolStripSplitBtn.Enabled = false;
 			historyForwardToolStripSplitBtn.Enabled = false;
 			// backwardlist
-			if (MbeApp.history.HistoryBackList.Count == 10)
+			if (MbeApp.history.HistoryBackList.Count == MbeSettings.HistoryMax)
 			{
 				MbeApp.history.HistoryBackList.RemoveAt(MbeApp.history.HistoryBackList.Count - 1);
 			}
@@ -1219,7 +1209,7 @@ namespace TordaRa.Presentation
 			historyBackToolStripSplitBtn.Enabled = false;
 			historyForwardToolStripSplitBtn.Enabled = false;
 			// backwardlist
-			if (MbeApp.history.HistoryBackList.Count == 10)
+			if (MbeApp.history.HistoryBackList.Count == MbeSettings.HistoryMax)
 			{
 				MbeApp.history.HistoryBackList.RemoveAt(MbeApp.history.HistoryBackList.Count - 1);
 			}
@@ -1361,7 +1351,7 @@ namespace TordaRa.Presentation
 			MbeApp.appHtmlParser.ElementSelectReaction(elem, this);
 		}
 
-		private void htmlDoc_MouseOver(object sender, HtmlElementEventArgs e)
+		private void htmlDoc_MouseMove(object sender, HtmlElementEventArgs e)
 		{
 			HtmlElement elem = dataDisplayWebBrowser.Document.GetElementFromPoint(e.ClientMousePosition);
 			AppHtmlParser.ElementOverReaction(elem);
@@ -1372,16 +1362,16 @@ namespace TordaRa.Presentation
 		{
 			// Only one Bookcase window may exist. An open one is activated and a new one is
 			// created only if none is found.
-			bool flag = false;
+			bool windowOpen = false;
 			foreach (Form frm in OwnedForms)
 			{
 				if (frm is BookcaseToolWindow)
 				{
 					frm.Activate();
-					flag = true;
+					windowOpen = true;
 				}
 			}
-			if (!flag)
+			if (!windowOpen)
 			{
 				BookcaseToolWindow frm = new BookcaseToolWindow();
 				frm.Show(this);
@@ -1391,16 +1381,16 @@ namespace TordaRa.Presentation
 
 		private void bookcaseToolStripButton_Click(object sender, EventArgs e)
 		{
-			bool flag = false;
+			bool windowOpen = false;
 			foreach (Form frm in OwnedForms)
 			{
 				if (frm is BookcaseToolWindow)
 				{
 					frm.Activate();
-					flag = true;
+					windowOpen = true;
 				}
 			}
-			if (!flag)
+			if (!windowOpen)
 			{
 				BookcaseToolWindow frm = new BookcaseToolWindow();
 				frm.Show(this);
@@ -1411,16 +1401,16 @@ namespace TordaRa.Presentation
 		private void userDictionariesToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 
-			bool flag = false;
+			bool windowOpen = false;
 			foreach (Form frm in OwnedForms)
 			{
 				if (frm is UserDictionariesToolWindow)
 				{
 					frm.Activate();
-					flag = true;
+					windowOpen = true;
 				}
 			}
-			if (!flag)
+			if (!windowOpen)
 			{
 				UserDictionariesToolWindow frm = new UserDictionariesToolWindow();
 				frm.Show(this);
@@ -1430,16 +1420,16 @@ namespace TordaRa.Presentation
 
 		private void userDictionariesToolStripButton_Click(object sender, EventArgs e)
 		{
-			bool flag = false;
+			bool windowOpen = false;
 			foreach (Form frm in OwnedForms)
 			{
 				if (frm is UserDictionariesToolWindow)
 				{
 					frm.Activate();
-					flag = true;
+					windowOpen = true;
 				}
 			}
-			if (!flag)
+			if (!windowOpen)
 			{
 				UserDictionariesToolWindow frm = new UserDictionariesToolWindow();
 				frm.Show(this);
@@ -1451,16 +1441,16 @@ namespace TordaRa.Presentation
 		{
 			// Each new Settings window gets its own handlers for DataToVisualize and
 			// UserDataToVisualize. Its menu item is not checked here.
-			bool flag = false;
+			bool windowOpen = false;
 			foreach (Form frm in OwnedForms)
 			{
 				if (frm is SettingsToolWindow)
 				{
 					frm.Activate();
-					flag = true;
+					windowOpen = true;
 				}
 			}
-			if (!flag)
+			if (!windowOpen)
 			{
 				SettingsToolWindow frm = new SettingsToolWindow(dataDisplayWebBrowser.Parent.Location.X);
 				frm.Show(this);
@@ -1474,16 +1464,16 @@ namespace TordaRa.Presentation
 		/// </summary>
 		private void themesToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			bool flag = false;
+			bool windowOpen = false;
 			foreach (Form frm in OwnedForms)
 			{
 				if (frm is ThemesToolWindow)
 				{
 					frm.Activate();
-					flag = true;
+					windowOpen = true;
 				}
 			}
-			if (!flag)
+			if (!windowOpen)
 			{
 				ThemesToolWindow frm = new ThemesToolWindow();
 				frm.Show(this);
@@ -1496,16 +1486,16 @@ namespace TordaRa.Presentation
 		/// </summary>
 		private void themesToolStripButton_Click(object sender, EventArgs e)
 		{
-			bool flag = false;
+			bool windowOpen = false;
 			foreach (Form frm in OwnedForms)
 			{
 				if (frm is ThemesToolWindow)
 				{
 					frm.Activate();
-					flag = true;
+					windowOpen = true;
 				}
 			}
-			if (!flag)
+			if (!windowOpen)
 			{
 				ThemesToolWindow frm = new ThemesToolWindow();
 				frm.Show(this);
@@ -1539,18 +1529,17 @@ namespace TordaRa.Presentation
 			{
 				di.Create();
 			}
-			// take values from program memory
-			di = new DirectoryInfo("Settings" + Path.DirectorySeparatorChar);
-			FileInfo[] fia = di.GetFiles();
-			foreach (FileInfo fi in fia)
+			// take the default files from the program's Settings folder
+			di = new DirectoryInfo(MbeSettings.SettingsDefaultDir);
+			foreach (FileInfo fi in di.GetFiles())
 			{
-				if (fi.Name.Equals("BookLikeTemplate.xsl"))
+				if (fi.Name.Equals(MbeSettings.BookLikeXslTemplateFile))
 				{
-					fi.CopyTo(MbeSettings.SettingsDir + "CustomTemplate.xsl", true);
+					fi.CopyTo(MbeSettings.SettingsDir + MbeSettings.CustomTemplateFile, true);
 				}
-				else if (fi.Name.Equals("BookLikeMiniTemplate.xsl"))
+				else if (fi.Name.Equals(MbeSettings.BookLikeXslMiniTemplateFile))
 				{
-					fi.CopyTo(MbeSettings.SettingsDir + "CustomMiniTemplate.xsl", true);
+					fi.CopyTo(MbeSettings.SettingsDir + MbeSettings.CustomMiniTemplateFile, true);
 				}
 				else
 				{
@@ -1563,7 +1552,7 @@ namespace TordaRa.Presentation
 
 			//resetting of treeview
 			MbeApp.settings.TreeFntSize = 8.0f;
-			TreeToReferesh(this, null);
+			TreeToRefresh(this, null);
 		}
 
 		#region Toolwindows behaviour + reaction on Toolwindow closing
@@ -1597,7 +1586,7 @@ namespace TordaRa.Presentation
 
 		#endregion
 
-		#region DOD specific
+		#region Menu actions
 
 		private void mainMenuStrip_MouseDown(object sender, MouseEventArgs e)
 		{
@@ -1612,7 +1601,7 @@ namespace TordaRa.Presentation
 
 		private void applicationHelpToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string lang = CultureInfo.CurrentCulture.TwoLetterISOLanguageName.ToString();
+			string lang = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
 			// Opens the help file for the current culture's two-letter language. A Win32Exception,
 			// for example when the file is missing, is ignored.
 			try
@@ -1746,8 +1735,8 @@ namespace TordaRa.Presentation
 				frm.Close();
 			}
 			this.Hide();
-			AlsaLinMiniFrm mamiFrm = new AlsaLinMiniFrm(this);
-			mamiFrm.Show();
+			AlsaLinMiniFrm miniFrm = new AlsaLinMiniFrm(this);
+			miniFrm.Show();
 		}
 
 		#region History toolstrip
@@ -1757,14 +1746,14 @@ namespace TordaRa.Presentation
 			// close all media dependent windows
 			CloseMedia();
 
-			//Insert non-loaded items between back and forward lists and load it
+			// the entry shown is taken from the history, so it is not written to it again
 			newKeyword = false;
 
 			ToolStripButton tsb = (ToolStripButton)sender;
 
 			if (tsb.Owner == historyBackToolStripSplitBtn.DropDown)
 			{
-				// Back drop-down item k is back list item k+1, so items 0 to k+1 move to the front
+				// Back drop-down item k is back list item k+1, so items 0 to k move to the front
 				// of the forward list. The target is then left at back list index 0. For example,
 				// back [C,B,A] with B clicked (item 0) gives back [B,A] and forward [C].
 				for (int i = 0; i < (historyBackToolStripSplitBtn.DropDownItems.IndexOf(tsb) + 1); i++)
@@ -1805,7 +1794,7 @@ namespace TordaRa.Presentation
 			// close all media dependent windows
 			CloseMedia();
 
-			//Action by shortcut ctrl+leftarrow
+			// the entry shown is taken from the history, so it is not written to it again
 			newKeyword = false;
 
 			// Moves only while more than the current entry remains, so the back list never becomes
@@ -1836,7 +1825,7 @@ namespace TordaRa.Presentation
 			// close all media dependent windows
 			CloseMedia();
 
-			//Action by shortcut ctrl+rightarrow
+			// the entry shown is taken from the history, so it is not written to it again
 			newKeyword = false;
 
 			if (MbeApp.history.HistoryForwardList.Count > 0)
@@ -1864,38 +1853,38 @@ namespace TordaRa.Presentation
 		#region Web browser control
 
 		/// <summary>
-		/// Prevents windows sound of using up arrow outside webbrowser window and adds charakters to searchbox
+		/// Prevents windows sound of using up arrow outside webbrowser window and adds characters to searchbox
 		/// </summary>
 		private void dataDisplayWebBrowser_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
 		{
 			if (searchSearchComboBox.Focused == false)
 			{
-				// to add new serch string and to get a uppercase and lowercase correctly
+				// to add new search string and to get an uppercase and lowercase correctly
 				if ((e.Control == false) && (e.Alt == false) && (e.KeyCode != Keys.Escape))
 				{
-					IntPtr lId = InputLanguage.CurrentInputLanguage.Handle;
-					char[] chArray = new char[1];
-					chArray[0] = (char)NativeMethods.MapVirtualKeyEx(e.KeyValue, 2, lId);
+					IntPtr keyboardLayout = InputLanguage.CurrentInputLanguage.Handle;
+					char[] keyChars = new char[1];
+					keyChars[0] = (char)NativeMethods.MapVirtualKeyEx(e.KeyValue, 2, keyboardLayout);
 					// The low bit of GetKeyState is the toggle state, so any non-zero value is
 					// taken as Caps Lock on.
-					bool ctlcapslock = (!(((ushort)NativeMethods.GetKeyState(0x14)) == 0));
-					if (chArray[0] != 0)
+					bool capsLockOn = NativeMethods.GetKeyState((int)Keys.CapsLock) != 0;
+					if (keyChars[0] != 0)
 					{
-						string nCh = new string(chArray);
-						if (ctlcapslock == true)
+						string keyText = new string(keyChars);
+						if (capsLockOn == true)
 						{
-							nCh = nCh.ToUpper(CultureInfo.CurrentCulture);
+							keyText = keyText.ToUpper(CultureInfo.CurrentCulture);
 						}
 						// The result is upper case when exactly one of Shift and Caps Lock is
 						// active, otherwise lower case. Shift counts only when it is the only
 						// modifier.
-						if (((e.Modifiers == Keys.Shift) && (ctlcapslock == true)) || ((e.Modifiers != Keys.Shift) && (ctlcapslock == false)))
+						if (((e.Modifiers == Keys.Shift) && (capsLockOn == true)) || ((e.Modifiers != Keys.Shift) && (capsLockOn == false)))
 						{
-							nCh = nCh.ToLower(CultureInfo.CurrentCulture);
+							keyText = keyText.ToLower(CultureInfo.CurrentCulture);
 						}
 						searchSearchComboBox.Focus();
 						searchSearchComboBox.ResetText();
-						searchSearchComboBox.Text += nCh;//string does not work for this combination!
+						searchSearchComboBox.Text += keyText;
 						searchSearchComboBox.SelectionStart = searchSearchComboBox.Text.Length;
 					}
 				}
@@ -1905,8 +1894,7 @@ namespace TordaRa.Presentation
 			{
 				// Ctrl+C copies through the document because browser shortcuts are disabled on
 				// this control.
-				object objArg = null;
-				htmlDoc.ExecCommand("Copy", false, objArg);
+				htmlDoc.ExecCommand("Copy", false, null);
 			}
 			// action if ctrl and left/right/up/down arrow
 			if (e.Control)
@@ -1944,8 +1932,7 @@ namespace TordaRa.Presentation
 
 		private void copyToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			object objArg = null;
-			htmlDoc.ExecCommand("Copy", false, objArg);
+			htmlDoc.ExecCommand("Copy", false, null);
 		}
 
 		/// <summary>
@@ -2159,8 +2146,8 @@ namespace TordaRa.Presentation
 			{
 				htmlDoc.Click -= new HtmlElementEventHandler(htmlDoc_Click);
 				htmlDoc.Click += new HtmlElementEventHandler(htmlDoc_Click);
-				htmlDoc.MouseMove -= new HtmlElementEventHandler(htmlDoc_MouseOver);
-				htmlDoc.MouseMove += new HtmlElementEventHandler(htmlDoc_MouseOver);
+				htmlDoc.MouseMove -= new HtmlElementEventHandler(htmlDoc_MouseMove);
+				htmlDoc.MouseMove += new HtmlElementEventHandler(htmlDoc_MouseMove);
 			}
 			this.Refresh();
 			if (MbeApp.settings.IsRefreshOnly == false)

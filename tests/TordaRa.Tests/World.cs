@@ -196,12 +196,12 @@ namespace TordaRa.Tests
                 Unhook(MbeApp.appSearcher, "UserDataToVisualize", main, "UserDataToVisualize");
                 Unhook(MbeApp.appHtmlParser, "ImagesTWToDisplay", main, "ImagesTWToDisplay");
                 Unhook(MbeApp.appHtmlParser, "DataToVisualize", main, "DataToVisualize");
-                Unhook(typeof(SettingsToolWindow), "TreeToRefresh", main, "TreeToReferesh");
+                Unhook(typeof(SettingsToolWindow), "TreeToRefresh", main, "TreeToRefresh");
                 foreach (Type window in new Type[] { typeof(BookcaseToolWindow), typeof(SettingsToolWindow), typeof(ThemesToolWindow), typeof(UserDictionariesToolWindow) })
                 {
                     Unhook(window, "ToolWindowFormClosing", main, "ChildToolWindowFormClosing");
                 }
-                Field<Form>(main, "sp").Dispose();
+                Field<Form>(main, "splashScreen").Dispose();
                 main.Dispose();
             }
         }
