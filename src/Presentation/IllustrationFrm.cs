@@ -21,13 +21,13 @@ namespace TordaRa.Presentation
 
         private ToolStripButton zoomOutToolStripBtn;
 
-        private MouseHookComponent mouseHooK;
+        private MouseHookComponent mouseHook;
 
         private Timer timer;
 
         private ToolStripButton oneToOneToolStripBtn;
 
-        private ToolStripButton intialSizeToolStripBtn;
+        private ToolStripButton initialSizeToolStripBtn;
 
         private Button rightCloseBtn;
 
@@ -63,7 +63,7 @@ namespace TordaRa.Presentation
 
         private Point windowLocation;
 
-        private Size previouseWindowsSize;
+        private Size previousWindowSize;
 
         private Int32 widthAdd;
 
@@ -83,9 +83,9 @@ namespace TordaRa.Presentation
 
         private Boolean isOneToOne;
         
-        private Point mouseScreenPositionBtnDown;
+        private Point lastMouseScreenPosition;
 
-        private Size clientSizeBtnDown;
+        private Size sizeBtnDown;
 
         private Size imageBeforeFullScreenSize;
 
@@ -108,7 +108,7 @@ namespace TordaRa.Presentation
             this.zoomInToolStripBtn      = new ToolStripButton();
             this.zoomOutToolStripBtn     = new ToolStripButton();
             this.oneToOneToolStripBtn    = new ToolStripButton();
-            this.intialSizeToolStripBtn  = new ToolStripButton();
+            this.initialSizeToolStripBtn = new ToolStripButton();
             this.rotateToolStripBtn      = new ToolStripButton();
             this.flipHorizontalToolStripBtn      = new ToolStripButton();
             this.toolStripContainer      = new ToolStripContainer();
@@ -116,7 +116,7 @@ namespace TordaRa.Presentation
             this.maximizeBtn             = new Button();
             this.rightCloseBtn           = new Button();
             this.pictureBox              = new PictureBox();
-            this.mouseHooK               = new MouseHookComponent(this.components);
+            this.mouseHook               = new MouseHookComponent(this.components);
             this.timer                   = new Timer(this.components);
             this.menuToolStrip.SuspendLayout();
             this.toolStripContainer.ContentPanel.SuspendLayout();
@@ -132,7 +132,7 @@ namespace TordaRa.Presentation
                     this.zoomInToolStripBtn,
                     this.zoomOutToolStripBtn,
                     this.oneToOneToolStripBtn,
-                    this.intialSizeToolStripBtn,
+                    this.initialSizeToolStripBtn,
                     this.rotateToolStripBtn,
                     this.flipHorizontalToolStripBtn
                 });
@@ -172,14 +172,14 @@ namespace TordaRa.Presentation
             this.oneToOneToolStripBtn.Size = new Size(26, 22);
             this.oneToOneToolStripBtn.Text = "1:1";
             this.oneToOneToolStripBtn.Click += this.oneToOneToolStripBtn_Click;
-            this.intialSizeToolStripBtn.DisplayStyle = ToolStripItemDisplayStyle.Text;
-            this.intialSizeToolStripBtn.Image = ((Image) (resources.GetObject("intialSizeToolStripBtn.Image")));
-            this.intialSizeToolStripBtn.ImageTransparentColor = Color.Magenta;
-            this.intialSizeToolStripBtn.Name = "intialSizeToolStripBtn";
-            this.intialSizeToolStripBtn.Size = new Size(36, 22);
-            this.intialSizeToolStripBtn.Text = "50 %";
-            this.intialSizeToolStripBtn.ToolTipText = "50%";
-            this.intialSizeToolStripBtn.Click += this.intialSizeToolStripBtn_Click;
+            this.initialSizeToolStripBtn.DisplayStyle = ToolStripItemDisplayStyle.Text;
+            this.initialSizeToolStripBtn.Image = ((Image) (resources.GetObject("initialSizeToolStripBtn.Image")));
+            this.initialSizeToolStripBtn.ImageTransparentColor = Color.Magenta;
+            this.initialSizeToolStripBtn.Name = "initialSizeToolStripBtn";
+            this.initialSizeToolStripBtn.Size = new Size(36, 22);
+            this.initialSizeToolStripBtn.Text = "50 %";
+            this.initialSizeToolStripBtn.ToolTipText = "50%";
+            this.initialSizeToolStripBtn.Click += this.initialSizeToolStripBtn_Click;
             this.rotateToolStripBtn.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.rotateToolStripBtn.Image = (global::TordaRa.Properties.Resources._180_CW);
             this.rotateToolStripBtn.ImageTransparentColor = Color.Transparent;
@@ -243,7 +243,7 @@ namespace TordaRa.Presentation
             this.pictureBox.MouseMove += this.pictureBox_MouseMove;
             this.pictureBox.MouseDown += this.pictureBox_MouseDown;
             this.pictureBox.MouseUp += this.pictureBox_MouseUp;
-            this.mouseHooK.MouseMove += this.mouseHooK_MouseMove;
+            this.mouseHook.MouseMove += this.mouseHook_MouseMove;
             this.timer.Enabled = true;
             this.timer.Interval = 30;
             this.AutoScaleDimensions = new SizeF(6f, 13f);
@@ -331,26 +331,26 @@ namespace TordaRa.Presentation
                     // panel where the close and maximize buttons sit. The same +25 appears in
                     // every proportion calculation, so the ratio used throughout is width /
                     // (height + 25), not the ratio of the bitmap alone.
-                    this.pictureBox.Height = this.pictureBox.Image.Height + 25;
+                    this.pictureBox.Height = this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe;
                 }
                 else
                 {
                     this.pictureBox.Width  = displayedImage.ImageData.Width;
-                    this.pictureBox.Height = this.displayedImage.ImageData.Height + 25;
+                    this.pictureBox.Height = this.displayedImage.ImageData.Height + Data.MbeSettings.ImageWhiteStripe;
                     this.pictureBox.Image  = this.displayedImage.ImageData;
                 }
 
                 Int32 width  = this.pictureBox.Image.Width + this.widthAdd + IllustrationFrm.BorderWidth * 2;
                 // Example: a 400 x 300 image with a 25 pixel high strip on top gives a client size
                 // of 400 + 0 + 30 = 430 by 300 + 25 + 25 + 30 = 380.
-                Int32 height = this.pictureBox.Image.Height + 25 + this.heightAdd + IllustrationFrm.BorderWidth * 2;
+                Int32 height = this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe + this.heightAdd + IllustrationFrm.BorderWidth * 2;
 
                 base.ClientSize = new Size(width, height);
             }
 
             // This runs even when no image is loaded, so the stored size always matches the
             // current client size.
-            this.previouseWindowsSize = base.ClientSize;
+            this.previousWindowSize = base.ClientSize;
         }
 
         private void fullScreenToolStripBtn_Click(object sender, EventArgs e)
@@ -363,7 +363,7 @@ namespace TordaRa.Presentation
                     // The size is saved before entering full screen so the second click can
                     // restore the image at that size through ResizeImageAccordingDemand.
                     this.imageBeforeFullScreenSize = this.pictureBox.Image.Size;
-                    Screen workingArea = Screen.PrimaryScreen;
+                    Screen primaryScreen = Screen.PrimaryScreen;
                     Location       = new Point(0, 0);
                     // maximizeImage tells the next SizeChanged, raised by the Size assignment
                     // below, to stretch the picture to the content panel once and then clear the
@@ -371,20 +371,20 @@ namespace TordaRa.Presentation
                     // path.
                     this.maximizeImage = true;
                     WindowState        = FormWindowState.Normal;
-                    Double proportion  = (Double) this.pictureBox.Image.Width / (this.pictureBox.Image.Height + 25);
+                    Double proportion  = (Double) this.pictureBox.Image.Width / (this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe);
                     // These are integer divisions, so the ratios are floored. When both come out
                     // equal, the first branch fits the height and derives the width from the
                     // proportion.
-                    if ((workingArea.WorkingArea.Width - 7) / this.Size.Width >= workingArea.WorkingArea.Height / this.Size.Height)
+                    if ((primaryScreen.WorkingArea.Width - 7) / this.Size.Width >= primaryScreen.WorkingArea.Height / this.Size.Height)
                     {
-                        Size = new Size((Int32) ((workingArea.WorkingArea.Height - this.heightAdd - 7)* proportion), workingArea.WorkingArea.Height);
+                        Size = new Size((Int32) ((primaryScreen.WorkingArea.Height - this.heightAdd - 7)* proportion), primaryScreen.WorkingArea.Height);
                     }
                     else
                     {
                         // The height adds back the window chrome and tool strip, which is the
                         // window height minus the content panel height, on top of the image height
                         // derived from the width.
-                        Size = new Size(workingArea.WorkingArea.Width, (Int32) ((workingArea.WorkingArea.Width - 7) / proportion + (this.Size.Height - this.toolStripContainer.ContentPanel.Height)));
+                        Size = new Size(primaryScreen.WorkingArea.Width, (Int32) ((primaryScreen.WorkingArea.Width - 7) / proportion + (this.Size.Height - this.toolStripContainer.ContentPanel.Height)));
                     }
 
                     this.pictureBox.Left = 0;
@@ -411,41 +411,41 @@ namespace TordaRa.Presentation
                 if (WindowState == FormWindowState.Maximized)
                 {
                     // Location of center of picturebox
-                    Int32 LocationAxisX = pictureBox.Location.X + (Int32) (this.pictureBox.Width / 2.0);
-                    Int32 LocationAxisY = pictureBox.Location.Y + (Int32) (this.pictureBox.Height / 2.0);
+                    Int32 centerX = pictureBox.Location.X + (Int32) (this.pictureBox.Width / 2.0);
+                    Int32 centerY = pictureBox.Location.Y + (Int32) (this.pictureBox.Height / 2.0);
 
                     // Proportions
                     Size size                     = pictureBox.Size;
-                    Int32 adjustInRatioLinearSide;
-                    Int32 adjustInRatioNonLinearSide;
+                    Int32 heightStep;
+                    Int32 widthStep;
 
                     // When the window is maximized the window keeps its size and only the picture
                     // box grows. The longer side grows by ZoomStep and the other side by the same
                     // step scaled by the ratio. Example: for 800 x 575 (600 with the strip), 40 is
                     // added to the width and 600*40/800 = 30 to the height.
-                    if (this.pictureBox.Image.Width > this.pictureBox.Image.Height + 25)
+                    if (this.pictureBox.Image.Width > this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe)
                     {
-                        adjustInRatioLinearSide = (Int32)(((this.pictureBox.Image.Height + 25) * ZoomStep) / (Double)this.pictureBox.Image.Width);
-                        size                    = new Size(this.pictureBox.Size.Width + IllustrationFrm.ZoomStep, this.pictureBox.Size.Height + adjustInRatioLinearSide);
+                        heightStep = (Int32)(((this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe) * ZoomStep) / (Double)this.pictureBox.Image.Width);
+                        size       = new Size(this.pictureBox.Size.Width + IllustrationFrm.ZoomStep, this.pictureBox.Size.Height + heightStep);
                     }
                     else
                     {
-                        adjustInRatioNonLinearSide = (Int32)((this.pictureBox.Image.Width * IllustrationFrm.ZoomStep) / (Double)(this.pictureBox.Image.Height + 25));
-                        size                       = new Size(this.pictureBox.Size.Width + adjustInRatioNonLinearSide, this.pictureBox.Size.Height + ZoomStep);
+                        widthStep = (Int32)((this.pictureBox.Image.Width * IllustrationFrm.ZoomStep) / (Double)(this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe));
+                        size      = new Size(this.pictureBox.Size.Width + widthStep, this.pictureBox.Size.Height + ZoomStep);
                     }
 
                     // The location is computed from the old center before the size changes, so the
                     // picture grows evenly around its center instead of from the top left corner.
-                    pictureBox.Location = new Point(LocationAxisX - (Int32) (size.Width / 2.0), LocationAxisY - (Int32) (size.Height / 2.0));
+                    pictureBox.Location = new Point(centerX - (Int32) (size.Width / 2.0), centerY - (Int32) (size.Height / 2.0));
                     pictureBox.Image    = Logic.MultimediaDataLoader.ResizeImageAccordingDemand(this.displayedImage.ImageData, size.Width, size.Height);
                     pictureBox.Size     = size;
                 }
                 else
                 {
                     // Proportion of image on x and y axis.
-                    Double imageProportions = (Double)this.pictureBox.Image.Width / (Double)(this.pictureBox.Image.Height + 25);
+                    Double imageProportions = (Double)this.pictureBox.Image.Width / (this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe);
 
-                    Int32 windowHeight = pictureBox.Image.Height + 25;
+                    Int32 windowHeight = pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe;
                     Int32 windowWidth  = pictureBox.Image.Width;
 
                     // In the normal state the window is resized and SizeChanged refits the picture
@@ -466,9 +466,9 @@ namespace TordaRa.Presentation
                     // elsewhere.
                     this.ClientSize = new Size(windowWidth + 24, windowHeight + this.heightAdd + 24);
                     this.Refresh();
-                    // Refresh forces the repaint first, so previouseWindowsSize records the size
+                    // Refresh forces the repaint first, so previousWindowSize records the size
                     // after SizeChanged has run.
-                    this.previouseWindowsSize = this.ClientSize;
+                    this.previousWindowSize = this.ClientSize;
                 }
                 this.fullscreenMode = false;
                 fullScreenToolStripBtn.Image = global::TordaRa.Properties.Resources.fullscreen;
@@ -484,33 +484,33 @@ namespace TordaRa.Presentation
                 if (WindowState == FormWindowState.Maximized)
                 {
                     // Position of center of picturebox.
-                    Int32 LocationAxisX = pictureBox.Location.X + (Int32) (this.pictureBox.Width / 2.0);
-                    Int32 LocationAxisY = pictureBox.Location.Y + (Int32) (this.pictureBox.Height / 2.0);
+                    Int32 centerX = pictureBox.Location.X + (Int32) (this.pictureBox.Width / 2.0);
+                    Int32 centerY = pictureBox.Location.Y + (Int32) (this.pictureBox.Height / 2.0);
 
                     // Proportions.
                     Size size                     = pictureBox.Size;
-                    Int32 adjustInRatioLinearSide;
-                    Int32 adjustInRatioNonLinearSide;
+                    Int32 heightStep;
+                    Int32 widthStep;
 
                     // Unlike zoom in, the ratio here comes from the original image dimensions, not
                     // from the currently displayed bitmap.
-                    if (this.displayedImage.OriginalImageWidth > this.displayedImage.OriginalImageHeight + 25)
+                    if (this.displayedImage.OriginalImageWidth > this.displayedImage.OriginalImageHeight + Data.MbeSettings.ImageWhiteStripe)
                     {
-                        adjustInRatioLinearSide =
+                        heightStep =
                             (Int32)
-                            (((this.displayedImage.OriginalImageHeight + 25)*IllustrationFrm.ZoomStep) /
+                            (((this.displayedImage.OriginalImageHeight + Data.MbeSettings.ImageWhiteStripe)*IllustrationFrm.ZoomStep) /
                              (Double) this.displayedImage.OriginalImageWidth);
-                        size = new Size(this.pictureBox.Size.Width - IllustrationFrm.ZoomStep, this.pictureBox.Size.Height - adjustInRatioLinearSide);
+                        size = new Size(this.pictureBox.Size.Width - IllustrationFrm.ZoomStep, this.pictureBox.Size.Height - heightStep);
                     }
                     else
                     {
-                        adjustInRatioNonLinearSide =
+                        widthStep =
                             (Int32)
                             ((this.displayedImage.OriginalImageWidth*IllustrationFrm.ZoomStep) /
-                             (Double) (this.displayedImage.OriginalImageHeight + 25));
-                        size = new Size(this.pictureBox.Size.Width - adjustInRatioNonLinearSide, this.pictureBox.Size.Height - IllustrationFrm.ZoomStep);
+                             (Double) (this.displayedImage.OriginalImageHeight + Data.MbeSettings.ImageWhiteStripe));
+                        size = new Size(this.pictureBox.Size.Width - widthStep, this.pictureBox.Size.Height - IllustrationFrm.ZoomStep);
                     }
-                    pictureBox.Location = new Point(LocationAxisX - (Int32) (size.Width / 2.0), LocationAxisY - (Int32) (size.Height / 2.0));
+                    pictureBox.Location = new Point(centerX - (Int32) (size.Width / 2.0), centerY - (Int32) (size.Height / 2.0));
                     pictureBox.Image    = Logic.MultimediaDataLoader.ResizeImageAccordingDemand(this.displayedImage.ImageData, size.Width, size.Height);
                     pictureBox.Size     = size;
                 }
@@ -520,9 +520,9 @@ namespace TordaRa.Presentation
                     if ((base.ClientSize.Width - IllustrationFrm.ZoomStep > 100) || (base.ClientSize.Height - IllustrationFrm.ZoomStep > 100))
                     {
                         // Proportion of image on x and y axis.
-                        Double imageProportions = (Double)this.pictureBox.Image.Width / (Double)(this.pictureBox.Image.Height + 25);
+                        Double imageProportions = (Double)this.pictureBox.Image.Width / (this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe);
 
-                        Int32 windowHeight = this.pictureBox.Image.Height + 25;
+                        Int32 windowHeight = this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe;
                         Int32 windowWidth  = this.pictureBox.Image.Width;
 
                         if (imageProportions >= 1)
@@ -537,7 +537,7 @@ namespace TordaRa.Presentation
                         }
                         base.ClientSize = new Size(windowWidth + 24, windowHeight + this.heightAdd + 24);
                         Refresh();
-                        previouseWindowsSize = base.ClientSize;
+                        previousWindowSize = base.ClientSize;
                     }
                 }
                 fullscreenMode = false;
@@ -563,7 +563,7 @@ namespace TordaRa.Presentation
         private void pictureBox_MouseUp(Object sender, MouseEventArgs e)
         {
             this.pictureMoving        = false;
-            this.previouseWindowsSize = base.ClientSize;
+            this.previousWindowSize = base.ClientSize;
         }
 
         private void pictureBox_MouseMove(Object sender, MouseEventArgs e)
@@ -609,7 +609,7 @@ namespace TordaRa.Presentation
 
         private void IllustrationFrm_ResizeEnd(Object sender, EventArgs e)
         {
-            this.previouseWindowsSize = base.ClientSize;
+            this.previousWindowSize = base.ClientSize;
         }
 
         private void IllustrationFrm_ResizeBegin(Object sender, EventArgs e)
@@ -655,7 +655,7 @@ namespace TordaRa.Presentation
                         // again.
                         if (!this.isOneToOne)
                         {
-                            Size size = new Size(this.toolStripContainer.ContentPanel.Size.Width, this.toolStripContainer.ContentPanel.Size.Height);
+                            Size size = this.toolStripContainer.ContentPanel.Size;
                             this.pictureBox.Image = Logic.MultimediaDataLoader.ResizeImageAccordingDemand(this.displayedImage.ImageData, size.Width, size.Height);
                             this.pictureBox.Size  = this.pictureBox.Image.Size;
                         }
@@ -707,8 +707,8 @@ namespace TordaRa.Presentation
         {
             // The press position is taken from Control.MousePosition in screen coordinates,
             // because the hook reports screen coordinates to compare against.
-            this.mouseScreenPositionBtnDown = Control.MousePosition;
-            this.clientSizeBtnDown          = this.Size;
+            this.lastMouseScreenPosition = Control.MousePosition;
+            this.sizeBtnDown             = this.Size;
 
             // These zones match the ones in IllustrationFrm_MouseMove. Only one border flag stays
             // set, and the later corner checks override the edge checks.
@@ -773,7 +773,7 @@ namespace TordaRa.Presentation
             rightBottomBorder = false;
         }
 
-        private void ProportionalResize(Boolean location, Int32 resizeAmount)
+        private void ProportionalResize(Boolean keepRightEdge, Int32 resizeAmount)
         {
             // Whether image was loaded
             if (this.displayedImage != null)
@@ -782,15 +782,15 @@ namespace TordaRa.Presentation
                 if (resizeAmount < 0 || Size.Width <= Screen.PrimaryScreen.WorkingArea.Width && Size.Height <= Screen.PrimaryScreen.WorkingArea.Height)
                 {
                     // Proportion of image on x and y axis.
-                    Double imageProportion = (Double) this.pictureBox.Image.Width / (this.pictureBox.Image.Height + 25);
+                    Double imageProportion = (Double) this.pictureBox.Image.Width / (this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe);
 
                     // Store original right value of IllustrationFrm.
-                    Int32 originalValueOfR = Bounds.Right;
+                    Int32 originalRight = Bounds.Right;
 
                     // Store original top value of IllustrationFrm.
-                    Int32 originalValueOfT = Bounds.Top;
+                    Int32 originalTop = Bounds.Top;
 
-                    Int32 windowHeight = this.pictureBox.Image.Height + 25;
+                    Int32 windowHeight = this.pictureBox.Image.Height + Data.MbeSettings.ImageWhiteStripe;
                     Int32 windowWidth  = this.pictureBox.Image.Width;
 
                     if (imageProportion >= 1)
@@ -809,13 +809,13 @@ namespace TordaRa.Presentation
 
                     ClientSize = new Size(windowWidth + IllustrationFrm.BorderWidth * 2, windowHeight + this.heightAdd + IllustrationFrm.BorderWidth * 2);
 
-                    if (location)
+                    if (keepRightEdge)
                     {
-                        Location = new Point(originalValueOfR - Bounds.Width, originalValueOfT);
+                        Location = new Point(originalRight - Bounds.Width, originalTop);
                     }
 
                     Refresh();
-                    this.previouseWindowsSize = base.ClientSize;
+                    this.previousWindowSize = base.ClientSize;
                 }
             }
         }
@@ -824,7 +824,7 @@ namespace TordaRa.Presentation
         /// The hook delivers screen coordinates even when the cursor leaves the form, so a drag
         /// keeps working outside the window.
         /// </summary>
-        private void mouseHooK_MouseMove(object sender, MouseHookEventArgs e)
+        private void mouseHook_MouseMove(object sender, MouseHookEventArgs e)
         {
             Point point = new Point(e.X, e.Y);
 
@@ -832,72 +832,72 @@ namespace TordaRa.Presentation
             if (this.resizing)
             {
                 // Mouse is in move.
-                if (this.mouseScreenPositionBtnDown.X != point.X || this.mouseScreenPositionBtnDown.Y != point.Y)
+                if (this.lastMouseScreenPosition.X != point.X || this.lastMouseScreenPosition.Y != point.Y)
                 {
                     // IllustrationFrm is currently resizing by left border.
                     if (this.leftBorder)
                     {
-                        if (point.X < this.mouseScreenPositionBtnDown.X)
+                        if (point.X < this.lastMouseScreenPosition.X)
                         {
                             // A left drag toward smaller X is positive, so it grows the window.
                             // Both branches pass the same value.
-                            this.ProportionalResize(true, this.mouseScreenPositionBtnDown.X - point.X);
+                            this.ProportionalResize(true, this.lastMouseScreenPosition.X - point.X);
                         }
                         else
                         {
-                            this.ProportionalResize(true, this.mouseScreenPositionBtnDown.X - point.X);
+                            this.ProportionalResize(true, this.lastMouseScreenPosition.X - point.X);
                         }
                     }
 
                     // IllustrationFrm is currently resizing by right border.
                     if (this.rightBorder)
                     {
-                        if (point.X > this.mouseScreenPositionBtnDown.X)
+                        if (point.X > this.lastMouseScreenPosition.X)
                         {
-                            this.ProportionalResize(false, point.X - this.mouseScreenPositionBtnDown.X);
+                            this.ProportionalResize(false, point.X - this.lastMouseScreenPosition.X);
                         }
                         else
                         {
-                            this.ProportionalResize(false, -(this.mouseScreenPositionBtnDown.X - point.X));
+                            this.ProportionalResize(false, -(this.lastMouseScreenPosition.X - point.X));
                         }
                     }
 
                     // IllustrationFrm is currently resizing by bottom border.
                     if (this.bottomBorder)
                     {
-                        if (point.Y > this.mouseScreenPositionBtnDown.Y)
+                        if (point.Y > this.lastMouseScreenPosition.Y)
                         {
-                            this.ProportionalResize(false, point.Y - this.mouseScreenPositionBtnDown.Y);
+                            this.ProportionalResize(false, point.Y - this.lastMouseScreenPosition.Y);
                         }
                         else
                         {
-                            this.ProportionalResize(false, -(this.mouseScreenPositionBtnDown.Y - point.Y));
+                            this.ProportionalResize(false, -(this.lastMouseScreenPosition.Y - point.Y));
                         }
                     }
 
                     // IllustrationFrm is currently resizing by right bottom border.
                     if (this.rightBottomBorder)
                     {
-                        if (point.Y > this.mouseScreenPositionBtnDown.Y)
+                        if (point.Y > this.lastMouseScreenPosition.Y)
                         {
-                            this.ProportionalResize(false, point.Y - this.mouseScreenPositionBtnDown.Y);
+                            this.ProportionalResize(false, point.Y - this.lastMouseScreenPosition.Y);
                         }
                         else
                         {
-                            this.ProportionalResize(false, -(this.mouseScreenPositionBtnDown.Y - point.Y));
+                            this.ProportionalResize(false, -(this.lastMouseScreenPosition.Y - point.Y));
                         }
                     }
 
                     // IllustrationFrm is currently resizing by left bottom border.
                     if (this.leftBottomBorder)
                     {
-                        if (point.Y > this.mouseScreenPositionBtnDown.Y)
+                        if (point.Y > this.lastMouseScreenPosition.Y)
                         {
-                            this.ProportionalResize(true, point.Y - this.mouseScreenPositionBtnDown.Y);
+                            this.ProportionalResize(true, point.Y - this.lastMouseScreenPosition.Y);
                         }
                         else
                         {
-                            this.ProportionalResize(true, -(this.mouseScreenPositionBtnDown.Y - point.Y));
+                            this.ProportionalResize(true, -(this.lastMouseScreenPosition.Y - point.Y));
                         }
                     }
                 }
@@ -905,7 +905,7 @@ namespace TordaRa.Presentation
 
             // The reference point is reset on every hook event, so each call resizes by the step
             // since the last event, not by the total since the press.
-            this.mouseScreenPositionBtnDown = new Point(e.X, e.Y);
+            this.lastMouseScreenPosition = point;
         }
 
         private void oneToOneToolStripBtn_Click(object sender, EventArgs e)
@@ -920,7 +920,7 @@ namespace TordaRa.Presentation
             }
         }
 
-        private void intialSizeToolStripBtn_Click(object sender, EventArgs e)
+        private void initialSizeToolStripBtn_Click(object sender, EventArgs e)
         {
             if (this.displayedImage != null)
             {
@@ -943,9 +943,8 @@ namespace TordaRa.Presentation
 
         private void IllustrationFrm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 27 is Escape. KeyPreview makes the form receive this before the focused
-            // child control.
-            if (e.KeyChar == (Char)27)
+            // KeyPreview makes the form receive Escape before the focused child control.
+            if (e.KeyChar == (Char)Keys.Escape)
                 this.Close();
         }
 

@@ -46,12 +46,12 @@ namespace TordaRa.Presentation
             // Controls are created here, so the size is known only after DisplayImages runs.
             Size newClientSize = DisplayImages();
 
-            // Če je delovno območje višje od višine zaslona, ga omeji
-            if (newClientSize.Height > 570)
+            // Če je delovno območje višje od MaxThumbnailsHeight, ga omeji
+            if (newClientSize.Height > MbeSettings.MaxThumbnailsHeight)
                 {
-                // When the height is capped at 570, the width grows by 15 so the content still
-                // fits beside the scrolled area.
-                newClientSize = new Size(newClientSize.Width + 15, 570);
+                // When the height is capped at MaxThumbnailsHeight, the width grows by 15 so the
+                // content still fits beside the scrolled area.
+                newClientSize = new Size(newClientSize.Width + 15, MbeSettings.MaxThumbnailsHeight);
                 }
             ClientSize = newClientSize;
 
@@ -117,9 +117,8 @@ namespace TordaRa.Presentation
         /// <param name="e">The <see cref="System.Windows.Forms.KeyPressEventArgs"/> instance containing the event data.</param>
         private void ImagesThumbnailsToolWindow_KeyPress(object sender, KeyPressEventArgs e)
             {
-            // 27 is the Escape character. KeyPreview lets the form see it even when a child
-            // control has focus.
-            if (e.KeyChar == 27)
+            // KeyPreview lets the form see Escape even when a child control has focus.
+            if (e.KeyChar == (char)Keys.Escape)
                 {
                 this.Close();
                 }
@@ -161,16 +160,16 @@ namespace TordaRa.Presentation
         private void SearchRun(string text)
             {
             // Iskanje izvedemo asinhrono (prek delegata)
-            SearchInformer asynSearch = new SearchInformer(AsynSearch);
+            SearchInformer asyncSearch = new SearchInformer(AsyncSearch);
             // Pozovemo delegata, da se asinhrono izvede
-            asynSearch.BeginInvoke(text, null, null);
+            asyncSearch.BeginInvoke(text, null, null);
             }
 
         /// <summary>
         /// Izvede asinhrono brskanje po besedilu
         /// </summary>
         /// <param name="text">The text.</param>
-        private void AsynSearch(string text)
+        private void AsyncSearch(string text)
             {
             MbeApp.appSearcher.Search(text, this.Owner);
             }
@@ -181,8 +180,8 @@ namespace TordaRa.Presentation
             // counter is both the grid position and the index used in control names.
             int counter = 0;
 
-            int line = 0;
             int column = 0;
+            int row = 0;
             int imageLeft = 5;
             int imageTop = 5;
 
@@ -196,34 +195,33 @@ namespace TordaRa.Presentation
                 this.CreatePictureBox(displayedImage, imgLocation, counter);
 
                 // The button sits 5 px below the 100 px picture.
-                Point btnLocation = new Point(imageLeft + 1, imageTop + 100 + 5);
+                Point btnLocation = new Point(imageLeft + 1, imageTop + MbeSettings.MaxImageHeight + 5);
                 this.CreateButton(displayedImage.ImageTitle, btnLocation, counter);
 
                 //for the client height and width
-                if (imageLeft + 100 + 10 > formWidth)
+                if (imageLeft + MbeSettings.MaxImageWidth + 10 > formWidth)
                     {
-                    formWidth = imageLeft + 100 + 10;
+                    formWidth = imageLeft + MbeSettings.MaxImageWidth + 10;
                     }
-                if (imageTop + 100 + 23 + 10 > formHeight)
+                if (imageTop + MbeSettings.MaxImageHeight + 23 + 10 > formHeight)
                     {
-                    formHeight = imageTop + 100 + 23 + 10;
+                    formHeight = imageTop + MbeSettings.MaxImageHeight + 23 + 10;
                     }
 
                 counter++;
 
                 // Five thumbnails per row. Each cell is 110 px wide and 133 px tall (100 image + 5
-                // gap + 23 button + 5). For example, counter 7 gives line 2 and column 1, so left
+                // gap + 23 button + 5). For example, counter 7 gives column 2 and row 1, so left
                 // = 225 and top = 138.
-                line = counter % 5;
-                column = counter / 5;
+                column = counter % 5;
+                row = counter / 5;
 
-                imageLeft = line * 110 + 5;
-                imageTop = column * 133 + 5;
+                imageLeft = column * 110 + 5;
+                imageTop = row * 133 + 5;
                 }
 
             //for the client height and width
-            Size desiredClientSize = new Size(formWidth, formHeight);
-            return desiredClientSize;
+            return new Size(formWidth, formHeight);
             }
 
         private void pictureBox_Click(object sender, System.EventArgs e)
@@ -293,7 +291,7 @@ namespace TordaRa.Presentation
             // Names are built with the current culture and parsed back with the same culture, so
             // the round trip stays consistent.
             picBox.Name = counter.ToString(CultureInfo.CurrentCulture) + ImagePanelNameAdd;
-            picBox.ClientSize = new Size(100, 100);
+            picBox.ClientSize = new Size(MbeSettings.MaxImageWidth, MbeSettings.MaxImageHeight);
             picBox.BackColor = Color.White;
             picBox.BorderStyle = BorderStyle.Fixed3D;
             picBox.Image = displayedImage.ImageData;
@@ -314,9 +312,9 @@ namespace TordaRa.Presentation
             string btnText = displayedImageTitle;
             // Titles over 12 characters are cut to 12 and followed by "..."; the full text stays
             // in the tooltip. For example, a 20-character title shows 15 characters.
-            if (btnText.Length > 12)
+            if (btnText.Length > MbeSettings.MaxMultimediaTitleLen)
                 {
-                btnText = btnText.Substring(0, 12) + "...";
+                btnText = btnText.Substring(0, MbeSettings.MaxMultimediaTitleLen) + "...";
                 }
 
             // Kreacija novega gumba
@@ -330,7 +328,7 @@ namespace TordaRa.Presentation
             // look up the wrong title.
             this.imagesTexts.Add(displayedImageTitle);
 
-            btn.Size = new Size(100, 23);
+            btn.Size = new Size(MbeSettings.MaxImageWidth, 23);
             btn.BackColor = Color.White;
             btn.FlatStyle = FlatStyle.Flat;
 
@@ -338,7 +336,7 @@ namespace TordaRa.Presentation
             btn.MouseEnter += new EventHandler(this.button_MouseEnter);
             btn.MouseLeave += new EventHandler(this.button_MouseLeave);
 
-            // 4. Pripnemo gumb v tabelo gumbov in predmetov na formi
+            // Pripnemo gumb v tabelo gumbov in predmetov na formi
             this.Controls.Add(btn);
 
             btn.Location = buttonLocation;
