@@ -58,15 +58,13 @@ namespace TordaRa.Presentation
     /// scheme.
     /// </summary>
     private void pelmetecLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-      string urlName = this.pelmetecLink.Text;
-      Process.Start(urlName);
+      Process.Start(this.pelmetecLink.Text);
     }
 
     private void helpdeskLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
       // Builds a mailto URI from the link text with a fixed subject prefix, opened in the default
       // mail client.
-      string emailName = "mailto:" + helpdeskLink.Text + "?subject=mBE2:";
-      Process.Start(emailName);
+      Process.Start("mailto:" + helpdeskLink.Text + "?subject=" + Data.MbeSettings.SupportMailSubject);
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ namespace TordaRa.Presentation
         /// Set on Load. The first WM_DRAWCLIPBOARD arrives as part of registering, so it is ignored
         /// instead of searching text that was copied before the window opened.
         /// </summary>
-        bool formHidden;
+        bool skipNextClipboardDraw;
         /// <summary>
         /// The first location change is skipped, so the initial placement is not written back over
         /// the saved settings.
@@ -105,14 +105,13 @@ namespace TordaRa.Presentation
                 }
             }
             // The main window is shown even when there were no results.
-            Form f = mainFrm;
-            f.Show();
+            mainFrm.Show();
 
         }
 
         private void alsaLinMiniFrm_Load(object sender, EventArgs e)
         {
-            formHidden = true;
+            skipNextClipboardDraw = true;
             // Registration uses Handle, which exists by the time Load runs.
             RegisterClipboardViewer();
             Location = new System.Drawing.Point(MbeApp.settings.AlsaLinMiniLocationX, MbeApp.settings.AlsaLinMiniLocationY);
@@ -133,8 +132,7 @@ namespace TordaRa.Presentation
             // The form must leave the chain before its handle goes away, or messages stop reaching
             // the windows after it.
             UnregisterClipboardViewer();
-            Form f = mainFrm;
-            f.Close();
+            mainFrm.Close();
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -143,13 +141,13 @@ namespace TordaRa.Presentation
             switch ((Msg) m.Msg)
             {
                 case Msg.WM_DRAWCLIPBOARD:
-                    if (!formHidden)
+                    if (!skipNextClipboardDraw)
                     {
                         GetClipboardData();
                     }
                     else
                     {
-                        formHidden = false;
+                        skipNextClipboardDraw = false;
                     }
                     // Forwarded so that later viewers in the chain also see the change.
                     NativeMethods.SendMessage(_ClipboardViewerNext, m.Msg, m.WParam, m.LParam);
@@ -182,7 +180,7 @@ namespace TordaRa.Presentation
             // GetDataObject throws ExternalException when the clipboard cannot be opened, for
             // example while another process holds it. In that case the current results stay as
             // they are.
-            IDataObject iData = new DataObject();
+            IDataObject iData;
             try
             {
                 iData = Clipboard.GetDataObject();
@@ -215,14 +213,12 @@ namespace TordaRa.Presentation
 
         private void DataToVisualize(object sender, DataToVisualizeEventArgs e)
         {
-            Keyword visualizedKeyword = e.VisualizedKeyword;
-            DataVisualization(visualizedKeyword);
+            DataVisualization(e.VisualizedKeyword);
         }
 
         private void UserDataToVisualize(object sender, UserDataToVisualizeEventArgs e)
         {
-            UserKeyword userKeyword = e.VisualizedKeyword;
-            UserDataVisualization(userKeyword);
+            UserDataVisualization(e.VisualizedKeyword);
         }
 
         /// <summary>
@@ -230,7 +226,7 @@ namespace TordaRa.Presentation
         /// </summary>
         /// <param name="keyword">Heslo obsahující jednotlivé slovníky</param>
         /// <remarks>
-        /// Započítává jednotlivé odchylky pro htmlFile, 
+        /// Započítává jednotlivé odchylky pro html, 
         /// ukládá název knihy do horní nástrojové lišty - alsalinMiniStatusStrip,
         /// volá metodu PageLoad
         /// </remarks>
@@ -238,11 +234,11 @@ namespace TordaRa.Presentation
         {
             alsalinMiniStatusStrip.Items.Clear();
             alsalinMiniStatusStrip.Items.Add(keyword.KeywordBook.Name);
-            string htmlFile = MiniDataFormater.MiniDataToXml(keyword);
-            if (!string.IsNullOrEmpty(htmlFile))
+            string html = MiniDataFormater.MiniDataToXml(keyword);
+            if (!string.IsNullOrEmpty(html))
             {
                 // zobrazení...
-                this.PageLoad(htmlFile);
+                this.PageLoad(html);
             }
             this.Refresh();
         }
@@ -252,7 +248,7 @@ namespace TordaRa.Presentation
         /// </summary>
         /// <param name="keyword">Heslo ukládající pole uživ. hesel a uživ. knihu</param>
         /// <remarks>
-        /// Započitává jednotlivé odchylky pro htmlFile
+        /// Započitává jednotlivé odchylky pro html
         /// ukládá název uživ. slovníku do horní nástrojové lišty
         /// volá metodu PageLoad
         /// </remarks>
@@ -260,11 +256,11 @@ namespace TordaRa.Presentation
         {
             alsalinMiniStatusStrip.Items.Clear();
             alsalinMiniStatusStrip.Items.Add(keyword.KeywordBook.Name);
-            string htmlFile = MiniDataFormater.UserMiniDataToXml(keyword);
-            if (!string.IsNullOrEmpty(htmlFile))
+            string html = MiniDataFormater.UserMiniDataToXml(keyword);
+            if (!string.IsNullOrEmpty(html))
             {
                 // zobrazení...
-                this.PageLoad(htmlFile);
+                this.PageLoad(html);
             }
             this.Refresh();
         }
@@ -350,15 +346,15 @@ namespace TordaRa.Presentation
             resultsComboBox.Items.Clear();
             foreach (object result in this.results)
             {
-                Keyword sResult = result as Keyword;
-                if (sResult != null)
+                Keyword keyword = result as Keyword;
+                if (keyword != null)
                 {
-                    resultsComboBox.Items.Add(sResult.Title);
+                    resultsComboBox.Items.Add(keyword.Title);
                 }
-                UserKeyword usResult = result as UserKeyword;
-                if (usResult != null)
+                UserKeyword userKeyword = result as UserKeyword;
+                if (userKeyword != null)
                 {
-                    resultsComboBox.Items.Add(usResult.Index);
+                    resultsComboBox.Items.Add(userKeyword.Index);
                 }
             }
         }
