@@ -60,7 +60,7 @@ namespace TordaRa.Presentation
     private void bookcaseUpBtn_Click(object sender, EventArgs e) {
       MbeApp.bookcase.SelectedBook = (Book) MbeApp.bookcase.ActiveBooks[this.bookcaseActiveBooksLstBox.SelectedIndex];
       FileInfo fi = new FileInfo(MbeApp.bookcase.SelectedBook.FileName);
-      if (fi.Extension == ".mbu") {
+      if (fi.Extension == MbeSettings.MbuFileExtension) {
         this.bookcaseUpBtn.Enabled = false;
         this.bookcaseDownBtn.Enabled = false;
       } else {
@@ -79,7 +79,7 @@ namespace TordaRa.Presentation
     private void bookcaseDownBtn_Click(object sender, EventArgs e) {
       MbeApp.bookcase.SelectedBook = (Book) MbeApp.bookcase.ActiveBooks[this.bookcaseActiveBooksLstBox.SelectedIndex];
       FileInfo fi = new FileInfo(MbeApp.bookcase.SelectedBook.FileName);
-      if (fi.Extension == ".mbu") {
+      if (fi.Extension == MbeSettings.MbuFileExtension) {
         this.bookcaseUpBtn.Enabled = false;
         this.bookcaseDownBtn.Enabled = false;
       } else {
@@ -99,7 +99,7 @@ namespace TordaRa.Presentation
         MbeApp.bookcase.SelectedBook = (Book) MbeApp.bookcase.AvailableBooks[this.bookcaseAvailableBooksLstBox.SelectedIndex];
         // The moved book's old position, kept so a neighbour in the available list can be selected
         // afterwards.
-        byte temp = MbeApp.bookcase.SelectedBook.Priority;
+        byte oldPriority = MbeApp.bookcase.SelectedBook.Priority;
         MbeApp.bookcase.MoveToActiveBooks();
         this.bookcaseAvailableBooksLstBox.Items.Clear();
         // Both lists are renumbered 0..n-1 so each Priority matches its list position. Priority is
@@ -117,10 +117,11 @@ namespace TordaRa.Presentation
         }
         // Reselects the moved book by name; with duplicate names the first match is selected.
         this.bookcaseActiveBooksLstBox.SelectedItem = this.bookcaseActiveBooksLstBox.Items[this.bookcaseActiveBooksLstBox.Items.IndexOf(MbeApp.bookcase.SelectedBook.Name)];
-        // temp - 1 is int arithmetic, so temp 0 gives -1, not 255. temp 3 selects index 2; temp 0
-        // selects the item now at 0; an empty list disables the button instead.
-        if (temp - 1 >= 0) this.bookcaseAvailableBooksLstBox.SelectedItem = this.bookcaseAvailableBooksLstBox.Items[temp - 1];
-        else if (temp < this.bookcaseAvailableBooksLstBox.Items.Count) this.bookcaseAvailableBooksLstBox.SelectedItem = this.bookcaseAvailableBooksLstBox.Items[temp];
+        // oldPriority - 1 is int arithmetic, so oldPriority 0 gives -1, not 255. oldPriority 3
+        // selects index 2; oldPriority 0 selects the item now at 0; an empty list disables the
+        // button instead.
+        if (oldPriority - 1 >= 0) this.bookcaseAvailableBooksLstBox.SelectedItem = this.bookcaseAvailableBooksLstBox.Items[oldPriority - 1];
+        else if (oldPriority < this.bookcaseAvailableBooksLstBox.Items.Count) this.bookcaseAvailableBooksLstBox.SelectedItem = this.bookcaseAvailableBooksLstBox.Items[oldPriority];
         else this.bookcaseToActiveBooksBtn.Enabled = false;
         // The active list now holds at least the moved book, so its buttons are enabled.
         this.bookcaseToAvailableBooksBtn.Enabled = true;
@@ -132,7 +133,7 @@ namespace TordaRa.Presentation
     private void bookcaseToAvailableBooksBtn_Click(object sender, EventArgs e) {
       if (MbeApp.bookcase.ActiveBooks.Count > 0) {
         MbeApp.bookcase.SelectedBook = (Book) MbeApp.bookcase.ActiveBooks[this.bookcaseActiveBooksLstBox.SelectedIndex];
-        byte temp = MbeApp.bookcase.SelectedBook.Priority;
+        byte oldPriority = MbeApp.bookcase.SelectedBook.Priority;
         MbeApp.bookcase.MoveToAvailableBooks();
         this.bookcaseActiveBooksLstBox.Items.Clear();
         int i = 0;
@@ -148,8 +149,8 @@ namespace TordaRa.Presentation
         }
         // Same neighbour rule as in the add handler. When the active list becomes empty, every
         // button acting on active books is disabled.
-        if (temp - 1 >= 0) this.bookcaseActiveBooksLstBox.SelectedItem = this.bookcaseActiveBooksLstBox.Items[temp - 1];
-        else if (temp < this.bookcaseActiveBooksLstBox.Items.Count) this.bookcaseActiveBooksLstBox.SelectedItem = this.bookcaseActiveBooksLstBox.Items[temp];
+        if (oldPriority - 1 >= 0) this.bookcaseActiveBooksLstBox.SelectedItem = this.bookcaseActiveBooksLstBox.Items[oldPriority - 1];
+        else if (oldPriority < this.bookcaseActiveBooksLstBox.Items.Count) this.bookcaseActiveBooksLstBox.SelectedItem = this.bookcaseActiveBooksLstBox.Items[oldPriority];
         else {
           this.bookcaseToAvailableBooksBtn.Enabled = false;
           this.bookcaseUpBtn.Enabled = false;

@@ -56,8 +56,7 @@ namespace TordaRa.Presentation
             // user changes a field.
             if (editUserKeywordToolStripStatusLbl.Text.Length > 0)
                 {
-                editUserKeywordToolStripStatusLbl.Text =
-                    editUserKeywordToolStripStatusLbl.Text.Remove(0);
+                editUserKeywordToolStripStatusLbl.Text = string.Empty;
                 }
             }
 
@@ -65,8 +64,7 @@ namespace TordaRa.Presentation
             {
             if (editUserKeywordToolStripStatusLbl.Text.Length > 0)
                 {
-                editUserKeywordToolStripStatusLbl.Text =
-                    editUserKeywordToolStripStatusLbl.Text.Remove(0);
+                editUserKeywordToolStripStatusLbl.Text = string.Empty;
                 }
             }
 
@@ -123,9 +121,8 @@ namespace TordaRa.Presentation
 
         private void EditUserKeywordToolWindow_KeyPress(object sender, KeyPressEventArgs e)
             {
-            // KeyPreview is on, so Escape (character 27) closes the window even while a text box
-            // has focus.
-            if (e.KeyChar == 27)
+            // KeyPreview is on, so Escape closes the window even while a text box has focus.
+            if (e.KeyChar == (char)Keys.Escape)
                 {
                 Close();
                 }

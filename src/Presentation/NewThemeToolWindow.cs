@@ -28,7 +28,7 @@ namespace TordaRa.Presentation
             this.Close();
         }
 
-        private void newUserThemeSaveBtn_Click(object sender, EventArgs e)
+        private void newUserThemeCreateBtn_Click(object sender, EventArgs e)
         {
             // A name of only whitespace counts as empty, yet the untrimmed text is what gets
             // passed on, so surrounding spaces are kept.
@@ -129,7 +129,7 @@ namespace TordaRa.Presentation
             this.newUserThemeCreateBtn.Name = "newUserThemeCreateBtn";
             this.mbeToolTip.SetToolTip(this.newUserThemeCreateBtn, resources.GetString("newUserThemeCreateBtn.ToolTip"));
             this.newUserThemeCreateBtn.UseVisualStyleBackColor = true;
-            this.newUserThemeCreateBtn.Click += new EventHandler(this.newUserThemeSaveBtn_Click);
+            this.newUserThemeCreateBtn.Click += new EventHandler(this.newUserThemeCreateBtn_Click);
             // 
             // newUserThemeTxtBox
             // 

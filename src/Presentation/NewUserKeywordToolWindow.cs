@@ -22,9 +22,8 @@ namespace TordaRa.Presentation
             {
             if (newUserKeywordToolStripStatusLbl.Text.Length > 0)
                 {
-                // Remove(0) yields an empty string, so any edit clears the last status message.
-                newUserKeywordToolStripStatusLbl.Text =
-                    newUserKeywordToolStripStatusLbl.Text.Remove(0);
+                // Any edit clears the last status message.
+                newUserKeywordToolStripStatusLbl.Text = string.Empty;
                 }
             }
 
@@ -32,8 +31,7 @@ namespace TordaRa.Presentation
             {
             if (newUserKeywordToolStripStatusLbl.Text.Length > 0)
                 {
-                newUserKeywordToolStripStatusLbl.Text =
-                    newUserKeywordToolStripStatusLbl.Text.Remove(0);
+                newUserKeywordToolStripStatusLbl.Text = string.Empty;
                 }
             }
 
@@ -49,9 +47,7 @@ namespace TordaRa.Presentation
                 {
                 string keyword = newUserKeywordKeywordTxtBox.Text;
                 string translation = newUserKeywordTranslationTxtBox.Text;
-                MbeApp.userDictionaries.SelectedUserDictionary.AddKeyword(
-                    newUserKeywordKeywordTxtBox.Text.ToString()
-                    , newUserKeywordTranslationTxtBox.Text.ToString());
+                MbeApp.userDictionaries.SelectedUserDictionary.AddKeyword(keyword, translation);
                 newUserKeywordKeywordTxtBox.Clear();
                 newUserKeywordTranslationTxtBox.Clear();
                 // Set after the clearing, whose TextChanged empties the status line.
@@ -73,7 +69,7 @@ namespace TordaRa.Presentation
             }
         private void NewUserKeywordToolWindow_KeyPress(object sender, KeyPressEventArgs e)
             {
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
                 {
                 this.Close();
                 }
@@ -96,7 +92,7 @@ namespace TordaRa.Presentation
                 }
             }
         /// <summary>
-        /// Bind to the bottom of MainForm's panelToolBar
+        /// Docks the window at the owner's right edge.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>

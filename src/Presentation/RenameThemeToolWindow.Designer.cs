@@ -10,7 +10,7 @@ namespace TordaRa.Presentation
         // Required designer variable.
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button renameUserThemeCancelBtn;
-        private System.Windows.Forms.Button renameUserThemeCreateBtn;
+        private System.Windows.Forms.Button renameUserThemeSaveBtn;
         private System.Windows.Forms.TextBox renameUserThemeTxtBox;
         private System.Windows.Forms.Label renameUserThemeTitleLbl;
         private System.Windows.Forms.ToolTip mbeToolTip;
@@ -31,7 +31,7 @@ namespace TordaRa.Presentation
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RenameThemeToolWindow));
             this.renameUserThemeCancelBtn = new System.Windows.Forms.Button();
-            this.renameUserThemeCreateBtn = new System.Windows.Forms.Button();
+            this.renameUserThemeSaveBtn = new System.Windows.Forms.Button();
             this.renameUserThemeTxtBox = new System.Windows.Forms.TextBox();
             this.renameUserThemeTitleLbl = new System.Windows.Forms.Label();
             this.mbeToolTip = new System.Windows.Forms.ToolTip(this.components);
@@ -49,17 +49,17 @@ namespace TordaRa.Presentation
             this.renameUserThemeCancelBtn.UseVisualStyleBackColor = true;
             this.renameUserThemeCancelBtn.Click += new System.EventHandler(this.renameUserThemeCancelBtn_Click);
             // 
-            // renameUserThemeCreateBtn
+            // renameUserThemeSaveBtn
             // 
-            this.renameUserThemeCreateBtn.AccessibleDescription = null;
-            this.renameUserThemeCreateBtn.AccessibleName = null;
-            resources.ApplyResources(this.renameUserThemeCreateBtn, "renameUserThemeCreateBtn");
-            this.renameUserThemeCreateBtn.BackgroundImage = null;
-            this.renameUserThemeCreateBtn.Font = null;
-            this.renameUserThemeCreateBtn.Name = "renameUserThemeCreateBtn";
-            this.mbeToolTip.SetToolTip(this.renameUserThemeCreateBtn, resources.GetString("renameUserThemeCreateBtn.ToolTip"));
-            this.renameUserThemeCreateBtn.UseVisualStyleBackColor = true;
-            this.renameUserThemeCreateBtn.Click += new System.EventHandler(this.renameUserThemeSaveBtn_Click);
+            this.renameUserThemeSaveBtn.AccessibleDescription = null;
+            this.renameUserThemeSaveBtn.AccessibleName = null;
+            resources.ApplyResources(this.renameUserThemeSaveBtn, "renameUserThemeSaveBtn");
+            this.renameUserThemeSaveBtn.BackgroundImage = null;
+            this.renameUserThemeSaveBtn.Font = null;
+            this.renameUserThemeSaveBtn.Name = "renameUserThemeSaveBtn";
+            this.mbeToolTip.SetToolTip(this.renameUserThemeSaveBtn, resources.GetString("renameUserThemeSaveBtn.ToolTip"));
+            this.renameUserThemeSaveBtn.UseVisualStyleBackColor = true;
+            this.renameUserThemeSaveBtn.Click += new System.EventHandler(this.renameUserThemeSaveBtn_Click);
             // 
             // renameUserThemeTxtBox
             // 
@@ -90,7 +90,7 @@ namespace TordaRa.Presentation
             this.Controls.Add(this.renameUserThemeTitleLbl);
             this.Controls.Add(this.renameUserThemeTxtBox);
             this.Controls.Add(this.renameUserThemeCancelBtn);
-            this.Controls.Add(this.renameUserThemeCreateBtn);
+            this.Controls.Add(this.renameUserThemeSaveBtn);
             this.Font = null;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Icon = null;

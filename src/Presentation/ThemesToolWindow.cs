@@ -279,7 +279,7 @@ namespace TordaRa.Presentation
 		}
 
 		/// <summary>
-		/// button selected keyword is pressed
+		/// button Add selected keyword is pressed
 		/// </summary>
 		private void themesAddSelectedKeywordBtn_Click(object sender, System.EventArgs e)
 		{
@@ -486,20 +486,20 @@ namespace TordaRa.Presentation
 		}
 
 		/// <summary>
-		/// selection of search keywords list item
+		/// selection of theme keywords list item
 		/// </summary>
 		private void themesKeywordsListBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if(themesKeywordsListBox.SelectedIndex != -1)
 			{
-				UserThemeKeyword search = (UserThemeKeyword)(MbeApp.userThemes.SelectedTheme.UserThemeKeywords[themesKeywordsListBox.SelectedIndex]);
+				UserThemeKeyword themeKeyword = (UserThemeKeyword)(MbeApp.userThemes.SelectedTheme.UserThemeKeywords[themesKeywordsListBox.SelectedIndex]);
 				Book foundInBook = null;
 				// Active books are searched before available ones. In each pass the last book with
 				// the same file name wins. If no book matches, nothing is shown, but the remove
 				// button is still enabled.
 				foreach(Book book in MbeApp.bookcase.ActiveBooks)
                 {
-					if(book.FileName == search.BookFileName)
+					if(book.FileName == themeKeyword.BookFileName)
 					{
 						foundInBook = book;
 					}
@@ -508,7 +508,7 @@ namespace TordaRa.Presentation
 				{
 					foreach(Book book in MbeApp.bookcase.AvailableBooks)
                     {
-						if(book.FileName == search.BookFileName)
+						if(book.FileName == themeKeyword.BookFileName)
 						{
 							foundInBook = book;
 						}
@@ -516,7 +516,7 @@ namespace TordaRa.Presentation
 				}
 				if(foundInBook != null)
 				{
-					MbeApp.appSearcher.FindAnyInCurrentBook(foundInBook,search.Index);
+					MbeApp.appSearcher.FindAnyInCurrentBook(foundInBook,themeKeyword.Index);
 				}
 				themesRemoveKeywordBtn.Enabled = true;
 			}

@@ -325,7 +325,7 @@ namespace TordaRa.Tests
                     World.OnDialog<NewThemeToolWindow>(delegate(NewThemeToolWindow create)
                     {
                         World.Field<TextBox>(create, "newUserThemeTxtBox").Text = name;
-                        World.Call(create, "newUserThemeSaveBtn_Click", create, EventArgs.Empty);
+                        World.Call(create, "newUserThemeCreateBtn_Click", create, EventArgs.Empty);
                     }, delegate { World.Call(themes, "themesCreateBtn_Click", themes, EventArgs.Empty); });
                     ListBox themeList = World.Field<ListBox>(themes, "themesThemesListBox");
                     themeList.SelectedItem = name;
